@@ -1,0 +1,122 @@
+using System;
+using System.Collections.Generic;
+using System.Windows.Forms;
+using BelteVio;
+using System.Globalization;
+
+namespace SolnoVik
+{
+    public partial class frmZones : Form
+    {
+        private Plot mPlot;
+        private string ds = CultureInfo.CurrentCulture.NumberFormat.NumberDecimalSeparator;
+
+        public frmZones(Plot plot)
+        {
+            InitializeComponent();
+            mPlot = plot;
+        }
+
+        private void frmZones_Load(object sender, EventArgs e)
+        {
+            float elevation;
+            dgvZones.Columns[0].Visible = false;  //don't diaply zone number since we have only one plot
+            // In elevation mode each depth is shown as installation elevation minus depth. For
+            // example, elevation 100 and top depth 2.5 show 97.5.
+            if (mPlot.ShowElevation)
+            {
+                elevation = (float)mPlot.Inst.Elevation;
+                foreach (Zone zone in mPlot.Zones)
+                {
+                    dgvZones.Rows.Add(new object[] { zone.ZoneNum, elevation - zone.Top, elevation - zone.Bottom });
+                }
+            }
+            else
+            {
+                foreach (Zone zone in mPlot.Zones)
+                {
+                    dgvZones.Rows.Add(new object[] { zone.ZoneNum, zone.Top, zone.Bottom });
+                }
+            }
+        }
+
+        private void btnOK_Click(object sender, EventArgs e)
+        {
+            Zone mz = null;
+            short q = 0;
+            // A null cell keeps the value of the row above, starting from the installation's top
+            // and bottom depth. An unparsable cell becomes 0, since TryParse zeroes its output on
+            // failure.
+            float f = mPlot.Inst.DepthTop;
+            float b = mPlot.Inst.DepthBottom;
+
+            // The form closes only after this handler returns, so the zones are rebuilt first.
+            DialogResult = DialogResult.OK;
+            mPlot.Zones.Clear();
+            // Zones are renumbered from 1 in grid order, and the hidden number column is ignored.
+            q = 1;
+            foreach (DataGridViewRow row in this.dgvZones.Rows)
+            {
+                float e1;
+                e1 = (float)mPlot.Inst.Elevation;
+                if (!row.IsNewRow)
+                {
+                    if (row.Cells[1].Value != null)
+                        float.TryParse(row.Cells[1].Value.ToString(), out f);
+                    if (row.Cells[2].Value != null)
+                        float.TryParse(row.Cells[2].Value.ToString(), out b);
+                    mz = new Zone() { ZoneNum = q++, Top = f, Bottom = b, PlotID = mPlot.PlotID };
+                    // The same subtraction as in Load turns entered elevations back into depths.
+                    if (mPlot.ShowElevation)
+                    {
+                        mz.Top = e1 - mz.Top;
+                        mz.Bottom = e1 - mz.Bottom;
+                    }
+                    mPlot.Zones.Add(mz);
+                }
+            }
+        }
+
+        private void btnCancel_Click(object sender, EventArgs e)
+        {
+            this.DialogResult = DialogResult.Cancel;
+            this.Close();
+        }
+
+        private void dgvZones_CellEndEdit(object sender, DataGridViewCellEventArgs e)
+        {
+            short za = 0;
+            float fa = 0;
+            DataGridViewCell dgvc = dgvZones.Rows[e.RowIndex].Cells[e.ColumnIndex];
+            if (e.ColumnIndex == 0)
+            {
+                short.TryParse(dgvc.Value.ToString(), out za);
+                dgvc.Value = za.ToString();
+            }
+            else
+            {
+                // Unparsable text becomes 0. Values are rewritten with two decimals in the current
+                // culture, so 3.456 becomes 3.46, matching how btnOK parses them.
+                float.TryParse(dgvc.Value.ToString(), out fa);
+                dgvc.Value = fa.ToString("0.00");
+            }
+        }
+
+        /// <summary>
+        /// makes "Delete" key cause datagrid delete current row, otherwise Delete key
+        /// would trigger the Delte button on the main form which is only appropriate to
+        /// delete only a plot.
+        /// </summary>
+        /// <param name="keyData"></param>
+        /// <returns></returns>
+        protected override bool ProcessCmdKey(ref Message msg, Keys keyData)
+        {
+            if (keyData == Keys.Delete && !dgvZones.CurrentRow.IsNewRow)
+            {
+                dgvZones.Rows.Remove(dgvZones.CurrentRow);
+            }
+            // The key is still passed on after the row is removed.
+            return base.ProcessCmdKey(ref msg, keyData);
+        }
+    }//frmZones
+}
