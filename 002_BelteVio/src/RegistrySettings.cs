@@ -234,10 +234,11 @@ namespace BelteVio
 
         public string[] GetMruList()
         {
-            // Returns at most MaxMruCount entries, in the order GetValueNames reports them; a new
-            // or empty MRU key gives an empty array.
+            // Returns at most MaxMruCount entries, in slot order ("0" first); a new or empty MRU key
+            // gives an empty array.
             RegistryKey MruKey = Registry.CurrentUser.CreateSubKey(mParentPath + "\\MRU\\");
             string[] valueNames = MruKey.GetValueNames();
+            Array.Sort(valueNames, (a, b) => int.Parse(a).CompareTo(int.Parse(b)));
             var numParasToGet = mMaxMruCount <= valueNames.Length ? mMaxMruCount : valueNames.Length;
             string[] MRU = new string[numParasToGet];
             for (int i = 0; i < numParasToGet; i++)

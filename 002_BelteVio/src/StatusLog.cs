@@ -20,7 +20,11 @@ namespace BelteVio
             Warning = 2,
             Information = 3,
             Debug = 4,
-            Verbose = 5
+            Verbose = 5,
+            // Older names of the same levels, still used by callers
+            ERROR = Error, WARN = Warning, INFO = Information, Info = Information, NORMAL_LOGGING = Information,
+            DEBUG = Debug, DEBUGGING = Debug, COMM = Debug, MethodTrace = Debug,
+            VERBOSE = Verbose, ALL = Verbose, TEDIOUS = Verbose, TRACE_LOGGING = Verbose, Chatty = Verbose
         }
 
         private static int mLogLevel = (int)LogLevel.Error;
@@ -205,7 +209,17 @@ namespace BelteVio
             }
         }
 
-        public static void addToStatusLog(string msg, LogLevel level)
+        public static void addDebugMessage(string msg)
+        {
+            addToStatusLog(msg, LogLevel.Debug);
+        }
+
+        public static void addError(string msg)
+        {
+            addToStatusLog(msg, LogLevel.Error);
+        }
+
+        public static void addToStatusLog(string msg, LogLevel level = LogLevel.Information)
         {
             addToStatusLog(msg, (int)level);
 

@@ -18,7 +18,7 @@ namespace BelteVio
 
 					// Throws when Manufacturer is null, which the catch turns into a logged false.
 					string sManufacturer = result["Manufacturer"].ToString().ToLower();
-					StatusLog.addToStatusLog("Manufacturer: " + sManufacturer,(int)LogLevel.Info);
+					StatusLog.addToStatusLog("Manufacturer: " + sManufacturer,(int)StatusLog.LogLevel.Information);
 					if ((sManufacturer.Contains("microsoft corporation")) || (sManufacturer.Contains("vmware")))
 					{
 						bDetected = true;
@@ -28,7 +28,7 @@ namespace BelteVio
 					if(result["Model"]!=null)
                     {
 						string sModel = result["Model"].ToString().ToLower();
-						StatusLog.addToStatusLog("PC Model: " + sModel, (int)LogLevel.Info);
+						StatusLog.addToStatusLog("PC Model: " + sModel, (int)StatusLog.LogLevel.Information);
 
 						if ((sModel.Contains("microsoft corporation")) || (sModel.Contains("vmware")))
 						{
@@ -40,7 +40,7 @@ namespace BelteVio
                     if (result["PCSystemType"] != null)
                     {
                         string sPCSystemType = result["PCSystemType"].ToString().ToLower();
-                        StatusLog.addToStatusLog("PCSystemType: " + sPCSystemType, (int)LogLevel.Info);
+                        StatusLog.addToStatusLog("PCSystemType: " + sPCSystemType, (int)StatusLog.LogLevel.Information);
 
                     }
 
