@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using System.Linq;
 using System.Text;
 using System.Windows.Forms;
@@ -104,9 +105,8 @@ namespace QuaviNex
 		/// <returns>Current reading from probe A</returns>
 		public int readA()
 		{
-			// 999999 is returned when the write or read throws, since the catch swallows it. A
-			// reply that fails to parse returns 0, because TryParse overwrites the value on
-			// failure.
+			// 999999 is returned when the write or read throws, since the catch swallows it, or
+			// when the reply does not parse.
 			int value1 = 999999; ;
 			try
 			{
@@ -114,7 +114,8 @@ namespace QuaviNex
 				// The first byte after "A" is read and discarded before the line is parsed; the
 				// value is taken only from the text that follows it up to the carriage return.
 				serialPort.ReadByte();
-				int.TryParse(serialPort.ReadLine().Trim(), out value1);
+				if (!int.TryParse(serialPort.ReadLine().Trim(), out value1))
+					value1 = 999999;
 
 
 			}
@@ -133,7 +134,8 @@ namespace QuaviNex
 			{
 				serialPort.Write("B");
 				serialPort.ReadByte();
-				int.TryParse(serialPort.ReadLine().Trim(), out value1);
+				if (!int.TryParse(serialPort.ReadLine().Trim(), out value1))
+					value1 = 999999;
 
 			}
 			catch { }
@@ -185,7 +187,8 @@ namespace QuaviNex
 				serialPort.Write("" + channel);
 				// Unlike readA and readB, these commands read the reply line directly with no
 				// leading byte skipped.
-				double.TryParse(serialPort.ReadLine().Trim(), out returnValue);
+				if (!double.TryParse(serialPort.ReadLine().Trim(), NumberStyles.Float, CultureInfo.InvariantCulture, out returnValue))
+					returnValue = 999999;
 
 
 			}
@@ -206,7 +209,8 @@ namespace QuaviNex
 			try
 			{
 				serialPort.Write("R");
-				double.TryParse(serialPort.ReadLine().Trim(), out returnValue);
+				if (!double.TryParse(serialPort.ReadLine().Trim(), NumberStyles.Float, CultureInfo.InvariantCulture, out returnValue))
+					returnValue = 999999;
 
 			}
 			catch { }
@@ -225,7 +229,8 @@ namespace QuaviNex
 			try
 			{
 				serialPort.Write("S");
-				double.TryParse(serialPort.ReadLine().Trim(), out returnValue);
+				if (!double.TryParse(serialPort.ReadLine().Trim(), NumberStyles.Float, CultureInfo.InvariantCulture, out returnValue))
+					returnValue = 999999;
 
 			}
 			catch { }
@@ -244,7 +249,8 @@ namespace QuaviNex
 			try
 			{
 				serialPort.Write("P");
-				double.TryParse(serialPort.ReadLine().Trim(), out returnValue);
+				if (!double.TryParse(serialPort.ReadLine().Trim(), NumberStyles.Float, CultureInfo.InvariantCulture, out returnValue))
+					returnValue = 999999;
 
 			}
 			catch { }
@@ -263,7 +269,8 @@ namespace QuaviNex
 			try
 			{
 				serialPort.Write("Q");
-				double.TryParse(serialPort.ReadLine().Trim(), out returnValue);
+				if (!double.TryParse(serialPort.ReadLine().Trim(), NumberStyles.Float, CultureInfo.InvariantCulture, out returnValue))
+					returnValue = 999999;
 
 			}
 			catch { }

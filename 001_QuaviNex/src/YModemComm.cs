@@ -657,9 +657,9 @@ namespace QuaviNex {
                 catch(TimeoutException) {
                 }
                 Application.DoEvents();
-                // Both buffers are discarded each pass, so only a 'C' arriving fresh is seen.
+                // Input is kept between passes, so a 'C' arriving at any time is seen.
                 mCommPort.DiscardOutBuffer();
-                mCommPort.DiscardInBuffer();
+                Thread.Sleep(10);
             }
             if(!foundC) {
                 // YModemSend then returns false, because its result depends on CommStatus being 0.
