@@ -36,7 +36,11 @@ namespace SolnoVik
             /// <summary>
             /// Settlement stations are not fixed
             /// </summary>
-            Settlement
+            Settlement,
+            /// <summary>
+            /// Humidity readings; the report window never lists them.
+            /// </summary>
+            Humidity
         } // end enum SensorType
 
         #region Properties

@@ -80,11 +80,10 @@ namespace SyviRixPlus
             if (strm.EndOfStream)
                 return false;
             str = line.Substring(line.IndexOf(':') + 1).Trim();
-            // Case-sensitive: any 'S' means digital, and anything else is analog.
-            if (str.Contains('S'))
-                mySurvey.SurveyType = Survey.SensorType.Digital;
-            else
-                mySurvey.SurveyType = Survey.SensorType.Analog;
+            // Case-sensitive: any 'S' means digital, and anything else is analog. Both are
+            // inclinometer surveys; the kind sets only the pass count below.
+            bool digital = str.Contains('S');
+            mySurvey.SurveyType = Survey.SensorType.Inclinometer;
 
             // Read Metric from seventh line
             line = strm.ReadLine();
@@ -93,9 +92,9 @@ namespace SyviRixPlus
             str = line.Substring(line.IndexOf(':') + 1).Trim();
             // Any capital 'M' means metric, and anything else means feet.
             if (str.Contains('M'))
-                myInclinometer.DepthUnits = Inclinometer.MeasurementUnits.Metric;
+                myInclinometer.DepthUnits = Inclinometer.MeasurementUnits.Meters;
             else
-                myInclinometer.DepthUnits = Inclinometer.MeasurementUnits.Ft;
+                myInclinometer.DepthUnits = Inclinometer.MeasurementUnits.Feet;
 
             // Read Instrument Constant from eighth line
             line = strm.ReadLine();
@@ -165,7 +164,7 @@ namespace SyviRixPlus
             // Digital surveys default to four passes and analog to two; importData may lower this
             // to one.
             mySurvey.NumPasses = 2;
-            if (mySurvey.SurveyType == Survey.SensorType.Digital)
+            if (digital)
                 mySurvey.NumPasses = 4;
 
             bool status;

@@ -106,13 +106,13 @@ namespace SyviRixPlus
             // matches.
             if (record.ToUpper().Contains('E'))
             {
-                myInclinometer.DepthUnits = Inclinometer.MeasurementUnits.E0_05meter;
+                myInclinometer.DepthUnits = Inclinometer.MeasurementUnits.Meters;
                 myInclinometer.DepthInterval = 2.0F;
                 myInclinometer.InstrumentConstant = 20000;
             }
             else
             {
-                myInclinometer.DepthUnits = Inclinometer.MeasurementUnits.F0_1foot;
+                myInclinometer.DepthUnits = Inclinometer.MeasurementUnits.Feet;
                 myInclinometer.DepthInterval = 0.5F;
                 myInclinometer.InstrumentConstant = 25000;
             }

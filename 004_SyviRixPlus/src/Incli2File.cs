@@ -163,7 +163,7 @@ namespace SyviRixPlus
                 myInclinometer.InclinometerName = line.Substring(0, 10).Trim();
                 line = strm.ReadLine();
                 // Any 'm' on the units line selects metric; otherwise English.
-                myInclinometer.DepthUnits = line.Contains('m') ? Inclinometer.MeasurementUnits.Metric : Inclinometer.MeasurementUnits.English;
+                myInclinometer.DepthUnits = line.Contains('m') ? Inclinometer.MeasurementUnits.Meters : Inclinometer.MeasurementUnits.Feet;
 
                 StatusLog.addToStatusLog("Incli2File.ImportHeader() imported " + myInclinometer.Site + ", " + myInclinometer.InclinometerName, StatusLog.LogLevel.DEBUG);
 
@@ -204,7 +204,7 @@ namespace SyviRixPlus
                     mySurvey.SurveyDateTime = DateTime.Parse(line.Substring(11).Trim());
                 }
                 line = strm.ReadLine();
-                myInclinometer.DepthUnits = line.Contains('m') ? Inclinometer.MeasurementUnits.Metric : Inclinometer.MeasurementUnits.English;
+                myInclinometer.DepthUnits = line.Contains('m') ? Inclinometer.MeasurementUnits.Meters : Inclinometer.MeasurementUnits.Feet;
 
                 StatusLog.addToStatusLog("Incli2File.ImportHeader() imported " + myInclinometer.Site + ", " + myInclinometer.InclinometerName, StatusLog.LogLevel.DEBUG);
 
@@ -296,18 +296,19 @@ namespace SyviRixPlus
                 line = strm.ReadLine();
                 line = strm.ReadLine();
                 line = strm.ReadLine();
-                // '1' means biaxial, otherwise '0' means uniaxial, and one extra line follows.
+                // '1' means biaxial, otherwise '0' means uniaxial, and one extra line follows. Both
+                // are kept as inclinometer surveys; the survey types hold no axis count.
                 // Without either digit, this line is taken as that extra line, so the header is
                 // one line shorter.
                 if (line.Contains('0') || line.Contains('1'))
                 {
                     if (line.Contains('1'))
                     {
-                        mySurvey.SurveyType = Survey.SensorType.Biaxial;
+                        mySurvey.SurveyType = Survey.SensorType.Inclinometer;
                     }
                     else
                     {
-                        mySurvey.SurveyType = Survey.SensorType.Uniaxial;
+                        mySurvey.SurveyType = Survey.SensorType.Inclinometer;
                     }
                     line = strm.ReadLine();
                 }

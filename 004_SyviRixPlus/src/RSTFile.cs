@@ -179,17 +179,17 @@ namespace SyviRixPlus
             // units text containing both goes to metric.
             if (sTemp.ToUpper().Contains('M'))
             {
-                myInclinometer.DepthUnits = Inclinometer.MeasurementUnits.Metric;
+                myInclinometer.DepthUnits = Inclinometer.MeasurementUnits.Meters;
                 myInclinometer.DisplayUnits = Inclinometer.DataUnits.mm;
             }
             else if (sTemp.ToUpper().Contains("SIN"))
             {
-                myInclinometer.DepthUnits = Inclinometer.MeasurementUnits.English;
-                myInclinometer.DisplayUnits = Inclinometer.DataUnits.sine;
+                myInclinometer.DepthUnits = Inclinometer.MeasurementUnits.Feet;
+                myInclinometer.DisplayUnits = Inclinometer.DataUnits.Sine;
             }
             else
             {
-                myInclinometer.DepthUnits = Inclinometer.MeasurementUnits.English;
+                myInclinometer.DepthUnits = Inclinometer.MeasurementUnits.Feet;
                 myInclinometer.DisplayUnits = Inclinometer.DataUnits.inch;
             }
 
@@ -334,11 +334,11 @@ namespace SyviRixPlus
 
             if (sTemp.Contains('M'))
             {
-                myInclinometer.DepthUnits = Inclinometer.MeasurementUnits.Metric;
+                myInclinometer.DepthUnits = Inclinometer.MeasurementUnits.Meters;
             }
             else
             {
-                myInclinometer.DepthUnits = Inclinometer.MeasurementUnits.English;
+                myInclinometer.DepthUnits = Inclinometer.MeasurementUnits.Feet;
             }
 
             // DISPLAY UNITS line:
@@ -358,7 +358,7 @@ namespace SyviRixPlus
             }
             else if (sTemp.ToUpper().Contains("SIN"))
             {
-                myInclinometer.DisplayUnits = Inclinometer.DataUnits.sine;
+                myInclinometer.DisplayUnits = Inclinometer.DataUnits.Sine;
             }
             else
             {
@@ -470,7 +470,7 @@ namespace SyviRixPlus
 
 
             // depth in Metric, mm requested:
-            if ((units.Contains("millimeter") || units.Contains("mm")) && myInclinometer.DepthUnits == Inclinometer.MeasurementUnits.Metric) //in mm
+            if ((units.Contains("millimeter") || units.Contains("mm")) && myInclinometer.DepthUnits == Inclinometer.MeasurementUnits.Meters) //in mm
             {
                 // convert: depth units from m to mm:
                 // but keep setting as an integer
@@ -482,7 +482,7 @@ namespace SyviRixPlus
                 myInclinometer.DisplayUnits = Inclinometer.DataUnits.mm;
             }
             // depth in English, mm requested:
-            else if ((units.Contains("millimeter") || units.Contains("mm")) && myInclinometer.DepthUnits == Inclinometer.MeasurementUnits.English)
+            else if ((units.Contains("millimeter") || units.Contains("mm")) && myInclinometer.DepthUnits == Inclinometer.MeasurementUnits.Feet)
             {
                 // convert: depth units from ft to mm:
                 // but keep setting as an integer
@@ -490,13 +490,13 @@ namespace SyviRixPlus
                 myInclinometer.DisplayUnits = Inclinometer.DataUnits.mm;
             }
             // depth in Metric, inch requested
-            else if (units.Contains("inch") && myInclinometer.DepthUnits == Inclinometer.MeasurementUnits.Metric)
+            else if (units.Contains("inch") && myInclinometer.DepthUnits == Inclinometer.MeasurementUnits.Meters)
             {
                 mySurvey.Actl_Cnst = (int)(conversionFactor * (myInclinometer.DepthInterval * 39.36996));
                 myInclinometer.DisplayUnits = Inclinometer.DataUnits.inch;
             }
             // depth in English, inch requested
-            else if (units.Contains("inch") && myInclinometer.DepthUnits == Inclinometer.MeasurementUnits.English)
+            else if (units.Contains("inch") && myInclinometer.DepthUnits == Inclinometer.MeasurementUnits.Feet)
             {
                 // An English interval is in feet, so multiplying by 12 gives inches. A 2 ft
                 // interval would give 100000000 * 24, which is beyond the int range.
@@ -508,9 +508,9 @@ namespace SyviRixPlus
                 // For sine units, conversionFactor takes the same value as Actl_Cnst: 25000 for
                 // metric depth and 20000 for English depth. A- and B- columns are then scaled by
                 // that value as well.
-                mySurvey.Actl_Cnst = (myInclinometer.DepthUnits == Inclinometer.MeasurementUnits.Metric ? 25000 : 20000);
+                mySurvey.Actl_Cnst = (myInclinometer.DepthUnits == Inclinometer.MeasurementUnits.Meters ? 25000 : 20000);
                 conversionFactor = mySurvey.Actl_Cnst;
-                myInclinometer.DisplayUnits = Inclinometer.DataUnits.sine;
+                myInclinometer.DisplayUnits = Inclinometer.DataUnits.Sine;
             }
         }
         /// <summary>
@@ -550,11 +550,11 @@ namespace SyviRixPlus
 
                 if (strValues[0].ToUpper().Contains('M'))
                 {
-                    myInclinometer.DepthUnits = Inclinometer.MeasurementUnits.Metric;
+                    myInclinometer.DepthUnits = Inclinometer.MeasurementUnits.Meters;
                 }
                 else
                 {
-                    myInclinometer.DepthUnits = Inclinometer.MeasurementUnits.English;
+                    myInclinometer.DepthUnits = Inclinometer.MeasurementUnits.Feet;
                 }
                 // setConversionFactor reads DepthInterval, so the interval must already be parsed
                 // from the header before this call.

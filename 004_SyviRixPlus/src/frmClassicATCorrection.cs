@@ -41,7 +41,7 @@ namespace SyviRixPlus
             if (inst != null)
             {
                 lblUnits.Text = inst.DepthUnits.ToString();
-                if (inst.DepthUnits == SolnoVik.Inclinometer.MeasurementUnits.English)
+                if (inst.DepthUnits == SolnoVik.Inclinometer.MeasurementUnits.Feet)
                 {
                     nudOffset.DecimalPlaces = 2;
                 }
@@ -57,7 +57,7 @@ namespace SyviRixPlus
         }
 
         /// <summary>
-        /// Only Digitilt surveys are offered. If the passed survey is not among them, the last
+        /// Only inclinometer (Digitilt) surveys are offered. If the passed survey is not among them, the last
         /// listed survey is preselected.
         /// </summary>
         private void LoadSurveys(SolnoVik.Survey thisSurvey)
@@ -71,7 +71,7 @@ namespace SyviRixPlus
                 cboCurrentSurvey.Items.Clear();
                 foreach (SolnoVik.Survey s in inst.Surveys)
                 {
-                    if (s.SurveyType == SolnoVik.Survey.SensorType.Digitilt)
+                    if (s.SurveyType == SolnoVik.Survey.SensorType.Inclinometer)
                     {
                         cboCurrentSurvey.Items.Add(s);
                         if (thisSurvey.SurveyID == s.SurveyID) { cboCurrentSurvey.SelectedItem = s; }

@@ -17,6 +17,7 @@ namespace SyviRixPlus
     using BelteVio;
     using SolnoVik;
     using Label = C1.Win.C1Chart.Label;
+    using AlignHorzEnum = C1.C1Preview.AlignHorzEnum;
 
     /// <summary>
     /// frmReport is used to display and save reports (charts) that are defined by a Report class.
@@ -706,7 +707,7 @@ namespace SyviRixPlus
                         x[0] = (float)Math.Round(x[0] * 3.28083, 2);
                         x[1] = (float)Math.Round(x[1] * 3.28083, 2);
                     }
-                    else if (plt.PreferredUnits == Plot.ChartUnits.Metric && plt.Inst.DepthUnits == Inclinometer.MeasurementUnits.English)
+                    else if (plt.PreferredUnits == Plot.ChartUnits.Metric && plt.Inst.DepthUnits == Inclinometer.MeasurementUnits.Feet)
                     {
                         x[0] = (float)Math.Round(x[0] * 0.3048, 2);
                         x[1] = (float)Math.Round(x[1] * 0.3048, 2);
@@ -744,9 +745,9 @@ namespace SyviRixPlus
 
             // Top and rose views cannot show checksum or time plots. The message is shown and the
             // chart keeps its previous content.
-            if (plot.View != Plot.ViewType.Profile)
+            if (plot.View != Plot.ViewType.Default)
             {
-                if (plot.PlotType == Plot.Type.Checksum || plot.PlotType == Plot.Type.CheckDiff)
+                if (plot.PlotType == Plot.Type.Checksum || plot.PlotType == Plot.Type.Difference_Checksum)
                 {
                     MessageBox.Show("Cannot plot checksoms on a top view.", "Plot Settings Error");
                     return;
@@ -757,7 +758,7 @@ namespace SyviRixPlus
                     return;
                 }
 
-                if (plot.View == Plot.ViewType.RosePlot)
+                if (plot.View == Plot.ViewType.Top_Polar)
                 {
                     chart.ChartGroups.Group0.ChartType = Chart2DTypeEnum.Polar;
                     ca.AxisX.Reversed = true;
@@ -793,15 +794,15 @@ namespace SyviRixPlus
         private void fillChartLabels(C1Chart chart, Plot plt)
         {
             string axisLabel = plt.PlotType.ToString();
-            if (plt.PlotType == Plot.Type.Profile)
+            if (plt.PlotType == Plot.Type.Profile_Change)
             {
                 axisLabel = "Profile Change in";
             }
-            else if (plt.PlotType == Plot.Type.CheckDiff)
+            else if (plt.PlotType == Plot.Type.Difference_Checksum)
             {
                 axisLabel = "Difference Checksum in";
             }
-            else if (plt.PlotType == Plot.Type.Rotation)
+            else if (plt.PlotType == Plot.Type.Tilt_Change)
             {
                 axisLabel = "Tilt Change in";
             }
@@ -813,7 +814,7 @@ namespace SyviRixPlus
             {
                 axisLabel = "Tilt in";
             }
-            else if (plt.PlotType == Plot.Type.Data)
+            else if (plt.PlotType == Plot.Type.Profile)
             {
                 axisLabel = "Profile in";
             }
@@ -829,7 +830,7 @@ namespace SyviRixPlus
             if (plt.ChartAutoTitle)
             {
                 plt.ChartTitle = plt.Inst.Site.Trim() + " " + plt.Inst.InclinometerName.Trim() + " ";
-                if (plt.View == Plot.ViewType.Profile)
+                if (plt.View == Plot.ViewType.Default)
                 {
                     plt.ChartTitle += plt.PlotAxis.ToString();
                 }
@@ -842,9 +843,9 @@ namespace SyviRixPlus
                 // differences.
                 if (!plt.ShowInitial && plt.InitialSurvey != null)
                 {
-                    if (plt.PlotType == Plot.Type.Profile ||
-                        plt.PlotType == Plot.Type.Rotation ||
-                        plt.PlotType == Plot.Type.CheckDiff)
+                    if (plt.PlotType == Plot.Type.Profile_Change ||
+                        plt.PlotType == Plot.Type.Tilt_Change ||
+                        plt.PlotType == Plot.Type.Difference_Checksum)
                     {
                         plt.ChartTitle += "\nInitial: " + plt.InitialSurvey.SurveyDateTime.ToShortDateString();
                     }
@@ -870,9 +871,9 @@ namespace SyviRixPlus
                 {
                     plt.DepthTitle = plt.ShowLegendTime ? "Date and Time" : "Date";
                 }
-                if (plt.PlotType == Plot.Type.Checksum || plt.PlotType == Plot.Type.CheckDiff)
+                if (plt.PlotType == Plot.Type.Checksum || plt.PlotType == Plot.Type.Difference_Checksum)
                 {
-                    if (plt.Inst.DisplayUnits == Inclinometer.DataUnits.Raw)
+                    if (plt.Inst.DisplayUnits == Inclinometer.DataUnits.Sine)
                     {
                         axisLabel += " Raw Data Units";
                     }
@@ -881,20 +882,20 @@ namespace SyviRixPlus
                         axisLabel += " " + plt.Inst.DisplayUnits.ToString();
                     }
                 }
-                else if (plt.PlotAxis == Plot.Axis.Bearing)
+                else if (plt.PlotAxis == Plot.Axis.Angle)
                 {
                     axisLabel = "Direction of " + axisLabel + " Degrees";
                 }
                 else
                 {
-                    if (plt.PlotAxis == Plot.Axis.Resultant)
+                    if (plt.PlotAxis == Plot.Axis.Magnitude)
                     {
                         axisLabel = "Resultant " + plt.PlotType.ToString() + " in";
                     }
                     // The unit name follows UnitsConversion. For English units 12 is labelled
                     // Inches and 1 Feet; for metric, 1000 is mm, 100 cm, 10 dm and 1 m. Any other
                     // value is shown as a ratio.
-                    if ((plt.Inst.DepthUnits == Inclinometer.MeasurementUnits.English && plt.PreferredUnits == Plot.ChartUnits.Default) ||
+                    if ((plt.Inst.DepthUnits == Inclinometer.MeasurementUnits.Feet && plt.PreferredUnits == Plot.ChartUnits.Auto) ||
                         plt.PreferredUnits == Plot.ChartUnits.English)
                     {
                         if (plt.UnitsConversion == 12.0)
@@ -936,11 +937,11 @@ namespace SyviRixPlus
                 }
                 plt.DataTitle = axisLabel;
 
-                if (plt.View == Plot.ViewType.RosePlot)
+                if (plt.View == Plot.ViewType.Top_Polar)
                 {
                     plt.DepthTitle = plt.DataTitle;
                 }
-                else if (plt.View == Plot.ViewType.TopView)
+                else if (plt.View == Plot.ViewType.Top_AB)
                 {
                     plt.DepthTitle = "A axis " + plt.DataTitle;
                     plt.DataTitle = "B axis " + plt.DataTitle;
@@ -980,7 +981,7 @@ namespace SyviRixPlus
             chart.Legend.Orientation = plt.LegendOrientation;
             // NotShown hides the legend; the other positions are cast straight to the chart's
             // compass values.
-            if (plt.LegendDefaultLocation == Plot.Position.NotShown)
+            if (plt.LegendDefaultLocation == Plot.Position.None)
             {
                 chart.Legend.Visible = false;
             }
@@ -993,7 +994,7 @@ namespace SyviRixPlus
                 }
                 catch
                 {
-                    plt.LegendDefaultLocation = Plot.Position.NorthWest;
+                    plt.LegendDefaultLocation = Plot.Position.Right;
                     chart.Legend.Compass = CompassEnum.East;
                 }
             }
@@ -1039,7 +1040,7 @@ namespace SyviRixPlus
             // factor converts zone limits from the inclinometer's depth units into the plot's
             // preferred units so they can be compared with data[0]. For example, 10 ft becomes
             // 3.05 m.
-            if (plt.Inst.DepthUnits == Inclinometer.MeasurementUnits.English && plt.PreferredUnits == Plot.ChartUnits.Metric)
+            if (plt.Inst.DepthUnits == Inclinometer.MeasurementUnits.Feet && plt.PreferredUnits == Plot.ChartUnits.Metric)
                 factor = 0.3048;
             else if (plt.Inst.DepthUnits == Inclinometer.MeasurementUnits.Meters && plt.PreferredUnits == Plot.ChartUnits.English)
                 factor = 3.28083;
@@ -1205,7 +1206,7 @@ namespace SyviRixPlus
             plt.SetReadonlyAttributes();
             try
             {
-                if (plt.View == Plot.ViewType.Profile)  // Regular plot view
+                if (plt.View == Plot.ViewType.Default)  // Regular plot view
                 {
                     float[][] data = plt.GeneratePlotData();
                     if (plt.PlotType == Plot.Type.Time)
@@ -1257,7 +1258,7 @@ namespace SyviRixPlus
                     }
                     // The uncertainty band is drawn only on Profile and Rotation plots, along the
                     // depth column.
-                    if (plt.PlotType == Plot.Type.Profile || plt.PlotType == Plot.Type.Rotation)
+                    if (plt.PlotType == Plot.Type.Profile_Change || plt.PlotType == Plot.Type.Tilt_Change)
                     {
                         if (plt.ShowUncertainty)
                         {
@@ -1304,12 +1305,12 @@ namespace SyviRixPlus
             // then resultant for a rose plot, A then B for a top view. PlotAxis is left on the
             // second axis afterwards, and the titles, the ATLAS export and the corrections panel
             // read it.
-            if (plt.View == Plot.ViewType.RosePlot) // This is a rose plot, display as polar 
+            if (plt.View == Plot.ViewType.Top_Polar) // This is a rose plot, display as polar 
             {
                 cg0.ChartType = Chart2DTypeEnum.Polar;
-                plt.PlotAxis = Plot.Axis.Bearing;
+                plt.PlotAxis = Plot.Axis.Angle;
                 xArray = plt.GeneratePlotData();
-                plt.PlotAxis = Plot.Axis.Resultant;
+                plt.PlotAxis = Plot.Axis.Magnitude;
                 yArray = plt.GeneratePlotData();
             }
             else // This is a normal top view, display as scatter plot 
@@ -1386,7 +1387,7 @@ namespace SyviRixPlus
 
             // Only Profile plots accumulate error along the hole. Other plot types use the
             // per-reading uncertainty at every depth.
-            bool cumulative = (plot.PlotType == Plot.Type.Profile);
+            bool cumulative = (plot.PlotType == Plot.Type.Profile_Change);
 
             // Uncertainty series.
             ChartDataSeries s1 = series.AddNewSeries();
@@ -1423,7 +1424,7 @@ namespace SyviRixPlus
                 start = Depths.Length;
                 step = 1;
             }
-            if (plot.View == Plot.ViewType.Profile) // Rectangular plot
+            if (plot.View == Plot.ViewType.Default) // Rectangular plot
             {
                 for (int i = end; i != start; i += step)
                 {
@@ -1470,7 +1471,7 @@ namespace SyviRixPlus
                     s2.Y.Add(err * (-1));
                 }
             }
-            else if (plot.View == Plot.ViewType.RosePlot)   // Top view Rose Plot (single point)
+            else if (plot.View == Plot.ViewType.Top_Polar)   // Top view Rose Plot (single point)
             {
                 // Rose and top views show the total over all readings as a single radius.
                 ran = (float)(plot.RandomUncertainty * Math.Sqrt(Depths.Length));
@@ -1483,7 +1484,7 @@ namespace SyviRixPlus
                     s1.Y.Add(err);
                 }
             }
-            else if (plot.View == Plot.ViewType.TopView) // Top view Scatter Plot (circle)
+            else if (plot.View == Plot.ViewType.Top_AB) // Top view Scatter Plot (circle)
             {
                 ran = (float)(plot.RandomUncertainty * Math.Sqrt(Depths.Length));
                 sys = (plot.SystematicUncertainty * Depths.Length);
@@ -1519,7 +1520,7 @@ namespace SyviRixPlus
             Area ca = TabChart.ChartArea;
 
             // X-axis (Depth) scaling
-            if (plt.DepthAutoScale || plt.View == Plot.ViewType.RosePlot)
+            if (plt.DepthAutoScale || plt.View == Plot.ViewType.Top_Polar)
             {
                 // A rose plot always scales its angle axis automatically.
                 ca.AxisX.AutoMax = true;
@@ -1563,7 +1564,7 @@ namespace SyviRixPlus
                 // All metric cases give 20 mm expressed in the chart unit: 0.02 m, 0.2 dm, 2 cm or
                 // 20 mm. English gives 1.0 for inches and 0.1 for feet. Any other conversion keeps
                 // 1.0.
-                if ((plt.Inst.DepthUnits == Inclinometer.MeasurementUnits.English && plt.PreferredUnits == Plot.ChartUnits.Default)
+                if ((plt.Inst.DepthUnits == Inclinometer.MeasurementUnits.Feet && plt.PreferredUnits == Plot.ChartUnits.Auto)
                     || plt.PreferredUnits == Plot.ChartUnits.English)
                 {
                     if (plt.UnitsConversion == 1.0)
@@ -1590,12 +1591,12 @@ namespace SyviRixPlus
                         data *= 20;
                     }
                 }
-                if (plt.PlotType == Plot.Type.Checksum || plt.PlotType == Plot.Type.CheckDiff)    // Use an approximation of the displacement
+                if (plt.PlotType == Plot.Type.Checksum || plt.PlotType == Plot.Type.Difference_Checksum)    // Use an approximation of the displacement
                 {
                     data = plt.Inst.InstrumentConstant / 200;  // Generic guestimate.
-                    if (plt.Inst.DisplayUnits == Inclinometer.DataUnits.Bits)
+                    if (plt.Inst.DisplayUnits == Inclinometer.DataUnits.inch)
                     {
-                        if ((plt.Inst.DepthUnits == Inclinometer.MeasurementUnits.English && plt.PreferredUnits == Plot.ChartUnits.Default)
+                        if ((plt.Inst.DepthUnits == Inclinometer.MeasurementUnits.Feet && plt.PreferredUnits == Plot.ChartUnits.Auto)
                             || plt.PreferredUnits == Plot.ChartUnits.English)
                         {
                             data = plt.Inst.DepthInterval * plt.UnitsConversion / 200;
@@ -1605,9 +1606,9 @@ namespace SyviRixPlus
                             data = plt.Inst.DepthInterval * 39.0f / 200.0f;
                         }
                     }
-                    else if (plt.Inst.DisplayUnits == Inclinometer.DataUnits.Counts)
+                    else if (plt.Inst.DisplayUnits == Inclinometer.DataUnits.mm)
                     {
-                        if ((plt.Inst.DepthUnits == Inclinometer.MeasurementUnits.Meters && plt.PreferredUnits == Plot.ChartUnits.Default)
+                        if ((plt.Inst.DepthUnits == Inclinometer.MeasurementUnits.Meters && plt.PreferredUnits == Plot.ChartUnits.Auto)
                             || plt.PreferredUnits == Plot.ChartUnits.Metric)
                         {
                             data = plt.Inst.DepthInterval * plt.UnitsConversion / 200;
@@ -1618,12 +1619,12 @@ namespace SyviRixPlus
                         }
                     }
                 }
-                else if (plt.PlotType == Plot.Type.Data)
+                else if (plt.PlotType == Plot.Type.Profile)
                 {
                     // Absolute profile data gets a range ten times wider.
                     data *= 10;
                 }
-                if (plt.View == Plot.ViewType.TopView || plt.View == Plot.ViewType.RosePlot)
+                if (plt.View == Plot.ViewType.Top_AB || plt.View == Plot.ViewType.Top_Polar)
                 {
                     // Top and rose views use half the range.
                     data /= 2;
@@ -1648,7 +1649,7 @@ namespace SyviRixPlus
                     ca.AxisY.SetMinMax(min, max);
                 }
 
-                if (plt.View == Plot.ViewType.RosePlot)
+                if (plt.View == Plot.ViewType.Top_Polar)
                 {
                     // A rose plot's radius starts at 0.
                     if (cg0.ChartData.MaxY < data)
@@ -1658,7 +1659,7 @@ namespace SyviRixPlus
                         ca.AxisY.UnitMinor = data / 4;
                     }
                 }
-                else if (plt.View == Plot.ViewType.TopView)
+                else if (plt.View == Plot.ViewType.Top_AB)
                 {
                     // Both axes of a top view get one range. X takes Y's range when Y reaches past
                     // X at either end; otherwise Y takes X's.
@@ -1983,7 +1984,7 @@ namespace SyviRixPlus
                     // Top and rose series hold data in both X and Y, so their depths come from the
                     // Tag set in fillTopViewData. Profile series use the X values of the longest
                     // series.
-                    if (plt.View != Plot.ViewType.Profile)
+                    if (plt.View != Plot.ViewType.Default)
                     {
                         y = cdsc[0].Tag as float[];
                         for (int i = 0; i < cdsc.Count; i++)
@@ -2011,7 +2012,7 @@ namespace SyviRixPlus
 
                     // For top and rose views the depth column finally comes from the first series'
                     // Tag.
-                    if (plt.View != Plot.ViewType.Profile)
+                    if (plt.View != Plot.ViewType.Default)
                     {
                         y = cdsc[0].Tag as float[];
                     }
@@ -2026,7 +2027,7 @@ namespace SyviRixPlus
                     {
                         writer.Write(plt.ShowLegendTime ? "DateTime" : "Date");
                     }
-                    else if (plt.View == Plot.ViewType.Profile || y != null)
+                    else if (plt.View == Plot.ViewType.Default || y != null)
                     {
                         writer.Write(plt.ShowElevation ? "Elevation" : "Depth");
                     }
@@ -2034,22 +2035,22 @@ namespace SyviRixPlus
                     // Four decimals for English depth units, two for metric and none for raw
                     // checksum readings. dataFormat is shared with FillDataGrid and
                     // MakeC1PrintDoc.
-                    this.dataFormat = plt.Inst.DepthUnits == Inclinometer.MeasurementUnits.English ? "0.0000" : "0.00";
-                    if (plt.PlotType == Plot.Type.Checksum || plt.PlotType == Plot.Type.CheckDiff)    // Use an approximation of the displacement
+                    this.dataFormat = plt.Inst.DepthUnits == Inclinometer.MeasurementUnits.Feet ? "0.0000" : "0.00";
+                    if (plt.PlotType == Plot.Type.Checksum || plt.PlotType == Plot.Type.Difference_Checksum)    // Use an approximation of the displacement
                     {
-                        if (plt.Inst.DisplayUnits == Inclinometer.DataUnits.Raw)
+                        if (plt.Inst.DisplayUnits == Inclinometer.DataUnits.Sine)
                         {
                             this.dataFormat = "0";
                         }
                     }
                     for (int s = 0; s < sets; s++)
                     {
-                        if (plt.View == Plot.ViewType.RosePlot)
+                        if (plt.View == Plot.ViewType.Top_Polar)
                         {
                             writer.Write(ls + cdsc[s].Label + " A");
                             writer.Write(ls + cdsc[s].Label + " M");
                         }
-                        else if (plt.View == Plot.ViewType.TopView)
+                        else if (plt.View == Plot.ViewType.Top_AB)
                         {
                             writer.Write(ls + cdsc[s].Label + " A");
                             writer.Write(ls + cdsc[s].Label + " B");
@@ -2086,7 +2087,7 @@ namespace SyviRixPlus
                             }
                             for (int j = 0; j < sets; j++)
                             {
-                                if (plt.View != Plot.ViewType.Profile)
+                                if (plt.View != Plot.ViewType.Default)
                                 { // Plot is a top or rose view
                                     writer.Write(ls + ((float)cdsc[j].X[i]).ToString(this.dataFormat));
                                 }
@@ -2120,7 +2121,7 @@ namespace SyviRixPlus
                                 // the columns stay aligned.
                                 if (i >= cdsc[j].X.Length)
                                 {
-                                    if (plt.View != Plot.ViewType.Profile)
+                                    if (plt.View != Plot.ViewType.Default)
                                     {
                                         writer.Write(ls + " ");
                                     }
@@ -2128,7 +2129,7 @@ namespace SyviRixPlus
                                 }
                                 else
                                 {
-                                    if (plt.View != Plot.ViewType.Profile)
+                                    if (plt.View != Plot.ViewType.Default)
                                     { // Plot is a top or rose view
                                         writer.Write(ls + ((float)cdsc[j].X[i]).ToString(this.dataFormat));
                                     }
@@ -2585,8 +2586,8 @@ namespace SyviRixPlus
                     // Top and rose views need two columns per survey (A with B or M), and profiles
                     // need one. Survey i, counted from 1, uses columns i*colSpan-1 and i*colSpan,
                     // so three top-view surveys fill columns 1 to 6.
-                    int colSpan = (plt.View == Plot.ViewType.Profile ? 1 : 2);
-                    if (plt.View != Plot.ViewType.Profile)
+                    int colSpan = (plt.View == Plot.ViewType.Default ? 1 : 2);
+                    if (plt.View != Plot.ViewType.Default)
                     {
                         y = cdsc[0].Tag as float[];
                         for (int i = 0; i < cdsc.Count; i++)
@@ -2655,7 +2656,7 @@ namespace SyviRixPlus
                     C1.C1Preview.Style style0 = t.Cells[2, 0].Style;
                     for (int i = 1; i <= sets; i++)
                     {
-                        if (plt.View == Plot.ViewType.RosePlot)
+                        if (plt.View == Plot.ViewType.Top_Polar)
                         {
                             t.Cells[2, i * colSpan - 1].RenderObject = new RenderText(cdsc[i - 1].Label + " A", style0);
                             t.Cells[2, i * colSpan - 1].Style.Parent = style0;
@@ -2663,7 +2664,7 @@ namespace SyviRixPlus
                             t.Cells[2, i * colSpan].RenderObject = new RenderText(cdsc[i - 1].Label + " M", style0);
                             t.Cells[2, i * colSpan].Style.Parent = style0;
                         }
-                        else if (plt.View == Plot.ViewType.TopView)
+                        else if (plt.View == Plot.ViewType.Top_AB)
                         {
                             t.Cells[2, i * colSpan - 1].RenderObject = new RenderText(cdsc[i - 1].Label + " A", style0);
                             t.Cells[2, i * colSpan - 1].Style.Parent = style0;
@@ -2697,7 +2698,7 @@ namespace SyviRixPlus
 
                             for (int j = 1; j <= sets; j++)
                             {
-                                if (plt.View == Plot.ViewType.Profile)
+                                if (plt.View == Plot.ViewType.Default)
                                 {
                                     t.Cells[i, j].RenderObject = new RenderText(c1Doc);
                                     t.Cells[i, j].Style.GridLines.All = new LineDef(System.Drawing.Color.Gray);
@@ -2747,7 +2748,7 @@ namespace SyviRixPlus
 
                             for (int k = 1; k <= sets; k++)
                             {
-                                if (plt.View == Plot.ViewType.Profile)
+                                if (plt.View == Plot.ViewType.Default)
                                 {
                                     t.Cells[i, k].RenderObject = new RenderText(c1Doc);
                                     t.Cells[i, k].Style.GridLines.All = new LineDef(System.Drawing.Color.Gray);
@@ -3039,7 +3040,7 @@ namespace SyviRixPlus
             {
                 this.SelectedChart.Legend.Location = this.selectedChartPoint;
                 // A legend moved for the first time gets vertical orientation in place of Default.
-                if (plt.LegendOrientation == Plot.Orientation.Default)
+                if (plt.LegendOrientation == Plot.Orientation.Auto)
                 {
                     plt.LegendOrientation = Plot.Orientation.Vertical;
                 }
@@ -3281,7 +3282,7 @@ namespace SyviRixPlus
                 Plot plt = this.SelectedChart.Tag as Plot;
                 float[] y = null;
 
-                if (plt.View != Plot.ViewType.Profile)
+                if (plt.View != Plot.ViewType.Default)
                 {
                     y = cdsc[0].Tag as float[];
                     for (int i = 0; i < cdsc.Count; i++)
@@ -3307,10 +3308,10 @@ namespace SyviRixPlus
                     y = x.CopyDataOut(typeof(float)) as float[];
                 }
                 int sets = cdsc.Count;  // Number of surveys
-                this.dataFormat = plt.Inst.DepthUnits == Inclinometer.MeasurementUnits.English ? "0.0000" : "0.00";
-                if (plt.PlotType == Plot.Type.Checksum || plt.PlotType == Plot.Type.CheckDiff)    // Use an approximation of the displacement
+                this.dataFormat = plt.Inst.DepthUnits == Inclinometer.MeasurementUnits.Feet ? "0.0000" : "0.00";
+                if (plt.PlotType == Plot.Type.Checksum || plt.PlotType == Plot.Type.Difference_Checksum)    // Use an approximation of the displacement
                 {
-                    if (plt.Inst.DisplayUnits == Inclinometer.DataUnits.Raw)
+                    if (plt.Inst.DisplayUnits == Inclinometer.DataUnits.Sine)
                     {
                         this.dataFormat = "0"; // no decimals point for raw data.
                     }
@@ -3323,18 +3324,18 @@ namespace SyviRixPlus
 
                 // Survey i uses column i*colSpan+1, plus the next column for B or M, so two
                 // top-view surveys fill columns 1-2 and 3-4.
-                int colSpan = plt.View == Plot.ViewType.Profile ? 1 : 2;
+                int colSpan = plt.View == Plot.ViewType.Default ? 1 : 2;
                 for (int i = 0; i < sets; i++)
                 {
                     this.dgvData.Columns.Add("Survey" + i.ToString(), cdsc[i].Label);
                     this.dgvData.Columns[i * colSpan + 1].SortMode = DataGridViewColumnSortMode.NotSortable;
-                    if (plt.View == Plot.ViewType.RosePlot)
+                    if (plt.View == Plot.ViewType.Top_Polar)
                     {
                         this.dgvData.Columns[i * colSpan + 1].HeaderText += " A";
                         this.dgvData.Columns.Add("Survey" + i.ToString() + "M", cdsc[i].Label + " M");
                         this.dgvData.Columns[i * colSpan + 2].SortMode = DataGridViewColumnSortMode.NotSortable;
                     }
-                    else if (plt.View == Plot.ViewType.TopView)
+                    else if (plt.View == Plot.ViewType.Top_AB)
                     {
                         this.dgvData.Columns[i * colSpan + 1].HeaderText += " A";
                         this.dgvData.Columns.Add("Survey" + i.ToString() + "B", cdsc[i].Label + " B");
@@ -3365,7 +3366,7 @@ namespace SyviRixPlus
                         for (int j = 0; j < sets; j++)
                         {
                             int cmpIndex = i;
-                            if (plt.View != Plot.ViewType.Profile)
+                            if (plt.View != Plot.ViewType.Default)
                             { // Plot is a top or rose view
                                 cell2 = new DataGridViewTextBoxCell();
                                 row.Cells.Add(cell2);
@@ -3410,7 +3411,7 @@ namespace SyviRixPlus
                         {
                             int cmpIndex = i;
 
-                            if (plt.View != Plot.ViewType.Profile)
+                            if (plt.View != Plot.ViewType.Default)
                             { // Plot is a top or rose view
                                 cell2 = new DataGridViewTextBoxCell();
                                 row.Cells.Add(cell2);
@@ -4074,7 +4075,7 @@ namespace SyviRixPlus
         {
             // A data plot that shows only the boring log, with no auto-included surveys and no
             // initial survey line.
-            Plot lld = new Plot(this.mReport.inclinometer, Plot.Type.Data, Plot.Axis.A, Plot.ViewType.Profile);
+            Plot lld = new Plot(this.mReport.inclinometer, Plot.Type.Profile, Plot.Axis.A, Plot.ViewType.Default);
             lld.ShowBoringLog = true;
             lld.ChartAutoTitle = false;
             lld.DataAutoTitle = false;
@@ -4082,7 +4083,7 @@ namespace SyviRixPlus
             lld.ChartTitle = "Boring Log";
             lld.AutoIncludes = 0;
             lld.ShowInitial = false;
-            lld.LegendDefaultLocation = Plot.Position.NorthEast;
+            lld.LegendDefaultLocation = Plot.Position.Right;
 
             if (this.SelectedChart != null)
             {
@@ -4090,7 +4091,7 @@ namespace SyviRixPlus
                 if (plt != null)
                 {
                     lld.IsVertical = plt.IsVertical;
-                    lld.LegendDefaultLocation = Plot.Position.NorthWest;
+                    lld.LegendDefaultLocation = Plot.Position.Left;
                 }
             }
             this.mReport.Plots.Add(lld);
@@ -4099,7 +4100,7 @@ namespace SyviRixPlus
 
         private void btnAddChart_Click(object sender, EventArgs e)
         {
-            Plot newPlot = new Plot(this.mReport.inclinometer, Plot.Type.Data, Plot.Axis.A, Plot.ViewType.Profile);
+            Plot newPlot = new Plot(this.mReport.inclinometer, Plot.Type.Profile, Plot.Axis.A, Plot.ViewType.Default);
             if (this.SelectedChart != null)
             {
                 Plot plt = this.SelectedChart.Tag as Plot;
