@@ -639,8 +639,8 @@ namespace SolnoVik
                         // is moved to Y 0.
                         if (annotationTop > tmpAnnotation.Location.Y) tmpAnnotation.Location = new Point(annotationLeft, 0);
                         tmpAnnotation.Visible = row.Field<bool>("TitleBlockBorder");
-                        tmpAnnotation.BorderStyle = (tmpAnnotation.Visible == true) 
-                            ? DashStyle.Solid : DashStyle.Dash;
+                        tmpAnnotation.BorderStyle = (int)((tmpAnnotation.Visible == true) 
+                            ? DashStyle.Solid : DashStyle.Dash);
                         annotationTop = row.Field<Int16>("GraphY2");
                         // The page is treated as 100 units high. The title block takes what lies
                         // below GraphY2, so GraphY2 75 gives a height of 25.

@@ -529,6 +529,13 @@ namespace SolnoVik
       public Double[][] Columns;
 
       /// <summary>
+      /// The framework's private fields behind ReadOnlyAttribute.IsReadOnly and
+      /// BrowsableAttribute.Browsable; Mono names them as auto-property backing fields.
+      /// </summary>
+      internal static readonly string ReadOnlyField = typeof(ReadOnlyAttribute).GetField("isReadOnly", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance) != null ? "isReadOnly" : "<IsReadOnly>k__BackingField";
+      internal static readonly string BrowsableField = typeof(BrowsableAttribute).GetField("browsable", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance) != null ? "browsable" : "<Browsable>k__BackingField";
+
+      /// <summary>
       /// Keep these strings in step with the property names. A renamed property makes
       /// SetLicensedAttributes throw on every construction below the Advanced level.
       /// </summary>
@@ -685,11 +692,9 @@ namespace SolnoVik
                BrowsableAttribute browsableAttribute = (BrowsableAttribute)(attributes[name].Attributes[typeof(BrowsableAttribute)]);
                // Each listed property must declare its own ReadOnly and Browsable attributes. If
                // one is missing, the collection returns the shared default attribute, and this
-               // write would change it for every property that relies on that default. If the
-               // framework's private field name differs, GetField returns null and SetValue
-               // throws.
-               roAttribute.GetType().GetField("isReadOnly", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).SetValue(roAttribute, true);
-               browsableAttribute.GetType().GetField("browsable", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).SetValue(browsableAttribute, visible);
+               // write would change it for every property that relies on that default.
+               roAttribute.GetType().GetField(ReadOnlyField, System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).SetValue(roAttribute, true);
+               browsableAttribute.GetType().GetField(BrowsableField, System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).SetValue(browsableAttribute, visible);
             }
          }
       }
@@ -713,25 +718,25 @@ namespace SolnoVik
          attributeReadOnly = ((ReadOnlyAttribute)attributes["ChartTitle"].Attributes[typeof(ReadOnlyAttribute)]);
 
          //Set isReadOnly field using reflection
-         attributeReadOnly.GetType().GetField("isReadOnly",System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).SetValue(attributeReadOnly, ChartAutoTitle);
+         attributeReadOnly.GetType().GetField(ReadOnlyField,System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).SetValue(attributeReadOnly, ChartAutoTitle);
 
          //Override the attributes on Data Scale
          foreach (string prop in DataScaleProperties)
          {
             attributeReadOnly = ((ReadOnlyAttribute)attributes[prop].Attributes[typeof(ReadOnlyAttribute)]);
-            attributeReadOnly.GetType().GetField("isReadOnly", flags).SetValue(attributeReadOnly, DataAutoScale);
+            attributeReadOnly.GetType().GetField(ReadOnlyField, flags).SetValue(attributeReadOnly, DataAutoScale);
          }
          //Override the attributes on Depth Scale
          foreach (string prop in DepthScaleProperties)
          {
             attributeReadOnly = ((ReadOnlyAttribute)attributes[prop].Attributes[typeof(ReadOnlyAttribute)]);
-            attributeReadOnly.GetType().GetField("isReadOnly", flags).SetValue(attributeReadOnly, DepthAutoScale);
+            attributeReadOnly.GetType().GetField(ReadOnlyField, flags).SetValue(attributeReadOnly, DepthAutoScale);
          }
          //Override the attributes on AxisLabels
          foreach (string prop in AxisLabelProperties)
          {
             attributeReadOnly = ((ReadOnlyAttribute)attributes[prop].Attributes[typeof(ReadOnlyAttribute)]);
-            attributeReadOnly.GetType().GetField("isReadOnly", flags).SetValue(attributeReadOnly, DataAutoTitle);
+            attributeReadOnly.GetType().GetField(ReadOnlyField, flags).SetValue(attributeReadOnly, DataAutoTitle);
          }
          //Override the attributes on BoringLog stuff
          foreach (string prop in BoringLogProperties)
@@ -739,12 +744,12 @@ namespace SolnoVik
             // Boring log and uncertainty settings are locked while their feature is off, and scale
             // and label settings are locked while their Auto flag is on.
             attributeReadOnly = ((ReadOnlyAttribute)attributes[prop].Attributes[typeof(ReadOnlyAttribute)]);
-            attributeReadOnly.GetType().GetField("isReadOnly", flags).SetValue(attributeReadOnly, !ShowBoringLog);
+            attributeReadOnly.GetType().GetField(ReadOnlyField, flags).SetValue(attributeReadOnly, !ShowBoringLog);
          }
          foreach (string prop in UncertaintyProperties)
          {
             attributeReadOnly = ((ReadOnlyAttribute)attributes[prop].Attributes[typeof(ReadOnlyAttribute)]);
-            attributeReadOnly.GetType().GetField("isReadOnly", flags).SetValue(attributeReadOnly, !ShowUncertainty);
+            attributeReadOnly.GetType().GetField(ReadOnlyField, flags).SetValue(attributeReadOnly, !ShowUncertainty);
          }
       }
 

@@ -87,7 +87,7 @@ namespace SolnoVik
                     // ReadOnlyAttribute has no setter, so its private isReadOnly field is written
                     // through reflection. The attribute object comes from TypeDescriptor's
                     // per-type data, so the change reaches every Report, not just this one.
-                    FieldInfo fieldToChange = descriptionAttribute.GetType().GetField("isReadOnly", BindingFlags.NonPublic | BindingFlags.Instance);
+                    FieldInfo fieldToChange = descriptionAttribute.GetType().GetField(Plot.ReadOnlyField, BindingFlags.NonPublic | BindingFlags.Instance);
                     fieldToChange.SetValue(descriptionAttribute, true);
                 }
             }

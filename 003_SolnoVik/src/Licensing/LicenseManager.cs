@@ -6,6 +6,7 @@ using System.Windows.Forms;
 using Reprise;
 
 using System.IO;
+using Level = SolnoVik.DigiLicense.Level;
 
 namespace SolnoVik.Licensing
 {
