@@ -978,7 +978,7 @@ namespace SyviRixPlus
             chart.Legend.Style.Font = plt.LegendFont;
             chart.Legend.Visible = true;
             chart.Legend.Location = plt.LegendLocation;
-            chart.Legend.Orientation = plt.LegendOrientation;
+            chart.Legend.Orientation = (OrientationEnum)plt.LegendOrientation;
             // NotShown hides the legend; the other positions are cast straight to the chart's
             // compass values.
             if (plt.LegendDefaultLocation == Plot.Position.None)
@@ -3044,7 +3044,7 @@ namespace SyviRixPlus
                 {
                     plt.LegendOrientation = Plot.Orientation.Vertical;
                 }
-                this.SelectedChart.Legend.Orientation = plt.LegendOrientation;
+                this.SelectedChart.Legend.Orientation = (OrientationEnum)plt.LegendOrientation;
                 this.SelectedChart.Legend.Style.Opaque = false;
                 // Stored on the plot so the next fillChartLabels puts the legend back here.
                 plt.LegendLocation = this.SelectedChart.Legend.Location;
