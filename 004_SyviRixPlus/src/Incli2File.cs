@@ -50,7 +50,7 @@ namespace SyviRixPlus
             {
                 // The name is the last path segment up to its first dot; for example,
                 // "C:\data\B12.v2.txt" gives "B12".
-                string[] pathParts = FileName.Split('\\');
+                string[] pathParts = FileName.Split('\\', '/');
                 if (pathParts.Length != 0 && isNewInstall)
                 {
                     myName = pathParts[pathParts.Length - 1];

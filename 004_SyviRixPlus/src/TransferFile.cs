@@ -245,9 +245,9 @@ namespace SyviRixPlus
             bool retValue = false;
             if (FileName.Length >= 0)
             {
-                // Only backslash separators are handled. The name is cut at the first dot, so
+                // Backslash and slash both separate folders. The name is cut at the first dot, so
                 // "C:\data\HOLE1.final.txt" gives "HOLE1".
-                string[] tmp = FileName.Split('\\');
+                string[] tmp = FileName.Split('\\', '/');
                 if (tmp.Length > 0)
                 {
                     myName = tmp[tmp.Length - 1];
