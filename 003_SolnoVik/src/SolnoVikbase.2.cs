@@ -1358,7 +1358,8 @@ namespace SolnoVik
             string strSQL = "DELETE FROM Installations WHERE InstID = " + InstID;
             try
             {
-                Connection.Open();
+                if (!isOpen)
+                    Connection.Open();
                 using (DbCommand myCommand = MyDb.GetCommand(strSQL))
                 {
                     myCommand.CommandType = CommandType.Text;
@@ -1380,7 +1381,8 @@ namespace SolnoVik
             string strSQL = "DELETE FROM Surveys WHERE SurveyID = " + SurveyID;
             try
             {
-                Connection.Open();
+                if (!isOpen)
+                    Connection.Open();
                 using (DbCommand myCommand = MyDb.GetCommand(strSQL))
                 {
                     myCommand.CommandType = CommandType.Text;

@@ -97,6 +97,13 @@ namespace System.Data.SqlServerCe
         protected override DbDataReader ExecuteDbDataReader(CommandBehavior behavior)
         {
             SqliteCommand command = ToEngine();
+            // The schema of a statement is known before its parameters are given values.
+            if ((behavior & CommandBehavior.SchemaOnly) != 0)
+            {
+                foreach (Match name in Regex.Matches(command.CommandText, @"(?<!@)@\w+"))
+                    if (!command.Parameters.Contains(name.Value))
+                        command.Parameters.Add(new SqliteParameter(name.Value, DBNull.Value));
+            }
             try
             {
                 return new SqlCeDataReader(command.ExecuteReader(behavior), command);
