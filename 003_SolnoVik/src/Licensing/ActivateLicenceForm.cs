@@ -108,6 +108,7 @@ namespace SolnoVik.Licensing
                     // save dialog skips both.
                     LicenseManager.GenerateLicenseRequest(dlg.FileName);
                     RequestLicenseForm requestLicenseForm = new RequestLicenseForm();
+                    requestLicenseForm.FileName = dlg.FileName;
                     using (requestLicenseForm)
                     {
                         requestLicenseForm.ShowDialog();

@@ -90,10 +90,10 @@ namespace SolnoVik.Licensing
 
             nint rlmDemo = Reprise.RLM.rlm_init(ProductProgramDataPath, null, null);
             int ret = Reprise.RLM.rlm_detached_demo(rlmDemo, DEMO_DAYS, licString);
-            Reprise.RLM.rlm_act_destroy_handle(rlmDemo);
 
             // RLM results 0 and 1 both count as success here.
             if (ret == 0 || ret == 1) {
+                Reprise.RLM.rlm_act_destroy_handle(rlmDemo);
                 CheckOutLicense(out msg);
                 return true;
             }
@@ -106,6 +106,8 @@ namespace SolnoVik.Licensing
                 byte[] buf = new byte[512];
                 msg = RLM.marshalToString(RLM.rlm_errstring((IntPtr)0, rlmDemo, buf));
             }
+            // The handle is freed only after its error text has been read.
+            Reprise.RLM.rlm_act_destroy_handle(rlmDemo);
             return false;
         }
 

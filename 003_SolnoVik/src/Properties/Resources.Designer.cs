@@ -46,5 +46,63 @@ namespace SolnoVik.Properties {
                 resourceCulture = value;
             }
         }
+        
+        /// <summary>
+        ///   Looks up a localized resource of type System.Drawing.Bitmap.
+        /// </summary>
+        internal static System.Drawing.Bitmap DGSI_logo_small {
+            get {
+                object obj = ResourceManager.GetObject("DGSI_logo_small", resourceCulture);
+                return ((System.Drawing.Bitmap)(obj));
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized resource of type System.Drawing.Bitmap.
+        /// </summary>
+        internal static System.Drawing.Bitmap dgsisplash {
+            get {
+                object obj = ResourceManager.GetObject("dgsisplash", resourceCulture);
+                return ((System.Drawing.Bitmap)(obj));
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized resource of type System.Drawing.Bitmap.
+        /// </summary>
+        internal static System.Drawing.Bitmap rtsplash {
+            get {
+                object obj = ResourceManager.GetObject("rtsplash", resourceCulture);
+                return ((System.Drawing.Bitmap)(obj));
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized resource of type System.Drawing.Bitmap.
+        /// </summary>
+        internal static System.Drawing.Bitmap sisplash {
+            get {
+                object obj = ResourceManager.GetObject("sisplash", resourceCulture);
+                return ((System.Drawing.Bitmap)(obj));
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to {0} cannot check its licence: the licence library is missing from .
+        /// </summary>
+        internal static string RLMMissing {
+            get {
+                return ResourceManager.GetString("RLMMissing", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to The licence library of {0} has been changed or cannot be read. Please reinstall {0}..
+        /// </summary>
+        internal static string RLMTamper {
+            get {
+                return ResourceManager.GetString("RLMTamper", resourceCulture);
+            }
+        }
     }
 }
