@@ -38,6 +38,19 @@ namespace SyviRixPlus
             this.mnuDeleteSurvey = new System.Windows.Forms.ToolStripMenuItem();
             this.mnuHelp = new System.Windows.Forms.ToolStripMenuItem();
             this.mnuLicense = new System.Windows.Forms.ToolStripMenuItem();
+            this.mnuImportFile = new System.Windows.Forms.ToolStripMenuItem();
+            this.mnuPrint = new System.Windows.Forms.ToolStripMenuItem();
+            this.mnuPrintPreview = new System.Windows.Forms.ToolStripMenuItem();
+            this.mnuSave = new System.Windows.Forms.ToolStripMenuItem();
+            this.mnuSaveAs = new System.Windows.Forms.ToolStripMenuItem();
+            this.mnuBoringLog = new System.Windows.Forms.ToolStripMenuItem();
+            this.mnuClassicCorrection = new System.Windows.Forms.ToolStripMenuItem();
+            this.mnuNewReport = new System.Windows.Forms.ToolStripMenuItem();
+            this.mnuOpenReport = new System.Windows.Forms.ToolStripMenuItem();
+            this.mnuApplyTemplate = new System.Windows.Forms.ToolStripMenuItem();
+            this.mnuReport = new System.Windows.Forms.ToolStripMenuItem();
+            this.toolStripSeparator2 = new System.Windows.Forms.ToolStripSeparator();
+            this.toolStripSeparator3 = new System.Windows.Forms.ToolStripSeparator();
             this.splitContainer1 = new System.Windows.Forms.SplitContainer();
             this.dgvInstallations = new System.Windows.Forms.DataGridView();
             this.dgvSurveys = new System.Windows.Forms.DataGridView();
@@ -56,6 +69,7 @@ namespace SyviRixPlus
             this.mnuFile,
             this.mnuInstallation,
             this.mnuSurvey,
+            this.mnuReport,
             this.mnuHelp});
             this.menuStrip1.Location = new System.Drawing.Point(0, 0);
             this.menuStrip1.Name = "menuStrip1";
@@ -68,6 +82,13 @@ namespace SyviRixPlus
             this.mnuFile.DropDownItems.AddRange(new System.Windows.Forms.ToolStripItem[] {
             this.mnuNewDatabase,
             this.mnuOpenDatabase,
+            this.toolStripSeparator2,
+            this.mnuImportFile,
+            this.toolStripSeparator3,
+            this.mnuPrint,
+            this.mnuPrintPreview,
+            this.mnuSave,
+            this.mnuSaveAs,
             this.toolStripSeparator1,
             this.mnuExit});
             this.mnuFile.Name = "mnuFile";
@@ -103,7 +124,8 @@ namespace SyviRixPlus
             // mnuInstallation
             // 
             this.mnuInstallation.DropDownItems.AddRange(new System.Windows.Forms.ToolStripItem[] {
-            this.mnuDeleteInstallation});
+            this.mnuDeleteInstallation,
+            this.mnuBoringLog});
             this.mnuInstallation.Name = "mnuInstallation";
             this.mnuInstallation.Size = new System.Drawing.Size(77, 20);
             this.mnuInstallation.Text = "&Installation";
@@ -120,7 +142,8 @@ namespace SyviRixPlus
             this.mnuSurvey.DropDownItems.AddRange(new System.Windows.Forms.ToolStripItem[] {
             this.mnuNewSurvey,
             this.mnuEditSurvey,
-            this.mnuDeleteSurvey});
+            this.mnuDeleteSurvey,
+            this.mnuClassicCorrection});
             this.mnuSurvey.Name = "mnuSurvey";
             this.mnuSurvey.Size = new System.Drawing.Size(55, 20);
             this.mnuSurvey.Text = "&Survey";
@@ -160,6 +183,83 @@ namespace SyviRixPlus
             this.mnuLicense.Size = new System.Drawing.Size(122, 22);
             this.mnuLicense.Text = "&License...";
             this.mnuLicense.Click += new System.EventHandler(this.mnuLicense_Click);
+            // 
+            // mnuImportFile
+            // 
+            this.mnuImportFile.Name = "mnuImportFile";
+            this.mnuImportFile.Text = "&Import File...";
+            this.mnuImportFile.Click += new System.EventHandler(this.mnuImportFile_Click);
+            // 
+            // mnuPrint
+            // 
+            this.mnuPrint.Name = "mnuPrint";
+            this.mnuPrint.Text = "&Print...";
+            this.mnuPrint.Click += new System.EventHandler(this.mnuPrint_Click);
+            // 
+            // mnuPrintPreview
+            // 
+            this.mnuPrintPreview.Name = "mnuPrintPreview";
+            this.mnuPrintPreview.Text = "Print Pre&view...";
+            this.mnuPrintPreview.Click += new System.EventHandler(this.mnuPrintPreview_Click);
+            // 
+            // mnuSave
+            // 
+            this.mnuSave.Name = "mnuSave";
+            this.mnuSave.Text = "&Save";
+            this.mnuSave.Click += new System.EventHandler(this.mnuSave_Click);
+            // 
+            // mnuSaveAs
+            // 
+            this.mnuSaveAs.Name = "mnuSaveAs";
+            this.mnuSaveAs.Text = "Save &As...";
+            this.mnuSaveAs.Click += new System.EventHandler(this.mnuSaveAs_Click);
+            // 
+            // mnuBoringLog
+            // 
+            this.mnuBoringLog.Name = "mnuBoringLog";
+            this.mnuBoringLog.Text = "&Boring Log...";
+            this.mnuBoringLog.Click += new System.EventHandler(this.mnuBoringLog_Click);
+            // 
+            // mnuClassicCorrection
+            // 
+            this.mnuClassicCorrection.Name = "mnuClassicCorrection";
+            this.mnuClassicCorrection.Text = "&Classic Depth Correction...";
+            this.mnuClassicCorrection.Click += new System.EventHandler(this.mnuClassicCorrection_Click);
+            // 
+            // mnuNewReport
+            // 
+            this.mnuNewReport.Name = "mnuNewReport";
+            this.mnuNewReport.Text = "&New...";
+            this.mnuNewReport.Click += new System.EventHandler(this.mnuNewReport_Click);
+            // 
+            // mnuOpenReport
+            // 
+            this.mnuOpenReport.Name = "mnuOpenReport";
+            this.mnuOpenReport.Text = "&Open...";
+            this.mnuOpenReport.Click += new System.EventHandler(this.mnuOpenReport_Click);
+            // 
+            // mnuApplyTemplate
+            // 
+            this.mnuApplyTemplate.Name = "mnuApplyTemplate";
+            this.mnuApplyTemplate.Text = "&Apply Template...";
+            this.mnuApplyTemplate.Click += new System.EventHandler(this.mnuApplyTemplate_Click);
+            // 
+            // mnuReport
+            // 
+            this.mnuReport.DropDownItems.AddRange(new System.Windows.Forms.ToolStripItem[] {
+            this.mnuNewReport,
+            this.mnuOpenReport,
+            this.mnuApplyTemplate});
+            this.mnuReport.Name = "mnuReport";
+            this.mnuReport.Text = "&Report";
+            // 
+            // toolStripSeparator2
+            // 
+            this.toolStripSeparator2.Name = "toolStripSeparator2";
+            // 
+            // toolStripSeparator3
+            // 
+            this.toolStripSeparator3.Name = "toolStripSeparator3";
             // 
             // splitContainer1
             // 
@@ -249,6 +349,19 @@ namespace SyviRixPlus
         private System.Windows.Forms.ToolStripMenuItem mnuDeleteSurvey;
         private System.Windows.Forms.ToolStripMenuItem mnuHelp;
         private System.Windows.Forms.ToolStripMenuItem mnuLicense;
+        private System.Windows.Forms.ToolStripMenuItem mnuImportFile;
+        private System.Windows.Forms.ToolStripMenuItem mnuPrint;
+        private System.Windows.Forms.ToolStripMenuItem mnuPrintPreview;
+        private System.Windows.Forms.ToolStripMenuItem mnuSave;
+        private System.Windows.Forms.ToolStripMenuItem mnuSaveAs;
+        private System.Windows.Forms.ToolStripMenuItem mnuBoringLog;
+        private System.Windows.Forms.ToolStripMenuItem mnuClassicCorrection;
+        private System.Windows.Forms.ToolStripMenuItem mnuNewReport;
+        private System.Windows.Forms.ToolStripMenuItem mnuOpenReport;
+        private System.Windows.Forms.ToolStripMenuItem mnuApplyTemplate;
+        private System.Windows.Forms.ToolStripMenuItem mnuReport;
+        private System.Windows.Forms.ToolStripSeparator toolStripSeparator2;
+        private System.Windows.Forms.ToolStripSeparator toolStripSeparator3;
         private System.Windows.Forms.SplitContainer splitContainer1;
         private System.Windows.Forms.DataGridView dgvInstallations;
         private System.Windows.Forms.DataGridView dgvSurveys;

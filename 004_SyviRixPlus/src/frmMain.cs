@@ -1,5 +1,6 @@
 using System;
 using System.Data;
+using System.Drawing.Printing;
 using System.Windows.Forms;
 
 using SolnoVik;
@@ -55,6 +56,8 @@ namespace SyviRixPlus
                 this.Text = this.Text + " - " + DigiDB.GetDataBaseName;
             mnuInstallation.Enabled = (DigiDB != null);
             mnuSurvey.Enabled = (DigiDB != null);
+            mnuReport.Enabled = (DigiDB != null);
+            mnuImportFile.Enabled = (DigiDB != null);
         }
 
         private void OpenDatabase(string fileName)
@@ -206,6 +209,183 @@ namespace SyviRixPlus
                 return;
             DigiDB.DeleteSurvey(surveyID);
             FillSurveys();
+        }
+
+        #endregion
+
+        #region Import
+
+        /// <summary>
+        /// One filter per importer, in the order of the switch in ImportFile. The Incli2 filter
+        /// takes both its survey files and its .sit site files.
+        /// </summary>
+        public const string ImportFilter = "CSV (*.csv)|*.csv|DDM (*.txt)|*.txt|GTilt (*.gtl)|*.gtl|Geokon (*.csv)|*.csv|"
+            + "Incli2 survey or site (*.txt;*.sit)|*.txt;*.sit|RST (*.rst)|*.rst|SisGeo (*.geo)|*.geo";
+
+        private void mnuImportFile_Click(object sender, EventArgs e)
+        {
+            using (OpenFileDialog dlg = new OpenFileDialog())
+            {
+                dlg.Filter = ImportFilter;
+                if (dlg.ShowDialog(this) != DialogResult.OK)
+                    return;
+                Inclinometer inst = CurrentInstID < 0 ? null : DigiDB.GetInclinometer(CurrentInstID);
+                Inclinometer imported = ImportFile(DigiDB, dlg.FileName, dlg.FilterIndex, inst);
+                FillInstallations();
+                if (imported != null)
+                    SelectInstallation(imported.InstID);
+            }
+        }
+
+        /// <summary>
+        /// Imports one file with the importer of the filter index (1-based, as in ImportFilter).
+        /// An Incli2 or SisGeo survey is added to the given installation when there is one; any
+        /// other file (and an Incli2 .sit site file) makes its own installation, or joins the one
+        /// of the same site and name. Returns the installation, or null when nothing was
+        /// imported (the importer has shown why).
+        /// </summary>
+        public static Inclinometer ImportFile(SolnoVikbase db, string fileName, int filterIndex, Inclinometer inst)
+        {
+            bool toInst = inst != null && !fileName.EndsWith(".sit") && (filterIndex == 5 || filterIndex == 7);
+            TransferFile file;
+            switch (filterIndex)
+            {
+                case 1: file = new CSVFile(); break;
+                case 2: file = new DDMFile(); break;
+                case 3: file = new GTiltFile(); break;
+                case 4: file = new GeokonFile(); break;
+                case 5: file = toInst ? new Incli2File(inst) : new Incli2File(); break;
+                case 6: file = new RSTFile(); break;
+                default: file = toInst ? new SisGeoFile(inst) : new SisGeoFile(); break;
+            }
+            if (!file.Import(fileName))
+                return null;
+            if (toInst)
+                return db.AddSurvey(file.mySurvey, inst, false) ? inst : null;
+            return db.AddInclinometerWithData(file.myInclinometer) < 0 ? null : file.myInclinometer;
+        }
+
+        private void SelectInstallation(int instID)
+        {
+            foreach (DataGridViewRow row in dgvInstallations.Rows)
+            {
+                DataRowView drv = row.DataBoundItem as DataRowView;
+                if (drv != null && drv.Row.Field<int>("InstID") == instID)
+                {
+                    dgvInstallations.CurrentCell = row.Cells[dgvInstallations.Columns["Site"].Index];
+                    break;
+                }
+            }
+        }
+
+        #endregion
+
+        #region Print and save the active window
+
+        private void mnuPrint_Click(object sender, EventArgs e)
+        {
+            IPrintable doc = ActiveMdiChild as IPrintable;
+            if (doc != null)
+                doc.Print(new PrinterSettings());
+        }
+
+        private void mnuPrintPreview_Click(object sender, EventArgs e)
+        {
+            IPrintable doc = ActiveMdiChild as IPrintable;
+            if (doc != null)
+                doc.PrintWithPreview();
+        }
+
+        private void mnuSave_Click(object sender, EventArgs e)
+        {
+            IPrintable doc = ActiveMdiChild as IPrintable;
+            if (doc != null)
+                doc.Save();
+        }
+
+        private void mnuSaveAs_Click(object sender, EventArgs e)
+        {
+            IPrintable doc = ActiveMdiChild as IPrintable;
+            if (doc != null)
+                doc.SaveAs();
+        }
+
+        #endregion
+
+        #region Boring log, depth correction and reports
+
+        private void mnuBoringLog_Click(object sender, EventArgs e)
+        {
+            Inclinometer inst = CurrentInstID < 0 ? null : DigiDB.GetInclinometerWithData(CurrentInstID);
+            if (inst == null)
+                return;
+            frmBoringLog frm = new frmBoringLog(DigiDB, inst);
+            frm.MdiParent = this;
+            frm.Show();
+        }
+
+        private void mnuClassicCorrection_Click(object sender, EventArgs e)
+        {
+            Survey survey = CurrentSurveyID < 0 ? null : DigiDB.GetSurvey(CurrentSurveyID);
+            if (survey == null)
+                return;
+            using (frmClassicATCorrection frm = new frmClassicATCorrection(DigiDB, survey))
+            {
+                if (frm.ShowDialog(this) == DialogResult.OK)
+                    FillSurveys();
+            }
+        }
+
+        /// <summary>
+        /// A new report of one plot type (A and B plots) for an installation, as Report New makes
+        /// it: the installation is set first, because the plots are made from its surveys.
+        /// </summary>
+        public static Report NewReport(Inclinometer inst, Plot.Type type)
+        {
+            Report report = new Report();
+            report.setInclinometer(inst);
+            report.SetTemplate(type);
+            return report;
+        }
+
+        private void mnuNewReport_Click(object sender, EventArgs e)
+        {
+            Inclinometer inst = CurrentInstID < 0 ? null : DigiDB.GetInclinometerWithData(CurrentInstID);
+            if (inst == null)
+                return;
+            string[] types = Enum.GetNames(typeof(Plot.Type));
+            for (int i = 0; i < types.Length; i++)
+                types[i] = types[i].Replace('_', ' ');
+            string reply = MenuDialog.ShowDialog("Type of plot:", "New Report", types);
+            if (reply == "")
+                return;
+            frmReport frm = new frmReport(NewReport(inst, (Plot.Type)Enum.Parse(typeof(Plot.Type), reply.Replace(' ', '_'))));
+            frm.digiDB = DigiDB;
+            frm.MdiParent = this;
+            frm.Show();
+        }
+
+        private void mnuOpenReport_Click(object sender, EventArgs e)
+        {
+            ShowReportList(false);
+        }
+
+        private void mnuApplyTemplate_Click(object sender, EventArgs e)
+        {
+            ShowReportList(true);
+        }
+
+        /// <summary>
+        /// The list opens the chosen report or template as another child of this window.
+        /// </summary>
+        private void ShowReportList(bool templates)
+        {
+            Inclinometer inst = CurrentInstID < 0 ? null : DigiDB.GetInclinometerWithData(CurrentInstID);
+            if (inst == null)
+                return;
+            frmLoadReports frm = new frmLoadReports(DigiDB, inst, templates);
+            frm.MdiParent = this;
+            frm.Show();
         }
 
         #endregion
