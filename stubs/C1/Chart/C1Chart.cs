@@ -137,7 +137,8 @@ namespace C1.Win.C1Chart
         public void Draw(Graphics g, Rectangle bounds)
         {
             GraphicsState state = g.Save();
-            g.SetClip(bounds);
+            if (CanClip(g))
+                g.SetClip(bounds);
             this.Render(g, bounds);
             g.Restore(state);
         }
@@ -481,7 +482,8 @@ namespace C1.Win.C1Chart
             this.DrawGrids(g, l);
 
             Region clip = g.Clip;
-            g.SetClip(RectangleF.Inflate(l.Plot, 1, 1), CombineMode.Intersect);
+            if (CanClip(g))
+                g.SetClip(RectangleF.Inflate(l.Plot, 1, 1), CombineMode.Intersect);
             if (!l.Polar)
                 this.DrawGroup(g, l, 1);
             this.DrawGroup(g, l, 0);
@@ -499,10 +501,21 @@ namespace C1.Win.C1Chart
             this.DrawLabels(g, l);
         }
 
+        /// <summary>
+        /// False for a graphics that reports no visible area: Mono's printer graphics, whose
+        /// clipping drops what is drawn, so it is drawn unclipped there.
+        /// </summary>
+        private static bool CanClip(Graphics g)
+        {
+            return !g.VisibleClipBounds.IsEmpty;
+        }
+
+        /// <summary>Text in r's width; the height is left open (Mono's printer graphics drops
+        /// lines a layout height cuts).</summary>
         private static void DrawText(Graphics g, string text, Font f, Brush b, RectangleF r, StringAlignment align)
         {
             using (StringFormat sf = new StringFormat { Alignment = align })
-                g.DrawString(text, f, b, new RectangleF(r.X, r.Y, r.Width + 1, r.Height + 1), sf);
+                g.DrawString(text, f, b, new RectangleF(r.X, r.Y, r.Width + 1, 0), sf);
         }
 
         private static void DrawBorder(Graphics g, Border b, RectangleF r)

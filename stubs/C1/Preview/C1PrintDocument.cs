@@ -366,7 +366,8 @@ namespace C1.C1Preview
             using (StringFormat sf = new StringFormat())
             {
                 sf.Alignment = a == AlignHorzEnum.Center ? StringAlignment.Center : a == AlignHorzEnum.Right ? StringAlignment.Far : StringAlignment.Near;
-                g.DrawString(text, f, Brushes.Black, inner, sf);
+                // The height is left open: Mono's printer graphics drops lines a layout height cuts.
+                g.DrawString(text, f, Brushes.Black, new RectangleF(inner.X, inner.Y, inner.Width, 0), sf);
             }
         }
 
