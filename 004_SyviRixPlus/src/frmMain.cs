@@ -229,7 +229,15 @@ namespace SyviRixPlus
                 dlg.Filter = ImportFilter;
                 if (dlg.ShowDialog(this) != DialogResult.OK)
                     return;
-                Inclinometer inst = CurrentInstID < 0 ? null : DigiDB.GetInclinometer(CurrentInstID);
+                // An Incli2 or SisGeo survey may go to the selected installation, or make its own.
+                Inclinometer inst = null;
+                if (CurrentInstID >= 0 && (dlg.FilterIndex == 5 || dlg.FilterIndex == 7) && !dlg.FileName.EndsWith(".sit"))
+                {
+                    inst = DigiDB.GetInclinometer(CurrentInstID);
+                    if (MessageBox.Show(this, "Add the survey to installation " + inst.Site + ":" + inst.InclinometerName + "?",
+                        "Import File", MessageBoxButtons.YesNo, MessageBoxIcon.Question) != DialogResult.Yes)
+                        inst = null;
+                }
                 Inclinometer imported = ImportFile(DigiDB, dlg.FileName, dlg.FilterIndex, inst);
                 FillInstallations();
                 if (imported != null)
@@ -239,14 +247,14 @@ namespace SyviRixPlus
 
         /// <summary>
         /// Imports one file with the importer of the filter index (1-based, as in ImportFilter).
-        /// An Incli2 or SisGeo survey is added to the given installation when there is one; any
-        /// other file (and an Incli2 .sit site file) makes its own installation, or joins the one
-        /// of the same site and name. Returns the installation, or null when nothing was
-        /// imported (the importer has shown why).
+        /// Given an installation, an Incli2 or SisGeo survey file adds its survey to it; otherwise
+        /// the file makes its own installation, or joins the one of the same site and name.
+        /// Returns the installation, or null when nothing was imported (the importer has shown
+        /// why).
         /// </summary>
         public static Inclinometer ImportFile(SolnoVikbase db, string fileName, int filterIndex, Inclinometer inst)
         {
-            bool toInst = inst != null && !fileName.EndsWith(".sit") && (filterIndex == 5 || filterIndex == 7);
+            bool toInst = inst != null;
             TransferFile file;
             switch (filterIndex)
             {
