@@ -183,7 +183,6 @@ namespace SyviRixPlus
             // 
             this.dgvInstallations.AllowUserToAddRows = false;
             this.dgvInstallations.AllowUserToDeleteRows = false;
-            this.dgvInstallations.AutoSizeColumnsMode = System.Windows.Forms.DataGridViewAutoSizeColumnsMode.Fill;
             this.dgvInstallations.Dock = System.Windows.Forms.DockStyle.Fill;
             this.dgvInstallations.MultiSelect = false;
             this.dgvInstallations.Name = "dgvInstallations";
@@ -197,7 +196,6 @@ namespace SyviRixPlus
             // 
             this.dgvSurveys.AllowUserToAddRows = false;
             this.dgvSurveys.AllowUserToDeleteRows = false;
-            this.dgvSurveys.AutoSizeColumnsMode = System.Windows.Forms.DataGridViewAutoSizeColumnsMode.Fill;
             this.dgvSurveys.Dock = System.Windows.Forms.DockStyle.Fill;
             this.dgvSurveys.MultiSelect = false;
             this.dgvSurveys.Name = "dgvSurveys";

@@ -81,7 +81,7 @@ namespace SyviRixPlus
         {
             dgvInstallations.Columns.Clear();
             dgvInstallations.DataSource = (DigiDB == null) ? null : DigiDB.GetInclinometerTable();
-            ShowColumns(dgvInstallations, new string[] { "Site", "Installation", "Descr" });
+            ShowColumns(dgvInstallations, new string[] { "Site", "Installation", "Descr" }, new string[] { "Site", "Installation", "Description" });
             FillSurveys();
         }
 
@@ -90,17 +90,23 @@ namespace SyviRixPlus
             dgvSurveys.Columns.Clear();
             int instID = CurrentInstID;
             dgvSurveys.DataSource = (DigiDB == null || instID < 0) ? null : DigiDB.GetSurveyTable(instID);
-            ShowColumns(dgvSurveys, new string[] { "Rdg_Set", "SurveyDateTime", "Operator" });
+            ShowColumns(dgvSurveys, new string[] { "Rdg_Set", "SurveyDateTime", "Operator" }, new string[] { "Set", "Date", "User" });
         }
 
         /// <summary>
-        /// Hides every column but the named ones.
+        /// Hides every column but the named ones, which get the given headers.
         /// </summary>
-        private static void ShowColumns(DataGridView dgv, string[] names)
+        private static void ShowColumns(DataGridView dgv, string[] names, string[] headers)
         {
             foreach (DataGridViewColumn col in dgv.Columns)
             {
-                col.Visible = (Array.IndexOf(names, col.Name) >= 0);
+                int n = Array.IndexOf(names, col.Name);
+                col.Visible = (n >= 0);
+                if (n >= 0)
+                {
+                    col.HeaderText = headers[n];
+                    col.AutoSizeMode = DataGridViewAutoSizeColumnMode.AllCells;
+                }
             }
         }
 
