@@ -2,6 +2,7 @@ using System;
 using System.Drawing;
 using System.IO;
 using System.Windows.Forms;
+using Level = SolnoVik.DigiLicense.Level;
 
 namespace SolnoVik.Licensing
 {
@@ -107,6 +108,7 @@ namespace SolnoVik.Licensing
                     // save dialog skips both.
                     LicenseManager.GenerateLicenseRequest(dlg.FileName);
                     RequestLicenseForm requestLicenseForm = new RequestLicenseForm();
+                    requestLicenseForm.FileName = dlg.FileName;
                     using (requestLicenseForm)
                     {
                         requestLicenseForm.ShowDialog();
