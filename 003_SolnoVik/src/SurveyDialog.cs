@@ -258,11 +258,11 @@ namespace SolnoVik
             // Setting the selection raises cboType_SelectedIndexChanged, which indexes grid
             // columns 0 to 5, so those columns must already exist here.
             cboType.SelectedItem = Survey.SensorType.Inclinometer;
-            // When editing, a dialog shorter than the owner's parent form is stretched to 10 px
-            // less than that form's client height. It is then placed 20 px in and below the
-            // parent's frame. For example, with a parent height of 800 and a client height of 760,
-            // it moves down 40 px.
-            if (!isNewSurvey && Owner != null)
+            // When editing from an MDI child, a dialog shorter than the owner's parent form is
+            // stretched to 10 px less than that form's client height. It is then placed 20 px in
+            // and below the parent's frame. For example, with a parent height of 800 and a client
+            // height of 760, it moves down 40 px.
+            if (!isNewSurvey && Owner != null && Owner.ParentForm != null)
             {
                 if (Height < Owner.ParentForm.ClientRectangle.Height)
                 {

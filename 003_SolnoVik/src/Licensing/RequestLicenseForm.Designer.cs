@@ -52,12 +52,10 @@ namespace SolnoVik.Licensing
             // 
             // labelSend
             // 
-            this.labelSend.AutoSize = true;
             this.labelSend.Font = new System.Drawing.Font("Segoe UI", 9F);
-            this.labelSend.Location = new System.Drawing.Point(12, 70);
-            this.labelSend.MaximumSize = new System.Drawing.Size(400, 0);
+            this.labelSend.Location = new System.Drawing.Point(12, 66);
             this.labelSend.Name = "labelSend";
-            this.labelSend.Size = new System.Drawing.Size(390, 30);
+            this.labelSend.Size = new System.Drawing.Size(400, 36);
             this.labelSend.TabIndex = 2;
             this.labelSend.Text = "Send this file to your supplier. You will receive a license file; load it here with \"I have a license file\".";
             // 
