@@ -74,9 +74,8 @@ namespace SyviRixPlus
                             this.myInclinometer.Surveys.Add(this.mySurvey);
                     }
                 }
-                catch (Exception exc)       // log uncaught exceptions and display message to user
+                catch (Exception exc)       // log uncaught exceptions
                 {
-                    MessageBox.Show("Error importing file: " + FileName, "Import file error", MessageBoxButtons.OK, MessageBoxIcon.Error);
                     BelteVio.StatusLog.addToStatusLog(exc);
                     returnValue = false;
                 }
@@ -87,6 +86,9 @@ namespace SyviRixPlus
                     if (inputStream != null)
                         inputStream.Close();
                 }
+                // A file with no installation header, or one that throws, is reported to the user.
+                if (!returnValue)
+                    MessageBox.Show("Error importing file: " + FileName, "Import file error", MessageBoxButtons.OK, MessageBoxIcon.Error);
 
                 try
                 {
@@ -122,7 +124,7 @@ namespace SyviRixPlus
             try
             {
                 // If no header was found, the last line read is parsed, which normally throws and
-                // returns false.
+                // returns false, so Import shows its error.
                 if (InvariantCulture)
                     myInclinometer = Inclinometer.Parse(importStr);
                 else

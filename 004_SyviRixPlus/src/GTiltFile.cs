@@ -30,8 +30,9 @@ namespace SyviRixPlus
         private int numDepths;
         private int numSurveys;
         /// <summary>
-        /// Returns true only when every survey announced in the header was added. The spiral survey
-        /// is read only after that, and its result does not change the return value.
+        /// Returns true only when every survey announced in the header was added and the file was
+        /// read without an error. The spiral survey is read only after that; a spiral block that is
+        /// short of records is left out without changing the return value.
         /// </summary>
         public override bool Import(string FileName, bool deleteOnImport = false)
         {
@@ -40,6 +41,9 @@ namespace SyviRixPlus
             // including an empty one.
             if (FileName.Length >= 0)
             {
+                // The file name up to its first dot names the file in the prompt and is the first
+                // fallback for a blank site.
+                myName = FileName.Split('\\', '/').Last().Split('.')[0];
                 StreamReader strm = new StreamReader(FileName);
                 try
                 {
@@ -68,6 +72,7 @@ namespace SyviRixPlus
                 }
                 catch (Exception e)
                 {
+                    didImport = false;
                     MessageBox.Show("Error importing file: " + FileName, "Import File error", MessageBoxButtons.OK, MessageBoxIcon.Error);
                     StatusLog.addToStatusLog(e);
                 }
@@ -157,7 +162,7 @@ namespace SyviRixPlus
             if (!canContinue)
             {
                 // site or name are blank
-                if (MessageBox.Show("Invalid Site or Inclinometer name in file: ." +
+                if (MessageBox.Show("Invalid Site or Inclinometer name in file: " + myName + "." +
                     "  Edit Inclinometer and continue?.", "Import GTilt File", MessageBoxButtons.OKCancel) == DialogResult.OK)
                 {
                     // The fallbacks run in order (name from description, then site from name), so
@@ -281,10 +286,9 @@ namespace SyviRixPlus
                 try
                 {
                     record = strm.ReadLine();
-                    // A line read as the last one in the file is discarded and stops reading. The
-                    // list returned may therefore be short.
-                    if (strm.EndOfStream)
-                        return aList;
+                    // Reading stops at the end of the file, so the list may be short.
+                    if (record == null)
+                        break;
                     aDataRecord = new SurveyDataRecord();
                     aDataRecord.Depth = depth;
                     // Fields are separated by runs of spaces, so each empty element between
@@ -339,7 +343,7 @@ namespace SyviRixPlus
             string record;
             string field = "";
             field = strm.ReadLine();//line 1 - data type -npt impoirted
-            if (field.Contains('1'))
+            if (field != null && field.Contains('1'))
             {
                 didImport = false;
 
@@ -430,13 +434,11 @@ namespace SyviRixPlus
                 try
                 {
                     record = strm.ReadLine();
-                    if (strm.EndOfStream)
-                        return aList;
+                    if (record == null)
+                        break;
                     aDataRecord = new SurveyDataRecord();
                     aDataRecord.Depth = depth;
-                    // This parse uses the current culture, not numberStyle and numberFormat, so
-                    // decimal separators follow the machine settings.
-                    float.TryParse(record.Trim(), out fTemp);
+                    float.TryParse(record.Trim(), numberStyle, numberFormat, out fTemp);
                     // Each value is scaled by 60 and truncated toward zero. For example, 1.25
                     // gives 75.
                     aDataRecord.A_0 = (int)((fTemp * 60.0f));

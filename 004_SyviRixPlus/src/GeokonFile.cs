@@ -58,11 +58,16 @@ namespace SyviRixPlus
             while (String.IsNullOrWhiteSpace(lin) && !strm.EndOfStream);
             if (strm.EndOfStream) { return false; }
             homeDir = lin.Substring(lin.IndexOf(':') + 1).Trim();
-            string[] tConv = homeDir.Split(':');
+            // A trailing AM or PM is split off the seconds and moves the hour to the 24-hour
+            // clock, so "1:05:30 PM" gives 13:05:30 and "12:54:45 AM" gives 00:54:45.
+            string[] tConv = homeDir.Split(':', ' ');
             int hr, mins, s;
             Int32.TryParse(tConv[0], out hr);
             Int32.TryParse(tConv[1], out mins);
             Int32.TryParse(tConv[2], out s);
+            bool pm = homeDir.ToUpper().EndsWith("PM");
+            if (pm || homeDir.ToUpper().EndsWith("AM"))
+                hr = hr % 12 + (pm ? 12 : 0);
             // Two-digit years below 50 map to 20xx and 50–99 map to 19xx, so 16 becomes 2016 and
             // 87 becomes 1987. Four-digit years pass through unchanged.
             if (50 > y) { y += 2000; }
@@ -120,8 +125,9 @@ namespace SyviRixPlus
             }
             if (SrvyDatPtsEx.Count >= 1)
             {
-                // The check uses the last record in file order, before sorting. Zero A_180 and
-                // B_180 readings there mark a single-pass survey.
+                // Readings of both faces make two passes. The check uses the last record in file
+                // order, before sorting: zero A_180 and B_180 readings there mark a single pass.
+                mySurvey.NumPasses = 2;
                 if (0 == SrvyDatPtsEx.Last().A_180 // A 180 and B 180 should be 0
                     && 0 == SrvyDatPtsEx.Last().B_180)
                 { mySurvey.NumPasses = 1; }

@@ -225,9 +225,10 @@ namespace SyviRixPlus
             }
 
             stringSplits = HeaderLine.Split(',');
-            // Split keeps the quotes and spaces, so only an exactly empty second field falls back
-            // to myName. A line with no comma throws here.
-            myInclinometer.Site = (stringSplits[1] == "" ? myName : stringSplits[1]);
+            // Quotes and spaces are trimmed, and an empty second field falls back to myName. A
+            // line with no comma throws here.
+            sTemp = stringSplits[1].Trim(trimChars);
+            myInclinometer.Site = (sTemp == "" ? myName : sTemp);
 
 
             // INCLINOMETER ID line:
@@ -274,11 +275,10 @@ namespace SyviRixPlus
             int nHour, nMinute, nDay, nMonth, nYear;
 
             stringSplits = HeaderLine.Split(',');
-            sTemp = stringSplits[2].Trim(trimChars);
-            // The time field is read by fixed position, so a single-digit hour such as "9:05" is
-            // misread at these offsets.
-            int.TryParse(sTemp.Substring(0, 2), numberStyle, numberFormat, out nHour);
-            int.TryParse(sTemp.Substring(3, 2), numberStyle, numberFormat, out nMinute);
+            // The time is split at its colon, so "9:05" and "13:34" both read.
+            string[] hourMinute = stringSplits[2].Trim(trimChars).Split(':');
+            int.TryParse(hourMinute[0], numberStyle, numberFormat, out nHour);
+            int.TryParse(hourMinute[1], numberStyle, numberFormat, out nMinute);
 
             stringSplits = stringSplits[1].Split('/');
             // m/d/y
@@ -375,7 +375,7 @@ namespace SyviRixPlus
                 return false;
             }
             stringSplits = HeaderLine.Split(',');
-            mySurvey.Operator = stringSplits[1];
+            mySurvey.Operator = stringSplits[1].Trim(trimChars);
 
             // COMMENTS line:
             HeaderLine = strm.ReadLine();
@@ -486,20 +486,23 @@ namespace SyviRixPlus
             {
                 // convert: depth units from ft to mm:
                 // but keep setting as an integer
+                conversionFactor = 100000;
                 mySurvey.Actl_Cnst = (int)(conversionFactor * (myInclinometer.DepthInterval * 304.8));
                 myInclinometer.DisplayUnits = Inclinometer.DataUnits.mm;
             }
             // depth in Metric, inch requested
             else if (units.Contains("inch") && myInclinometer.DepthUnits == Inclinometer.MeasurementUnits.Meters)
             {
+                conversionFactor = 100000;
                 mySurvey.Actl_Cnst = (int)(conversionFactor * (myInclinometer.DepthInterval * 39.36996));
                 myInclinometer.DisplayUnits = Inclinometer.DataUnits.inch;
             }
             // depth in English, inch requested
             else if (units.Contains("inch") && myInclinometer.DepthUnits == Inclinometer.MeasurementUnits.Feet)
             {
-                // An English interval is in feet, so multiplying by 12 gives inches. A 2 ft
-                // interval would give 100000000 * 24, which is beyond the int range.
+                // An English interval is in feet, so multiplying by 12 gives inches. The factor is
+                // lowered as for mm, as 100000000 * 24 for a 2 ft interval is beyond the int range.
+                conversionFactor = 100000;
                 mySurvey.Actl_Cnst = (int)(conversionFactor * (myInclinometer.DepthInterval * 12));
                 myInclinometer.DisplayUnits = Inclinometer.DataUnits.inch;
             }
@@ -585,13 +588,13 @@ namespace SyviRixPlus
                         if (strColumnNames[i].ToUpper().Contains("DEPTH"))
                             tmpColReading.Depth = (float)((float)(dTemp) * -1.0);
                         else if (strColumnNames[i].Contains("A+"))
-                            tmpColReading.A_0 = (int)(conversionFactor * dTemp);
+                            tmpColReading.A_0 = (int)Math.Round(conversionFactor * dTemp);
                         else if (strColumnNames[i].Contains("A-"))
-                            tmpColReading.A_180 = (int)(conversionFactor * dTemp);
+                            tmpColReading.A_180 = (int)Math.Round(conversionFactor * dTemp);
                         else if (strColumnNames[i].Contains("B+"))
-                            tmpColReading.B_0 = (int)(conversionFactor * dTemp);
+                            tmpColReading.B_0 = (int)Math.Round(conversionFactor * dTemp);
                         else if (strColumnNames[i].Contains("B-"))
-                            tmpColReading.B_180 = (int)(conversionFactor * dTemp);
+                            tmpColReading.B_180 = (int)Math.Round(conversionFactor * dTemp);
                         else // in case they got our file name structure confused
                         {
                             switch (i)
@@ -600,10 +603,10 @@ namespace SyviRixPlus
                                     tmpColReading.Depth = (float)((float)(dTemp) * -1.0);
                                     break;
                                 case 1:
-                                    tmpColReading.A_0 = (int)(conversionFactor * dTemp);
+                                    tmpColReading.A_0 = (int)Math.Round(conversionFactor * dTemp);
                                     break;
                                 case 2:
-                                    tmpColReading.A_180 = (int)(conversionFactor * dTemp);
+                                    tmpColReading.A_180 = (int)Math.Round(conversionFactor * dTemp);
                                     break;
                                 case 3:
                                     // isHorizontal is set only by parseHeaderV2, so a v1 file
@@ -621,7 +624,7 @@ namespace SyviRixPlus
                                     }
                                     else
                                     {
-                                        tmpColReading.B_0 = (int)(conversionFactor * dTemp);
+                                        tmpColReading.B_0 = (int)Math.Round(conversionFactor * dTemp);
                                     }
 
                                     break;
@@ -632,7 +635,7 @@ namespace SyviRixPlus
                                     }
                                     else
                                     {
-                                        tmpColReading.B_180 = (int)(conversionFactor * dTemp);
+                                        tmpColReading.B_180 = (int)Math.Round(conversionFactor * dTemp);
                                     }
                                     break;
                             }

@@ -79,7 +79,7 @@ namespace SyviRixPlus
                 str = strm.ReadLine(); //Borehole name line (Not interested at this time.)
                 str = strm.ReadLine(); //Datum Depth
                 str = str.Replace(',', '.').Trim();
-                if (float.TryParse(str, out cnstValue)) myInclinometer.DepthOffset = cnstValue;
+                if (float.TryParse(str, numberStyle, numberFormat, out cnstValue)) myInclinometer.DepthOffset = cnstValue;
                 str = strm.ReadLine(); //Mem. Dat. Depth Again
                 str = strm.ReadLine(); //Instrument type
                 str = strm.ReadLine(); //Wheel Diameter
@@ -105,7 +105,7 @@ namespace SyviRixPlus
                 str = str.Replace(',', '.').Trim();
                 if (str.IndexOf('.') < 0) str += ".0";
                 cnstValue = 0.0f;
-                float.TryParse(str, out cnstValue);
+                float.TryParse(str, numberStyle, numberFormat, out cnstValue);
                 // The cast drops the fraction, so "12.7" becomes 12.
                 myInclinometer.OrientationCorrection = (Int16)cnstValue;
 
@@ -114,7 +114,7 @@ namespace SyviRixPlus
                 str = str.Replace(',', '.').Trim();
                 if (str.IndexOf('.') < 0) str += ".0";
                 cnstValue = myInclinometer.DepthInterval * 100.0f;
-                float.TryParse(str, out cnstValue);
+                float.TryParse(str, numberStyle, numberFormat, out cnstValue);
                 // The file gives this value in hundredths, so "50.0" becomes a depth interval of
                 // 0.5.
                 myInclinometer.DepthInterval = cnstValue / 100.0f;
@@ -124,7 +124,7 @@ namespace SyviRixPlus
                 str = str.Replace(',', '.').Trim();
                 if (str.IndexOf('.') < 0) str += ".0";
                 cnstValue = myInclinometer.DepthTop * 100.0f;
-                float.TryParse(str, out cnstValue);
+                float.TryParse(str, numberStyle, numberFormat, out cnstValue);
                 // This is also stored in hundredths, so "150" becomes a top depth of 1.5.
                 myInclinometer.DepthTop = cnstValue / 100.0f;
 
@@ -187,17 +187,17 @@ namespace SyviRixPlus
                     // rounded to whole counts; otherwise every reading must parse as an integer.
                     if (vals[1].Contains('.'))
                     {
-                        depth = float.Parse(vals[valIntIndex++]);
-                        x = (int)Math.Round(float.Parse(vals[valIntIndex++]));
-                        y = (int)Math.Round(float.Parse(vals[valIntIndex++]));
-                        z = (int)Math.Round(float.Parse(vals[valIntIndex++]));
+                        depth = float.Parse(vals[valIntIndex++], numberStyle, numberFormat);
+                        x = (int)Math.Round(float.Parse(vals[valIntIndex++], numberStyle, numberFormat));
+                        y = (int)Math.Round(float.Parse(vals[valIntIndex++], numberStyle, numberFormat));
+                        z = (int)Math.Round(float.Parse(vals[valIntIndex++], numberStyle, numberFormat));
                         // Math.Round here rounds halves to the even neighbour, so a reading of 2.5
                         // becomes 2 and 3.5 becomes 4.
-                        temperature = (int)Math.Round(float.Parse(vals[valIntIndex++]));
+                        temperature = (int)Math.Round(float.Parse(vals[valIntIndex++], numberStyle, numberFormat));
                     }
                     else
                     {
-                        depth = float.Parse(vals[valIntIndex++]);
+                        depth = float.Parse(vals[valIntIndex++], numberStyle, numberFormat);
                         x = int.Parse(vals[valIntIndex++]);
                         y = int.Parse(vals[valIntIndex++]);
                         z = int.Parse(vals[valIntIndex++]);
