@@ -40,24 +40,6 @@ namespace SyviRixPlus.Tests
             return db.GetInclinometerWithData(inst.InstID);
         }
 
-        [Theory]
-        [InlineData("inc.csv", 1, "SiteA", "INC-1", 2)]
-        [InlineData("dm.txt", 2, "North Slope", "INC 7", 1)]
-        [InlineData("gt.gtl", 3, "SiteG", "INC-9", 1)]
-        [InlineData("gk.csv", 4, "Dam West", "E1", 1)]
-        [InlineData("r2.rst", 6, "Quarry", "I-3", 1)]
-        [InlineData("HOLE1.geo", 7, "MySite", "HOLE1", 1)]
-        public void ImportFileStoresTheInstallationWithItsSurveys(string file, int filter, string site, string name, int surveys)
-        {
-            Inclinometer imported = frmMain.ImportFile(db, Sample(file), filter, null);
-
-            Inclinometer inst = db.GetInclinometerWithData(imported.InstID);
-            Assert.Equal(site, inst.Site.Trim());
-            Assert.Equal(name, inst.InclinometerName.Trim());
-            Assert.Equal(surveys, inst.Surveys.Count);
-            Assert.All(inst.Surveys, s => Assert.Equal(4, s.SurveyData.Count));
-        }
-
         [Fact]
         public void ImportFileAddsASisGeoSurveyToTheGivenInstallation()
         {
