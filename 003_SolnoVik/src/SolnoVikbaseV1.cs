@@ -1,8 +1,9 @@
+extern alias Jet;
 using System;
 using System.Linq;
 using System.Windows.Forms;
 using System.Data;
-using System.Data.OleDb;
+using Jet::System.Data.OleDb;
 using System.Data.SqlServerCe;
 using BelteVio;
 
