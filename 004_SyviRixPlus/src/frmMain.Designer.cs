@@ -39,6 +39,7 @@ namespace SyviRixPlus
             this.mnuHelp = new System.Windows.Forms.ToolStripMenuItem();
             this.mnuLicense = new System.Windows.Forms.ToolStripMenuItem();
             this.mnuImportFile = new System.Windows.Forms.ToolStripMenuItem();
+            this.mnuImportDMMDatabase = new System.Windows.Forms.ToolStripMenuItem();
             this.mnuPrint = new System.Windows.Forms.ToolStripMenuItem();
             this.mnuPrintPreview = new System.Windows.Forms.ToolStripMenuItem();
             this.mnuSave = new System.Windows.Forms.ToolStripMenuItem();
@@ -84,6 +85,7 @@ namespace SyviRixPlus
             this.mnuOpenDatabase,
             this.toolStripSeparator2,
             this.mnuImportFile,
+            this.mnuImportDMMDatabase,
             this.toolStripSeparator3,
             this.mnuPrint,
             this.mnuPrintPreview,
@@ -189,6 +191,12 @@ namespace SyviRixPlus
             this.mnuImportFile.Name = "mnuImportFile";
             this.mnuImportFile.Text = "&Import File...";
             this.mnuImportFile.Click += new System.EventHandler(this.mnuImportFile_Click);
+            // 
+            // mnuImportDMMDatabase
+            // 
+            this.mnuImportDMMDatabase.Name = "mnuImportDMMDatabase";
+            this.mnuImportDMMDatabase.Text = "Import &DMM Database...";
+            this.mnuImportDMMDatabase.Click += new System.EventHandler(this.mnuImportDMMDatabase_Click);
             // 
             // mnuPrint
             // 
@@ -348,6 +356,7 @@ namespace SyviRixPlus
         private System.Windows.Forms.ToolStripMenuItem mnuHelp;
         private System.Windows.Forms.ToolStripMenuItem mnuLicense;
         private System.Windows.Forms.ToolStripMenuItem mnuImportFile;
+        private System.Windows.Forms.ToolStripMenuItem mnuImportDMMDatabase;
         private System.Windows.Forms.ToolStripMenuItem mnuPrint;
         private System.Windows.Forms.ToolStripMenuItem mnuPrintPreview;
         private System.Windows.Forms.ToolStripMenuItem mnuSave;

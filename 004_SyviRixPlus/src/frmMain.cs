@@ -279,6 +279,41 @@ namespace SyviRixPlus
             return db.AddInclinometerWithData(file.myInclinometer) < 0 ? null : file.myInclinometer;
         }
 
+        /// <summary>
+        /// Imports an old DMM database into the open database; with none open, converts it to a
+        /// new .dpw beside it (named as ConvertDMMDb names it) and opens that.
+        /// </summary>
+        private void mnuImportDMMDatabase_Click(object sender, EventArgs e)
+        {
+            using (OpenFileDialog dlg = new OpenFileDialog())
+            {
+                dlg.Filter = "DMM Database (*.mdb)|*.mdb";
+                if (dlg.ShowDialog(this) != DialogResult.OK)
+                    return;
+                bool converted = false;
+                try
+                {
+                    if (DigiDB != null)
+                        ImportDmmDatabase.ImportDMMDb(dlg.FileName, DigiDB);
+                    else
+                    {
+                        ImportDmmDatabase.ConvertDMMDb(dlg.FileName);
+                        converted = true;
+                    }
+                }
+                catch (Exception ex)
+                {
+                    StatusLog.addToStatusLog(ex);
+                    MessageBox.Show(this, "The database " + dlg.FileName + " could not be imported.\n" + ex.Message, "Import DMM Database",
+                        MessageBoxButtons.OK, MessageBoxIcon.Error);
+                }
+                if (converted)
+                    OpenDatabase(dlg.FileName.Substring(0, dlg.FileName.LastIndexOf('.')) + ".dpw");
+                else
+                    FillInstallations();
+            }
+        }
+
         private void SelectInstallation(int instID)
         {
             foreach (DataGridViewRow row in dgvInstallations.Rows)
