@@ -257,7 +257,7 @@ namespace SolnoVik
                     {
                         survey.Actl_Cnst = 50000;
                         //let's see if this survey has an instrument constant
-                        string tmpDateTime = survey.SurveyDateTime.ToString("yyyy-MM-dd hh:mm:ss");
+                        string tmpDateTime = survey.SurveyDateTime.ToString("yyyy-MM-dd HH:mm:ss");
                         if (isInSiteDB == true)
                         {
                             // Only the first matching setting is used. A non-numeric Value leaves
@@ -402,10 +402,10 @@ namespace SolnoVik
                     logRow["DepthBottom"] = row.Field<float>("DepthTo");
                     tmpStr = row.Field<string>("StrataName").Trim();
                     if (tmpStr.Length > 64) tmpStr = tmpStr.Substring(0, 64);
-                    logRow["Description"] = row.Field<string>("StrataName").Trim();
-                    // Label keeps the first 16 characters: "Silty clay with gravel" becomes "Silty
-                    // clay with ".
-                    if (tmpStr.Length > 16) tmpStr = tmpStr.Substring(0, 16);
+                    logRow["Description"] = tmpStr;
+                    // Label keeps the first 14 characters: "Silty clay with gravel" becomes "Silty
+                    // clay wit".
+                    if (tmpStr.Length > 14) tmpStr = tmpStr.Substring(0, 14);
                     logRow["Label"] = tmpStr;
                     logRow["SoilTypeCode"] = "NONE";
                     tmpInt = row.Field<Int16>("Colour");
@@ -756,7 +756,17 @@ namespace SolnoVik
                     p.DepthScaleMin = (float)row.Field<double>("XMin");
                     p.DepthUnitMajor = (float)row.Field<double>("XInc");
                     p.DepthUnitMinor = (float)row.Field<double>("XSkip");
+                    // InitialSet is a set number: the plot gets the SurveyID of the imported
+                    // survey of that set, as the include/exclude lists below do.
                     p.InitialSurveyID = row.Field<Int32>("InitialSet");
+                    foreach (Survey s in (inst == null) ? new List<Survey>() : inst.Surveys)
+                    {
+                        if (s.Rdg_Set == p.InitialSurveyID)
+                        {
+                            p.InitialSurveyID = s.SurveyID;
+                            break;
+                        }
+                    }
                     p.IsVertical = row.Field<bool>("IsPortrait");
                     p.TitleFont = getFont(row.Field<string>("GraphFont"));
                     p.AxisFont = getFont(row.Field<string>("AxisScaleFont"));
