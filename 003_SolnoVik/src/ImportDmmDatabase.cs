@@ -759,12 +759,15 @@ namespace SolnoVik
                     // InitialSet is a set number: the plot gets the SurveyID of the imported
                     // survey of that set, as the include/exclude lists below do.
                     p.InitialSurveyID = row.Field<Int32>("InitialSet");
-                    foreach (Survey s in (inst == null) ? new List<Survey>() : inst.Surveys)
+                    if (inst != null)
                     {
-                        if (s.Rdg_Set == p.InitialSurveyID)
+                        foreach (Survey s in inst.Surveys)
                         {
-                            p.InitialSurveyID = s.SurveyID;
-                            break;
+                            if (s.Rdg_Set == p.InitialSurveyID)
+                            {
+                                p.InitialSurveyID = s.SurveyID;
+                                break;
+                            }
                         }
                     }
                     p.IsVertical = row.Field<bool>("IsPortrait");
