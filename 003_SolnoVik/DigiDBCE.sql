@@ -72,13 +72,14 @@ CREATE TABLE SoilTypes (
     Pattern int NOT NULL DEFAULT 0
 );
 
+-- frmBoringLog addresses these columns by position: 3 top, 4 bottom, 5 label, 7 colour, 8 pattern.
 CREATE TABLE BoringLog (
     BoringLogID INTEGER PRIMARY KEY AUTOINCREMENT,
     InstID int NOT NULL REFERENCES Installations (InstID) ON DELETE CASCADE,
+    SoilTypeCode nvarchar(4),
     DepthTop real NOT NULL DEFAULT 0,
     DepthBottom real NOT NULL DEFAULT 0,
     Label nvarchar(14),
-    SoilTypeCode nvarchar(4),
     Description nvarchar(64),
     Color int NOT NULL DEFAULT 0,
     Pattern smallint NOT NULL DEFAULT 0

@@ -143,7 +143,7 @@ namespace SyviRixPlus
             c1Chart1.ChartArea.AxisX.Visible = true;
             c1Chart1.ChartArea.AxisY.Visible = false;
 
-            c1Chart1.ChartGroups[1].ChartType = Chart2DTypeEnum.Area;
+            c1Chart1.ChartGroups[0].ChartType = Chart2DTypeEnum.Area;
 
         }
 
@@ -164,6 +164,9 @@ namespace SyviRixPlus
             {
                 foreach (DataRow row in BoringLog.Rows)
                 {
+                    // A deleted layer stays in the table until the save, but has no values to draw.
+                    if (row.RowState == DataRowState.Deleted)
+                        continue;
                     myData = new ChartDataSeries();
                     myData.AutoEnumerate = true;
                     myData.Label = row["Label"].ToString();
@@ -222,8 +225,12 @@ namespace SyviRixPlus
             c1BoringRecord temp = null;
 
             // The bound row is fetched through DataBoundItem, so the record matches the grid row
-            // even after the grid is sorted.
-            temp = new c1BoringRecord(((DataRowView)dgvBoringLog.Rows[e.RowIndex].DataBoundItem).Row);
+            // even after the grid is sorted. While a deleted layer's grid row is being removed,
+            // the grid may enter an index that has no bound row left.
+            DataRowView layer = dgvBoringLog.Rows[e.RowIndex].DataBoundItem as DataRowView;
+            if (layer == null)
+                return;
+            temp = new c1BoringRecord(layer.Row);
 
             propertyGrid1.SelectedObject = temp; 
 
@@ -245,6 +252,10 @@ namespace SyviRixPlus
 
             if (temp != null)
             {
+                // Reading row writes the edited values back into the layer's DataRow, which the
+                // grid, the chart and the save read.
+                DataRow edited = temp.row;
+
                 //Sort by depth
 
                 dgvBoringLog.Sort(dgvBoringLog.Columns[3], ListSortDirection.Ascending);
@@ -285,9 +296,13 @@ namespace SyviRixPlus
         {
             if (dgvBoringLog.CurrentRow != null)
             { 
-                // Removing a row from the bound grid removes it from BoringLog; the chart is not
-                // redrawn until the next row change or edit.
-                dgvBoringLog.Rows.Remove(dgvBoringLog.CurrentRow);
+                // The layer is deleted through its DataRowView, which marks its row deleted in
+                // BoringLog (so the save deletes it) and takes it out of the grid; Mono's
+                // Rows.Remove would only drop the grid row.
+                ((DataRowView)dgvBoringLog.CurrentRow.DataBoundItem).Delete();
+                // The deleted layer is no longer edited in the property grid.
+                propertyGrid1.SelectedObject = null;
+                fillChart();
             }
         }
 
@@ -340,11 +355,12 @@ namespace SyviRixPlus
             {
                 try
                 {
-                    StreamWriter outstrm = new StreamWriter(saveFile.FileName);
+                    // The text file is opened only for the text and CSV exports; the image is written by
+                    // the chart dialog.
                     if (saveFile.FilterIndex == 1)
-                        ExportDataFile(outstrm, true);
+                        ExportDataFile(new StreamWriter(saveFile.FileName), true);
                     else if (saveFile.FilterIndex == 2)
-                        ExportDataFile(outstrm, false);
+                        ExportDataFile(new StreamWriter(saveFile.FileName), false);
                     else if (saveFile.FilterIndex == 3)
                     {
                         SaveChartDialog saveChart = new SaveChartDialog(c1Chart1);
@@ -417,6 +433,8 @@ namespace SyviRixPlus
                     "Description");
                 foreach (DataRow thisDataRow in BoringLog.Rows)
                 {
+                    if (thisDataRow.RowState == DataRowState.Deleted)
+                        continue;
                     sb.Clear();
                     sb.Append(thisDataRow["SoilTypeCode"] + Delimiter);
                     sb.Append(thisDataRow["DepthTop"] + Delimiter);

@@ -1,0 +1,91 @@
+using System;
+using System.Collections.Generic;
+using System.ComponentModel;
+using System.Data;
+using System.Drawing;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using C1.Win.C1Chart;
+using SolnoVik;
+using Xunit;
+
+namespace SyviRixPlus.Tests
+{
+    /// <summary>
+    /// The editing jobs: boring log, survey form, classic depth correction and zones, each on the
+    /// inc.csv installation (SiteA INC-1, 0.5 to 2 m every 0.5 m) in a new database.
+    /// </summary>
+    public class EditingTests : IDisposable
+    {
+        private readonly string dbPath = Path.Combine(Path.GetTempPath(), "editing-" + Guid.NewGuid() + ".dpw");
+        private readonly SolnoVikbase db;
+        private readonly Inclinometer inst;
+
+        public EditingTests()
+        {
+            SolnoVikbase.CreateNewDB(dbPath);
+            db = new SolnoVikbase(dbPath);
+            string csv = Path.Combine(Path.GetDirectoryName(typeof(EditingTests).Assembly.Location), "data", "inc.csv");
+            inst = db.GetInclinometerWithData(frmMain.ImportFile(db, csv, 1, null).InstID);
+        }
+
+        public void Dispose()
+        {
+            db.CloseDb();
+            File.Delete(dbPath);
+        }
+
+        private static T Find<T>(Control form, string name) where T : Control
+        {
+            return (T)form.Controls.Find(name, true)[0];
+        }
+
+        /// <summary>Sets a property of the grid's object and raises PropertyValueChanged, as an edit in the grid does.</summary>
+        private static void Edit(PropertyGrid grid, string property, object value)
+        {
+            PropertyDescriptor p = TypeDescriptor.GetProperties(grid.SelectedObject)[property];
+            object old = p.GetValue(grid.SelectedObject);
+            p.SetValue(grid.SelectedObject, value);
+            typeof(PropertyGrid).GetMethod("OnPropertyValueChanged", BindingFlags.NonPublic | BindingFlags.Instance)
+                .Invoke(grid, new object[] { new PropertyValueChangedEventArgs(null, old) });
+        }
+
+        [Fact]
+        public void BoringLogEditsShowAtOnceAndAreSaved()
+        {
+            db.WriteBoringLog(new List<BoringRecord> { new BoringRecord { DepthTop = 0.5f, DepthBottom = 1f, Label = "fill" } }, inst.InstID);
+            using (frmBoringLog log = new frmBoringLog(db, inst))
+            {
+                log.Show();
+                DataGridView grid = Find<DataGridView>(log, "dgvBoringLog");
+                PropertyGrid props = Find<PropertyGrid>(log, "propertyGrid1");
+                C1Chart chart = Find<C1Chart>(log, "c1Chart1");
+
+                grid.ContextMenuStrip.Items["addBoringRecordToolStripMenuItem"].PerformClick();
+                props.Select();
+                Edit(props, "Label", "clay");
+                Edit(props, "DepthTop", 1f);
+                Edit(props, "DepthBottom", 1.5f);
+                Edit(props, "color", Color.Red);
+                Edit(props, "FillPattern", HatchStyleEnum.Cross);
+                // delete the stored layer, which sorts first
+                grid.Select();
+                grid.CurrentCell = grid.Rows[0].Cells["Label"];
+                grid.ContextMenuStrip.Items["deleteCurrentRecordToolStripMenuItem"].PerformClick();
+
+                DataGridViewColumn legend = grid.Columns.Cast<DataGridViewColumn>().Single(c => c.HeaderText == "Legend");
+                Assert.Equal("clay", Assert.Single(grid.Rows.Cast<DataGridViewRow>()).Cells[legend.Index].Value);
+                ChartGroup bands = chart.ChartGroups[0];
+                Assert.Equal(Chart2DTypeEnum.Area, bands.ChartType);
+                Assert.Equal("clay", Assert.Single(bands.ChartData.SeriesList.Cast<ChartDataSeries>()).Label);
+                // what the save prompt's Yes does
+                db.UpdateTable((DataTable)grid.DataSource);
+            }
+            BoringRecord saved = Assert.Single(db.GetBoringLog(inst.InstID));
+            Assert.Equal(new object[] { "clay", 1f, 1.5f, Color.Red.ToArgb(), (int)HatchStyleEnum.Cross },
+                new object[] { saved.Label, saved.DepthTop, saved.DepthBottom, saved.color.ToArgb(), saved.FillPattern });
+        }
+    }
+}
