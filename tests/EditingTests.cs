@@ -87,5 +87,28 @@ namespace SyviRixPlus.Tests
             Assert.Equal(new object[] { "clay", 1f, 1.5f, Color.Red.ToArgb(), (int)HatchStyleEnum.Cross },
                 new object[] { saved.Label, saved.DepthTop, saved.DepthBottom, saved.color.ToArgb(), saved.FillPattern });
         }
+
+        /// <summary>
+        /// A shift of 0.1 m over the 0.5 m interval weighs the reading 0.8 and its neighbour 0.2:
+        /// down at 0.5 m, A0 120 with 130 below gives 122 and A180 -80 with -85 gives -81; up at 1 m,
+        /// A0 130 with 120 above gives 128 and A180 -85 with -80 gives -84.
+        /// </summary>
+        [Theory]
+        [InlineData(true, 0.5f, 122, -81)]
+        [InlineData(false, 1f, 128, -84)]
+        public void DepthCorrectionStoresTheInterpolatedSurvey(bool down, float depth, int a0, int a180)
+        {
+            Survey first = db.GetSurvey(inst.Surveys[0].SurveyID);
+            using (frmClassicATCorrection correction = new frmClassicATCorrection(db, first))
+            {
+                correction.Show();
+                Find<NumericUpDown>(correction, "nudOffset").Value = 0.1m;
+                Find<RadioButton>(correction, down ? "rdoDown" : "rdoUp").Checked = true;
+                Find<Button>(correction, "btnOK").PerformClick();
+            }
+            Survey corrected = db.GetInclinometerWithData(inst.InstID).Surveys.Single(s => s.ReplacesSurvey == first.SurveyID);
+            SurveyDataRecord reading = corrected.SurveyData.Single(r => r.Depth == depth);
+            Assert.Equal(new[] { a0, a180 }, new[] { reading.A_0, reading.A_180 });
+        }
     }
 }

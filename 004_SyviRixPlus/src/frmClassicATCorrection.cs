@@ -175,14 +175,15 @@ namespace SyviRixPlus
                             intervalDist = Math.Abs(oldData[i].Depth - oldData[i + dirFactor].Depth);
                             // The weight is offset divided by spacing, rounded to 4 places. For
                             // example, an offset of 0.5 over a spacing of 2 gives 0.25. The new
-                            // reading is then 0.75 × neighbour + 0.25 × current.
+                            // reading is then 0.75 × current + 0.25 × neighbour, so no offset keeps
+                            // the reading and a whole spacing gives the neighbour's.
                             multiplier = (float)Math.Round(dirFactor * depthOffset / intervalDist, 4);
                             newData.Depth = oldData[i].Depth;
                             // AwayFromZero rounds 12.5 to 13 and -12.5 to -13 before the int cast.
-                            newData.A_0 = (int)Math.Round((oldData[i + dirFactor].A_0 * (1 - multiplier)) + (oldData[i].A_0 * multiplier), MidpointRounding.AwayFromZero);
-                            newData.A_180 = (int)Math.Round((oldData[i + dirFactor].A_180 * (1 - multiplier)) + (oldData[i].A_180 * multiplier), MidpointRounding.AwayFromZero);
-                            newData.B_0 = (int)Math.Round((oldData[i + dirFactor].B_0 * (1 - multiplier)) + (oldData[i].B_0 * multiplier), MidpointRounding.AwayFromZero);
-                            newData.B_180 = (int)Math.Round((oldData[i + dirFactor].B_180 * (1 - multiplier)) + (oldData[i].B_180 * multiplier), MidpointRounding.AwayFromZero);
+                            newData.A_0 = (int)Math.Round((oldData[i].A_0 * (1 - multiplier)) + (oldData[i + dirFactor].A_0 * multiplier), MidpointRounding.AwayFromZero);
+                            newData.A_180 = (int)Math.Round((oldData[i].A_180 * (1 - multiplier)) + (oldData[i + dirFactor].A_180 * multiplier), MidpointRounding.AwayFromZero);
+                            newData.B_0 = (int)Math.Round((oldData[i].B_0 * (1 - multiplier)) + (oldData[i + dirFactor].B_0 * multiplier), MidpointRounding.AwayFromZero);
+                            newData.B_180 = (int)Math.Round((oldData[i].B_180 * (1 - multiplier)) + (oldData[i + dirFactor].B_180 * multiplier), MidpointRounding.AwayFromZero);
                         }
                         else
                         {
@@ -215,10 +216,10 @@ namespace SyviRixPlus
                         // weight stays non-negative.
                         multiplier = (float)Math.Round(dirFactor * depthOffset / intervalDist, 4);
                         newData.Depth = oldData[i].Depth;
-                        newData.A_0 = (int)Math.Round((oldData[i + dirFactor].A_0 * (1 - multiplier)) + (oldData[i].A_0 * multiplier), MidpointRounding.AwayFromZero);
-                        newData.A_180 = (int)Math.Round((oldData[i + dirFactor].A_180 * (1 - multiplier)) + (oldData[i].A_180 * multiplier), MidpointRounding.AwayFromZero);
-                        newData.B_0 = (int)Math.Round((oldData[i + dirFactor].B_0 * (1 - multiplier)) + (oldData[i].B_0 * multiplier), MidpointRounding.AwayFromZero);
-                        newData.B_180 = (int)Math.Round((oldData[i + dirFactor].B_180 * (1 - multiplier)) + (oldData[i].B_180 * multiplier), MidpointRounding.AwayFromZero);
+                        newData.A_0 = (int)Math.Round((oldData[i].A_0 * (1 - multiplier)) + (oldData[i + dirFactor].A_0 * multiplier), MidpointRounding.AwayFromZero);
+                        newData.A_180 = (int)Math.Round((oldData[i].A_180 * (1 - multiplier)) + (oldData[i + dirFactor].A_180 * multiplier), MidpointRounding.AwayFromZero);
+                        newData.B_0 = (int)Math.Round((oldData[i].B_0 * (1 - multiplier)) + (oldData[i + dirFactor].B_0 * multiplier), MidpointRounding.AwayFromZero);
+                        newData.B_180 = (int)Math.Round((oldData[i].B_180 * (1 - multiplier)) + (oldData[i + dirFactor].B_180 * multiplier), MidpointRounding.AwayFromZero);
                         newSurvey.SurveyData.Add(newData);
                     }
                 }
