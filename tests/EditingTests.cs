@@ -110,5 +110,27 @@ namespace SyviRixPlus.Tests
             SurveyDataRecord reading = corrected.SurveyData.Single(r => r.Depth == depth);
             Assert.Equal(new[] { a0, a180 }, new[] { reading.A_0, reading.A_180 });
         }
+    
+        /// <summary>
+        /// A zone whose top cell is left empty starts at the installation's top depth (0.5 m);
+        /// its bottom is 1.5 m given as a depth, or as the elevation 98.5 below the collar at 100.
+        /// </summary>
+        [Theory]
+        [InlineData(false, "1.5")]
+        [InlineData(true, "98.5")]
+        public void ZonesAreDepthsOrElevations(bool elevation, string bottom)
+        {
+            Plot plot = frmMain.NewReport(inst, Plot.Type.Time).Plots[0];
+            plot.Inst.Elevation = 100;
+            plot.ShowElevation = elevation;
+            using (frmZones zones = new frmZones(plot))
+            {
+                zones.Show();
+                Find<DataGridView>(zones, "dgvZones").Rows.Add(new object[] { null, null, bottom });
+                Find<Button>(zones, "btnOK").PerformClick();
+            }
+            Zone zone = Assert.Single(plot.Zones);
+            Assert.Equal(new[] { 0.5f, 1.5f }, new[] { zone.Top, zone.Bottom });
+        }
     }
 }

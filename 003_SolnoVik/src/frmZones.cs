@@ -45,10 +45,15 @@ namespace SolnoVik
             Zone mz = null;
             short q = 0;
             // A null cell keeps the value of the row above, starting from the installation's top
-            // and bottom depth. An unparsable cell becomes 0, since TryParse zeroes its output on
-            // failure.
+            // and bottom, given as elevations in elevation mode like the cells. An unparsable cell
+            // becomes 0, since TryParse zeroes its output on failure.
             float f = mPlot.Inst.DepthTop;
             float b = mPlot.Inst.DepthBottom;
+            if (mPlot.ShowElevation)
+            {
+                f = (float)mPlot.Inst.Elevation - f;
+                b = (float)mPlot.Inst.Elevation - b;
+            }
 
             // The form closes only after this handler returns, so the zones are rebuilt first.
             DialogResult = DialogResult.OK;
