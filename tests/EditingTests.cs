@@ -126,7 +126,12 @@ namespace SyviRixPlus.Tests
             using (frmZones zones = new frmZones(plot))
             {
                 zones.Show();
-                Find<DataGridView>(zones, "dgvZones").Rows.Add(new object[] { null, null, bottom });
+                DataGridView grid = Find<DataGridView>(zones, "dgvZones");
+                // the user types the bottom into the new row and leaves its top empty
+                grid.CurrentCell = grid.Rows[grid.NewRowIndex].Cells[2];
+                grid.BeginEdit(true);
+                grid.EditingControl.Text = bottom;
+                grid.EndEdit();
                 Find<Button>(zones, "btnOK").PerformClick();
             }
             Zone zone = Assert.Single(plot.Zones);

@@ -93,6 +93,10 @@ namespace SolnoVik
             short za = 0;
             float fa = 0;
             DataGridViewCell dgvc = dgvZones.Rows[e.RowIndex].Cells[e.ColumnIndex];
+            // An emptied cell stays empty, and OK carries the value above into it. (Mono's grid
+            // also reports the first cell typed into a new row as empty here, and keeps the text.)
+            if (dgvc.Value == null)
+                return;
             if (e.ColumnIndex == 0)
             {
                 short.TryParse(dgvc.Value.ToString(), out za);
