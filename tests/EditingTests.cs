@@ -137,5 +137,20 @@ namespace SyviRixPlus.Tests
             Zone zone = Assert.Single(plot.Zones);
             Assert.Equal(new[] { 0.5f, 1.5f }, new[] { zone.Top, zone.Bottom });
         }
+    
+        [Fact]
+        public void CorrectionsDialogTakesALargeBiasB()
+        {
+            Survey survey = db.GetSurvey(inst.Surveys[0].SurveyID);
+            survey.Offset_B = 20000;
+            db.UpdateSurveyRecord(survey);
+            using (frmReport report = new frmReport(frmMain.NewReport(inst, Plot.Type.Profile)) { digiDB = db })
+            using (frmReportCorrectionsDialog dialog = new frmReportCorrectionsDialog(report))
+            {
+                typeof(frmReportCorrectionsDialog).GetField("SurveyID", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(dialog, survey.SurveyID);
+                dialog.Show();
+                Assert.Equal(20000m, Find<NumericUpDown>(dialog, "nudOffsetB").Value);
+            }
+        }
     }
 }

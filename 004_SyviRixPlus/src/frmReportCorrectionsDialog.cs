@@ -49,8 +49,8 @@ public class frmReportCorrectionsDialog : System.Windows.Forms.Form
 		{
 			txtSurvey.Text=survey.SurveyDateTime.ToString();
 			// Value throws ArgumentOutOfRangeException when the stored figure is outside the
-			// control's limits. Examples are rotation outside ±1, bias shift B outside ±10000, and
-			// translation or sensitivity outside -100 to 100.
+			// control's limits. Examples are rotation outside ±1, a bias shift outside
+			// ±179,000,000, and translation or sensitivity outside -100 to 100.
 			nudMoveA.Value=(decimal)survey.TranslationA;
 			nudMoveB.Value=(decimal)survey.TranslationB;
 			nudOffsetA.Value=(decimal)survey.Offset_A;
@@ -293,12 +293,12 @@ public class frmReportCorrectionsDialog : System.Windows.Forms.Form
 			this.nudOffsetB.Location = new System.Drawing.Point(114, 188);
 			this.nudOffsetB.Margin = new System.Windows.Forms.Padding(4);
 			this.nudOffsetB.Maximum = new decimal(new int[] {
-            10000,
+            179000000,
             0,
             0,
             0});
 			this.nudOffsetB.Minimum = new decimal(new int[] {
-            10000,
+            179000000,
             0,
             0,
             -2147483648});
