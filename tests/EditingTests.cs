@@ -152,5 +152,30 @@ namespace SyviRixPlus.Tests
                 Assert.Equal(20000m, Find<NumericUpDown>(dialog, "nudOffsetB").Value);
             }
         }
+    
+        /// <summary>
+        /// Survey New starts with a reading at each of the installation's four depths; one is
+        /// filled in and the last deleted with the Delete key, so three are shown and saved.
+        /// </summary>
+        [Fact]
+        public void SurveyNewSavesTheReadingsAndDepthCountShown()
+        {
+            using (SurveyDialog form = new SurveyDialog(db, inst.InstID, true))
+            {
+                form.Show();
+                DataGridView grid = Find<DataGridView>(form, "dgvSurveyData");
+                grid.Rows[0].Cells["A_0"].Value = 150;
+                grid.Select();
+                grid.ClearSelection();
+                grid.Rows[3].Selected = true;
+                typeof(SurveyDialog).GetMethod("ProcessCmdKey", BindingFlags.NonPublic | BindingFlags.Instance)
+                    .Invoke(form, new object[] { new Message(), Keys.Delete });
+                Assert.Equal("3", Find<TextBox>(form, "txtNumDepths").Text);
+                Find<Button>(form, "btnOK").PerformClick();
+            }
+            Survey added = db.GetInclinometerWithData(inst.InstID).Surveys.OrderBy(s => s.SurveyID).Last();
+            Assert.Equal(new[] { 3, 3 }, new[] { (int)added.Num_Depths, added.SurveyData.Count });
+            Assert.Equal(new[] { 0.5f, 150 }, new[] { added.SurveyData[0].Depth, added.SurveyData[0].A_0 });
+        }
     }
 }

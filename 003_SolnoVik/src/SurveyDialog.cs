@@ -103,14 +103,17 @@ namespace SolnoVik
         {
             bool Result = false;
 
-            // Delete removes the selected grid rows only while the grid has focus. Removing them
-            // raises RowsRemoved, which updates the depth count.
+            // Delete removes the selected readings only while the grid has focus. Each is deleted
+            // through its DataRowView, so the save deletes it (Mono's Rows.Remove only drops the
+            // grid row); the grid then removes the row and raises RowsRemoved, which updates the
+            // depth count.
             if (Keys.Delete == keyData && dgvSurveyData.Focused)
             {
                 if (dgvSurveyData.SelectedRows.Count > 0)
                 {
                     foreach (DataGridViewRow r in dgvSurveyData.SelectedRows)
-                        dgvSurveyData.Rows.Remove(r);
+                        if (!r.IsNewRow)
+                            ((DataRowView)r.DataBoundItem).Delete();
                     Result = true;
                 }
             }
@@ -229,6 +232,15 @@ namespace SolnoVik
                     row["Actl_Cnst"] = 25000;
                 row["Rdg_Set"] = 1;
                 dsSurvey.Tables["Surveys"].Rows.Add(row);
+                // The new survey starts with a reading of zeros at each of the installation's
+                // depths for the user to fill in: Mono's grid cannot add rows to the readings table
+                // through its new row.
+                if (lInst != null && lInst.DepthInterval > 0)
+                {
+                    for (int i = 0; lInst.DepthTop + i * lInst.DepthInterval <= lInst.DepthBottom + lInst.DepthInterval / 2; i++)
+                        dsSurvey.Tables["SurveyData"].Rows.Add(SurveyID, (float)Math.Round(lInst.DepthTop + i * lInst.DepthInterval, 3), 0, 0, 0, 0);
+                    row["Num_Depths"] = dsSurvey.Tables["SurveyData"].Rows.Count;
+                }
             }
 
             if (lInst != null)
@@ -370,6 +382,10 @@ namespace SolnoVik
         {
             //Always set to OK
             DialogResult = DialogResult.OK;
+            // The reading still being edited is committed, or the save writes its row as it was
+            // (a new survey's row keeps its placeholder key and the insert fails).
+            if (dsSurvey != null)
+                BindingContext[dsSurvey.Tables["SurveyData"]].EndCurrentEdit();
             if (this.isNewSurvey)
             {
                 //Always Insert a new Record
@@ -460,16 +476,17 @@ namespace SolnoVik
         }
 
         /// <summary>
-        /// Keeps the depth count box in step with the grid as rows come and go.
+        /// Keeps the depth count box in step with the grid as rows come and go. Like the save, it
+        /// leaves out the grid's blank entry row.
         /// </summary>
         private void dgvSurveyData_RowsAdded(object sender, DataGridViewRowsAddedEventArgs e)
         {
-            txtNumDepths.Text = this.dgvSurveyData.RowCount.ToString();
+            txtNumDepths.Text = (this.dgvSurveyData.RowCount - 1).ToString();
         }
 
         private void dgvSurveyData_RowsRemoved(object sender, DataGridViewRowsRemovedEventArgs e)
         {
-            txtNumDepths.Text = this.dgvSurveyData.RowCount.ToString();
+            txtNumDepths.Text = (this.dgvSurveyData.RowCount - 1).ToString();
         }
 
         /// <summary>
