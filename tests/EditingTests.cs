@@ -110,7 +110,7 @@ namespace SyviRixPlus.Tests
             SurveyDataRecord reading = corrected.SurveyData.Single(r => r.Depth == depth);
             Assert.Equal(new[] { a0, a180 }, new[] { reading.A_0, reading.A_180 });
         }
-    
+
         /// <summary>
         /// A zone whose top cell is left empty starts at the installation's top depth (0.5 m);
         /// its bottom is 1.5 m given as a depth, or as the elevation 98.5 below the collar at 100.
@@ -137,7 +137,7 @@ namespace SyviRixPlus.Tests
             Zone zone = Assert.Single(plot.Zones);
             Assert.Equal(new[] { 0.5f, 1.5f }, new[] { zone.Top, zone.Bottom });
         }
-    
+
         [Fact]
         public void CorrectionsDialogTakesALargeBiasB()
         {
@@ -152,7 +152,7 @@ namespace SyviRixPlus.Tests
                 Assert.Equal(20000m, Find<NumericUpDown>(dialog, "nudOffsetB").Value);
             }
         }
-    
+
         /// <summary>
         /// Survey New starts with a reading at each of the installation's four depths; one is
         /// filled in and the last deleted with the Delete key, so three are shown and saved.
