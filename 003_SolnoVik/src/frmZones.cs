@@ -45,10 +45,15 @@ namespace SolnoVik
             Zone mz = null;
             short q = 0;
             // A null cell keeps the value of the row above, starting from the installation's top
-            // and bottom depth. An unparsable cell becomes 0, since TryParse zeroes its output on
-            // failure.
+            // and bottom, given as elevations in elevation mode like the cells. An unparsable cell
+            // becomes 0, since TryParse zeroes its output on failure.
             float f = mPlot.Inst.DepthTop;
             float b = mPlot.Inst.DepthBottom;
+            if (mPlot.ShowElevation)
+            {
+                f = (float)mPlot.Inst.Elevation - f;
+                b = (float)mPlot.Inst.Elevation - b;
+            }
 
             // The form closes only after this handler returns, so the zones are rebuilt first.
             DialogResult = DialogResult.OK;
@@ -88,6 +93,10 @@ namespace SolnoVik
             short za = 0;
             float fa = 0;
             DataGridViewCell dgvc = dgvZones.Rows[e.RowIndex].Cells[e.ColumnIndex];
+            // An emptied cell stays empty, and OK carries the value above into it. (Mono's grid
+            // also reports the first cell typed into a new row as empty here, and keeps the text.)
+            if (dgvc.Value == null)
+                return;
             if (e.ColumnIndex == 0)
             {
                 short.TryParse(dgvc.Value.ToString(), out za);
