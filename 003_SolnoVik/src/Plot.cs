@@ -838,7 +838,7 @@ namespace SolnoVik
                   // This scans Inst.Surveys, which GetSurveysToPlot has just sorted, from the end
                   // and keeps the first spiral survey found, so the last one in sort order is
                   // used.
-                  for (int i = Inst.Surveys.Count - 1; i > 0; i--)
+                  for (int i = Inst.Surveys.Count - 1; i >= 0; i--)
                   {
                      if (Inst.Surveys[i].SurveyType == Survey.SensorType.Spiral)
                      {
@@ -1321,8 +1321,11 @@ namespace SolnoVik
 
             // The walk goes back from the newest end. Excluded, settlement and spiral surveys
             // don't count toward AutoIncludes, so with AutoIncludes 2 and the last survey
-            // excluded, the second- and third-last are taken.
-            for (int i = 0; i < includes && current >= 0; current--)
+            // excluded, the second- and third-last are taken. It stops at the initial survey,
+            // which is added below, so change plots take it as their first column (the survey
+            // grid leaves older surveys unticked too).
+            Survey initial = GetInitialSurvey();
+            for (int i = 0; i < includes && current >= 0 && surveys[current] != initial; current--)
             {
                if (AlwaysExclude != null && AlwaysExclude.Contains(surveys[current].SurveyID))
                {
@@ -1343,7 +1346,7 @@ namespace SolnoVik
             {
                // This continues from where the automatic pick stopped, so only older surveys are
                // checked and none is added twice by this loop.
-               for (; current > 0; current--)
+               for (; current >= 0; current--)
                {
                   if (AlwaysInclude.Contains(surveys[current].SurveyID))
                   {

@@ -1415,7 +1415,9 @@ namespace SolnoVik
             try
             {
                 DataTable Reports = GetReportsTable(InstID);
-                DataTable Plots = GetPlotsTable(InstID);
+                DataTable Plots = GetPlotsTable(-1);
+                foreach (DataRow report in Reports.Rows)
+                    Plots.Merge(GetPlotsTable(report.Field<int>("ReportID")));
 
                 myDataSet.Tables.Add(Reports);
                 myDataSet.Tables.Add(Plots);

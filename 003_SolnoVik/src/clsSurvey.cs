@@ -643,8 +643,8 @@ namespace SolnoVik
             float[][] result = new float[2][];
             float DegreeConversion = 1.0f;
 
-            // With asDegrees the readings are divided by 60. The division is applied to the
-            // running sum again at every step, so earlier depths are scaled more than once.
+            // With asDegrees the readings are divided by 60 before they are added to the running
+            // sum.
             if (asDegrees) DegreeConversion = 60.0f;
             if (SurveyType != SensorType.Spiral || 0 == SurveyData.Count)
                 throw new InvalidOperationException("No Spiral data in the survey.");
@@ -658,7 +658,7 @@ namespace SolnoVik
             for (; start < SurveyData.Count; ++start)
             {
                 result[0][start] = SurveyData[start].Depth;
-                result[1][start] = (SurveyData[start].getAverage(NumPasses) + result[1][start - 1]) / DegreeConversion;
+                result[1][start] = SurveyData[start].getAverage(NumPasses) / DegreeConversion + result[1][start - 1];
             }
 
 

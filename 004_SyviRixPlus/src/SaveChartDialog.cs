@@ -262,12 +262,9 @@ namespace SyviRixPlus
             if (mChart != null)
             {
 
-                // Everything from the first dot on is dropped, so "a.b.png" becomes "a" before the
-                // format name is appended. A name that starts with a dot keeps its dot because idx
-                // must be above zero.
-                int idx = FileName.IndexOf('.');
-                if (idx > 0)
-                    FileName = FileName.Substring(0,idx);
+                // The file name's extension is dropped, so "a.b.png" becomes "a.b" before the
+                // format name is appended; dots in the folder names stay.
+                FileName = Path.ChangeExtension(FileName, null);
 
                 // The extension is the format's ToString text, such as "Png" for ImageFormat.Png,
                 // which gives "a.Png".

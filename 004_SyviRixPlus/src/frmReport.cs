@@ -1410,8 +1410,8 @@ namespace SyviRixPlus
             s2.SymbolStyle.Shape = SymbolShapeEnum.None;
             s2.FitType = FitTypeEnum.Line;
             s2.LegendEntry = false;
-            s1.FillStyle.GradientStyle = GradientStyleEnum.Vertical;
-            s1.FillStyle.HatchStyle = HatchStyleEnum.DashedDownwardDiagonal;
+            s2.FillStyle.GradientStyle = GradientStyleEnum.Vertical;
+            s2.FillStyle.HatchStyle = HatchStyleEnum.DashedDownwardDiagonal;
 
             // end is the first index visited and start is the stop value. The default runs from
             // bottom to top; SumFromTop runs from top to bottom.
@@ -1855,7 +1855,8 @@ namespace SyviRixPlus
                 ChartDataSeriesCollection BLine = null;
                 Plot plt = null;
                 // After this loop plt is the plot of the last chart, and its SelectedSurveys
-                // supply each line's date by series position.
+                // supply each line's date by series position, counted from the first survey
+                // drawn.
                 foreach (C1Chart chart in this.Charts)
                 {
                     plt = chart.Tag as Plot;
@@ -1888,10 +1889,12 @@ namespace SyviRixPlus
                     throw new InvalidOperationException("No A or B axis data to export.");
                 }
                 // One line per survey: the date, then "A" and its depth and value pairs, then "B"
-                // and its pairs.
+                // and its pairs. The series start at the initial survey only on a profile view
+                // that shows it; otherwise at the survey after it.
+                int first = (plt.ShowInitial && plt.View == Plot.ViewType.Default) ? 0 : 1;
                 for (int s = 0; s < sets; s++)
                 {
-                    writer.Write("\"" + plt.SelectedSurveys[s].SurveyDateTime.ToString("yyyy-MM-dd HH:mm") + "\"");
+                    writer.Write("\"" + plt.SelectedSurveys[s + first].SurveyDateTime.ToString("yyyy-MM-dd HH:mm") + "\"");
 
                     if (plt.SumFromTop)
                     {
@@ -2363,7 +2366,7 @@ namespace SyviRixPlus
                         this.mReport.PageSettings.PrinterSettings = dlgPrint.PrinterSettings;
                         doc.PrinterSettings = dlgPrint.PrinterSettings;
                         this.mReport.PageSettings = dlgPrint.PrinterSettings.DefaultPageSettings;
-                        dlgPrint.Document.Print();
+                        doc.Print();
                         ret = true;
                     }
                 }
@@ -2499,7 +2502,7 @@ namespace SyviRixPlus
                         annoBounds.Height = (int)(an.size.Height * chartHeight / 100.0);
                         annoBounds.Width = (int)(an.size.Width * chartWidth / 100.0);
                         annoBounds.X = (int)(an.Location.X * chartWidth / 100.0) + chartLocationX;
-                        annoBounds.Y = (int)(an.Location.Y * chartHeight / 100.0) + chartLocationX + 1;
+                        annoBounds.Y = (int)(an.Location.Y * chartHeight / 100.0) + chartLocationY + 1;
                         if (an.image != null)
                         {
                             ev.Graphics.DrawImage(an.image, annoBounds);
@@ -2687,7 +2690,7 @@ namespace SyviRixPlus
                             t.Cells[i, 0].RenderObject = new RenderText(c1Doc);
                             if (plt.PlotType == Plot.Type.Time)
                             {
-                                ((RenderText)t.Cells[i, 0].RenderObject).Text = ((DateTime)cdsc[0].X[i]).ToString(plt.ShowLegendTime ? "g" : "d");
+                                ((RenderText)t.Cells[i, 0].RenderObject).Text = ((DateTime)cdsc[0].X[i - rowIndex]).ToString(plt.ShowLegendTime ? "g" : "d");
                             }
                             else
                             {
@@ -2732,7 +2735,7 @@ namespace SyviRixPlus
                     {
                         // Bottom-up order: j walks the data from its start while the row index
                         // moves up from the last row, so the first point lands in the last row.
-                        for (int i = count + rowIndex, j = 0; i > rowIndex && j < y.Length; i--, j++)
+                        for (int i = count + rowIndex - 1, j = 0; i >= rowIndex && j < y.Length; i--, j++)
                         {
                             t.Cells[i, 0].RenderObject = new RenderText(c1Doc);
                             if (plt.PlotType == Plot.Type.Time)
@@ -3225,6 +3228,8 @@ namespace SyviRixPlus
                             break;
                         }
                     }
+                    // The removed label is gone from the chart, so a new one is made below.
+                    label = null;
                 }
 
                 if (seriesIndex >= 0 && pointIdex >= 0 && groupIndex < this.SeriesMouseDist)
