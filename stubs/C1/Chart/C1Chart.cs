@@ -194,12 +194,12 @@ namespace C1.Win.C1Chart
                 Font f = ax.Font ?? this.Font;
                 foreach (double v in l.Ticks[k])
                 {
-                    SizeF s = Rotated(g.MeasureString(ax.Format(v), f), horizontal && l.Side[k] == 0 ? ax.AnnotationRotation : 0);
+                    SizeF s = Rotated(g.MeasurePrinterString(ax.Format(v), f), horizontal && l.Side[k] == 0 ? ax.AnnotationRotation : 0);
                     l.LabelExtent[k] = Math.Max(l.LabelExtent[k], horizontal ? s.Height : s.Width);
                 }
                 if (ax.Text != "")
                 {
-                    SizeF s = g.MeasureString(ax.Text, f);
+                    SizeF s = g.MeasurePrinterString(ax.Text, f);
                     bool turned = !l.Polar && (ax.rotation ?? (horizontal ? RotationEnum.Rotate0 : RotationEnum.Rotate270)) == RotationEnum.Rotate270;
                     l.TitleSize[k] = turned ? new SizeF(s.Height, s.Width) : s;
                 }
@@ -222,7 +222,7 @@ namespace C1.Win.C1Chart
             else
             {
                 // Half a tick label of room past the ends of the axes.
-                room[2] = Math.Max(room[2], g.MeasureString("0", this.Font).Height / 2);
+                room[2] = Math.Max(room[2], g.MeasurePrinterString("0", this.Font).Height / 2);
                 room[3] = Math.Max(room[3], 12);
                 l.Plot = new RectangleF(r.X + room[1], r.Y + room[2],
                     Math.Max(1, r.Width - room[1] - room[3]), Math.Max(1, r.Height - room[0] - room[2]));
@@ -234,7 +234,7 @@ namespace C1.Win.C1Chart
 
         private SizeF TitleSize(Graphics g, Title t)
         {
-            return t.Visible && t.Text != "" ? g.MeasureString(t.Text, this.Font) : SizeF.Empty;
+            return t.Visible && t.Text != "" ? g.MeasurePrinterString(t.Text, this.Font) : SizeF.Empty;
         }
 
         /// <summary>Puts a block of size s at one side of r (centred along it); returns what is left.</summary>
@@ -282,7 +282,7 @@ namespace C1.Win.C1Chart
                     ChartDataSeries series = group.ChartData.SeriesList[s];
                     if (!series.LegendEntry || (gi == 1 && l.Polar))
                         continue;
-                    SizeF ts = g.MeasureString(series.Label ?? "", f);
+                    SizeF ts = g.MeasurePrinterString(series.Label ?? "", f);
                     sizes.Add(new SizeF(swatch + lh / 2 + ts.Width, Math.Max(lh, ts.Height)));
                     l.LegendItems.Add(series);
                     l.LegendIndex.Add(s);
@@ -350,7 +350,7 @@ namespace C1.Win.C1Chart
                 }
                 else
                 {
-                    s = g.MeasureString(lab.Text, lab.Style.Font ?? this.Font);
+                    s = g.MeasurePrinterString(lab.Text, lab.Style.Font ?? this.Font);
                     s = new SizeF(s.Width + 4, s.Height + 2);
                 }
                 float dx = 1, dy = 0;
@@ -515,7 +515,7 @@ namespace C1.Win.C1Chart
         private static void DrawText(Graphics g, string text, Font f, Brush b, RectangleF r, StringAlignment align)
         {
             using (StringFormat sf = new StringFormat { Alignment = align })
-                g.DrawString(text, f, b, new RectangleF(r.X, r.Y, r.Width + 1, 0), sf);
+                g.DrawPrinterString(text, f, b, new RectangleF(r.X, r.Y, r.Width + 1, 0), sf);
         }
 
         private static void DrawBorder(Graphics g, Border b, RectangleF r)
@@ -691,12 +691,12 @@ namespace C1.Win.C1Chart
                     float cos = (float)Math.Cos(ang), sin = (float)Math.Sin(ang);
                     sf.Alignment = cos > 0.3 ? StringAlignment.Near : cos < -0.3 ? StringAlignment.Far : StringAlignment.Center;
                     sf.LineAlignment = sin > 0.3 ? StringAlignment.Near : sin < -0.3 ? StringAlignment.Far : StringAlignment.Center;
-                    g.DrawString(ax.Format(v), f, b, l.Center.X + cos * (l.Radius + Gap), l.Center.Y + sin * (l.Radius + Gap), sf);
+                    g.DrawPrinterString(ax.Format(v), f, b, l.Center.X + cos * (l.Radius + Gap), l.Center.Y + sin * (l.Radius + Gap), sf);
                 }
                 else
                 {
                     PointF p = this.Map(l, 0, 0, v);
-                    g.DrawString(ax.Format(v), f, b, p.X + 2, p.Y);
+                    g.DrawPrinterString(ax.Format(v), f, b, p.X + 2, p.Y);
                 }
             }
             if (k == 1 && ax.Text != "")
@@ -730,13 +730,13 @@ namespace C1.Win.C1Chart
                     g.RotateTransform(-ax.AnnotationRotation);
                     sf.Alignment = StringAlignment.Far;
                     sf.LineAlignment = StringAlignment.Center;
-                    g.DrawString(text, f, b, 0, 0, sf);
+                    g.DrawPrinterString(text, f, b, 0, 0, sf);
                     g.Restore(st);
                     continue;
                 }
                 sf.Alignment = horizontal ? StringAlignment.Center : side == 1 ? StringAlignment.Far : StringAlignment.Near;
                 sf.LineAlignment = !horizontal ? StringAlignment.Center : side == 0 ? StringAlignment.Near : StringAlignment.Far;
-                g.DrawString(text, f, b, horizontal ? t.X : t.X + outward * 2, horizontal ? t.Y + outward * 2 : t.Y, sf);
+                g.DrawPrinterString(text, f, b, horizontal ? t.X : t.X + outward * 2, horizontal ? t.Y + outward * 2 : t.Y, sf);
             }
 
             if (ax.Text == "")
@@ -773,7 +773,7 @@ namespace C1.Win.C1Chart
             if (turned)
                 g.RotateTransform(270);
             using (StringFormat sf = new StringFormat { Alignment = StringAlignment.Center, LineAlignment = StringAlignment.Center })
-                g.DrawString(ax.Text, f, b, 0, 0, sf);
+                g.DrawPrinterString(ax.Text, f, b, 0, 0, sf);
             g.Restore(st);
         }
 
@@ -816,7 +816,7 @@ namespace C1.Win.C1Chart
                                 g.DrawRectangle(p, sw.X + sw.Width / 2 - 2, y - 2, 4, 4);
                         }
                     }
-                    g.DrawString(s.Label ?? "", f, fore, e.X + 2.5f * lh, e.Y);
+                    g.DrawPrinterString(s.Label ?? "", f, fore, e.X + 2.5f * lh, e.Y);
                 }
             }
         }

@@ -349,7 +349,7 @@ namespace C1.C1Preview
             Font f = Style.Find(s => s.Font, chain) ?? this.defaults.Font;
             Offsets pad = t.Style.Padding;
             float inner = Math.Max(1, w - U(pad.left) - U(pad.right));
-            return g.MeasureString(t.Text == "" ? " " : t.Text, f, (int)Math.Ceiling(inner)).Height + U(pad.top) + U(pad.bottom);
+            return g.MeasurePrinterString(t.Text == "" ? " " : t.Text, f, (int)Math.Ceiling(inner)).Height + U(pad.top) + U(pad.bottom);
         }
 
         /// <summary>Draws text in r (its padding inside), replacing the page fields.</summary>
@@ -367,7 +367,7 @@ namespace C1.C1Preview
             {
                 sf.Alignment = a == AlignHorzEnum.Center ? StringAlignment.Center : a == AlignHorzEnum.Right ? StringAlignment.Far : StringAlignment.Near;
                 // The height is left open: Mono's printer graphics drops lines a layout height cuts.
-                g.DrawString(text, f, Brushes.Black, new RectangleF(inner.X, inner.Y, inner.Width, 0), sf);
+                g.DrawPrinterString(text, f, Brushes.Black, new RectangleF(inner.X, inner.Y, inner.Width, 0), sf);
             }
         }
 
@@ -490,7 +490,7 @@ namespace C1.C1Preview
                     continue;
                 Offsets p = padding(kv.Value, kv.Key.Y);
                 Font f = Style.Find(s => s.Font, chain(kv.Value, kv.Key.Y)) ?? this.defaults.Font;
-                float w = g.MeasureString(textOf(kv.Value), f).Width + U(p.left) + U(p.right) + 2;
+                float w = g.MeasurePrinterString(textOf(kv.Value), f).Width + U(p.left) + U(p.right) + 2;
                 widths[kv.Key.X] = Math.Max(widths[kv.Key.X], w);
             }
             float total = 0;
@@ -518,7 +518,7 @@ namespace C1.C1Preview
                     Offsets p = padding(cell, r);
                     Font f = Style.Find(s => s.Font, chain(cell, r)) ?? this.defaults.Font;
                     float inner = Math.Max(1, xs[end] - xs[c] - U(p.left) - U(p.right));
-                    float h = g.MeasureString(textOf(cell) == "" ? " " : textOf(cell), f, (int)Math.Ceiling(inner)).Height;
+                    float h = g.MeasurePrinterString(textOf(cell) == "" ? " " : textOf(cell), f, (int)Math.Ceiling(inner)).Height;
                     heights[r] = Math.Max(heights[r], h + U(p.top) + U(p.bottom));
                 }
             }
