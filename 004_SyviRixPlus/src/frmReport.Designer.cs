@@ -577,7 +577,7 @@ namespace SyviRixPlus
             this.dgvSurveys.TabIndex = 0;
             this.dgvSurveys.CellClick += new System.Windows.Forms.DataGridViewCellEventHandler(this.dgvSurveys_CellClick);
             this.dgvSurveys.CellContentClick += new System.Windows.Forms.DataGridViewCellEventHandler(this.dgvSurveys_CellContentClick);
-            this.dgvSurveys.CellContentDoubleClick += new System.Windows.Forms.DataGridViewCellEventHandler(this.dgvSurveys_CellContentDoubleClick);
+            this.dgvSurveys.CellDoubleClick += new System.Windows.Forms.DataGridViewCellEventHandler(this.dgvSurveys_CellContentDoubleClick);
             // 
             // DateTime
             // 

@@ -2349,9 +2349,6 @@ namespace SyviRixPlus
                 if (preview)
                 {
                     doc.PrinterSettings = this.mReport.PageSettings.PrinterSettings;
-                    // The report's page settings are replaced by the printer's defaults here,
-                    // while doc keeps the settings it was given above.
-                    this.mReport.PageSettings = dlgPrint.PrinterSettings.DefaultPageSettings;
                     PrintPreviewDialog ppd = new PrintPreviewDialog();
                     ppd.Document = doc;
 
@@ -2365,7 +2362,6 @@ namespace SyviRixPlus
                     {
                         this.mReport.PageSettings.PrinterSettings = dlgPrint.PrinterSettings;
                         doc.PrinterSettings = dlgPrint.PrinterSettings;
-                        this.mReport.PageSettings = dlgPrint.PrinterSettings.DefaultPageSettings;
                         doc.Print();
                         ret = true;
                     }
@@ -2972,25 +2968,18 @@ namespace SyviRixPlus
 
             if (e.Button == MouseButtons.Left)
             {
+                // The drags start from the chart: a control on no form (Mono) starts none.
                 if(mouseLabel != null)
                 {
-                    System.Windows.Forms.Label label = new System.Windows.Forms.Label();
-                    label.Name = mouseLabel.Name;
-                    label.Text = mouseLabel.Text;
                     // The drag carries the label's Name as text, and chart_DragDrop finds the
                     // label by that name.
-                    label.DoDragDrop(mouseLabel.Name, DragDropEffects.Move);
+                    ch.DoDragDrop(mouseLabel.Name, DragDropEffects.Move);
                 }
                 else if(mouseLegend != null)
                 {
-                    System.Windows.Forms.Label label = new System.Windows.Forms.Label();
-                    label.Name = "LEGEND";
-                    label.Text = "LEGEND";
-                    label.AutoSize = false;
-                    label.Size = mouseLegend.Size;
                     // The legend is dragged under the fixed text 'LEGEND', which chart_DragDrop
                     // tests for, so no annotation may be named LEGEND.
-                    label.DoDragDrop("LEGEND", DragDropEffects.Move);
+                    ch.DoDragDrop("LEGEND", DragDropEffects.Move);
                     this.highlightedObject = mouseLegend;
                 }
             }

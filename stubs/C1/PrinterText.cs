@@ -4,16 +4,27 @@
 // MeasureString answers in points, so printed text landed at 100/72 of its place. The chart and
 // the print document draw and measure text through these, which convert on such a graphics.
 using System.Drawing;
+using System.Drawing.Drawing2D;
 
 namespace C1
 {
     internal static class PrinterText
     {
-        /// <summary>Page units a point: 100/72 on Mono's printer graphics (the one that reports no
-        /// visible area), else 1.</summary>
+        /// <summary>True for Mono's printer graphics, the one with no visible area even with its
+        /// clip reset.</summary>
+        internal static bool IsMonoPrinter(this Graphics g)
+        {
+            GraphicsState state = g.Save();
+            g.ResetClip();
+            bool none = g.VisibleClipBounds.IsEmpty;
+            g.Restore(state);
+            return none;
+        }
+
+        /// <summary>Page units a point: 100/72 on Mono's printer graphics, else 1.</summary>
         private static float Ratio(Graphics g)
         {
-            return g.VisibleClipBounds.IsEmpty && g.PageUnit == GraphicsUnit.Display ? 100f / 72 : 1;
+            return g.IsMonoPrinter() && g.PageUnit == GraphicsUnit.Display ? 100f / 72 : 1;
         }
 
         internal static void DrawPrinterString(this Graphics g, string s, Font f, Brush b, RectangleF r, StringFormat sf)

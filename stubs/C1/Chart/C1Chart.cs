@@ -502,12 +502,12 @@ namespace C1.Win.C1Chart
         }
 
         /// <summary>
-        /// False for a graphics that reports no visible area: Mono's printer graphics, whose
-        /// clipping drops what is drawn, so it is drawn unclipped there.
+        /// False for Mono's printer graphics, whose clipping drops what is drawn, so it is drawn
+        /// unclipped there.
         /// </summary>
         private static bool CanClip(Graphics g)
         {
-            return !g.VisibleClipBounds.IsEmpty;
+            return !g.IsMonoPrinter();
         }
 
         /// <summary>Text in r's width; the height is left open (Mono's printer graphics drops
