@@ -81,6 +81,19 @@ namespace SyviRixPlus.Tests
             Assert.Equal(newestAtTop, data[3][0], 4);
         }
 
+        /// <summary>short.csv: SiteD INC-5, a survey at 0.5 to 2 m, then one at 0.5 to 1.5 m.</summary>
+        [Fact]
+        public void DepthsComeFromTheLongestSurvey()
+        {
+            string file = Path.Combine(Path.GetDirectoryName(typeof(ReportTests).Assembly.Location), "data", "short.csv");
+            Inclinometer shortInst = db.GetInclinometerWithData(frmMain.ImportFile(db, file, 1, null).InstID);
+
+            float[][] data = frmMain.NewReport(shortInst, Plot.Type.Tilt).Plots[0].GeneratePlotData();
+
+            Assert.Equal(new[] { 0.5f, 1f, 1.5f, 2f }, data[0]);
+            Assert.Equal(2f, data[1][0], 4);
+        }
+
         [Fact]
         public void ChangeIsZeroForTheInitialSurveyAndNothingOlderIsAutoIncluded()
         {

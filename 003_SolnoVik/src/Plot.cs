@@ -869,9 +869,8 @@ namespace SolnoVik
                   // longest survey.
                   if (initData == null || initData.Length < tempData[plotIndex + dataIndex].Length) { initData = BackFillData(initData, tempData[plotIndex + dataIndex]); }
 
-                  // This is overwritten on every pass, so the depth column comes from the last
-                  // survey in sort order, which need not be the longest.
-                  finalData[0] = tempData[plotIndex];
+                  // The depth column is the longest survey's, so every value has a depth.
+                  finalData[0] = maxData;
 
                   finalData[loop] = tempData[plotIndex + dataIndex];
 

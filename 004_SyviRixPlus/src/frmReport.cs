@@ -2390,8 +2390,9 @@ namespace SyviRixPlus
             MemoryStream mem = new MemoryStream();
             StreamWriter stream = new StreamWriter(mem);
 
-            // Requires a selected chart. The text is tab-separated rows copied from dgvData.
-            stream.WriteLine(SelectedChart.Text);
+            // Requires a selected chart. The text is its title, then tab-separated rows copied
+            // from dgvData.
+            stream.WriteLine(SelectedChart.Header.Text);
             foreach (DataGridViewColumn col in this.dgvData.Columns)
             {
                 stream.Write(col.HeaderCell.Value.ToString() + "\t");
@@ -2404,9 +2405,10 @@ namespace SyviRixPlus
             foreach (DataGridViewRow row in this.dgvData.Rows)
             {
                 stream.WriteLine();
+                // A blank cell (a shorter series) prints as nothing.
                 foreach (DataGridViewCell cell in row.Cells)
                 {
-                    stream.Write(cell.Value.ToString() + "\t");
+                    stream.Write(cell.Value + "\t");
                 }
             }
             TextPrinter textPrinter = new TextPrinter(mem);            
