@@ -200,6 +200,30 @@ namespace SyviRixPlus.Tests
             Assert.StartsWith("\"2017-04-10 10:00\",\"A\",0.5,", lines[1]);
         }
 
+        /// <summary>short.csv's second survey lacks the 2 m reading: it gets a blank cell in the
+        /// csv file and three pairs an axis in its ATLAS line (15 fields with the date and axis
+        /// names), and both files go on to the B chart.</summary>
+        [Fact]
+        public void ExportsOfSurveysOfDifferentLengthsAreWhole()
+        {
+            string data = Path.Combine(Path.GetDirectoryName(typeof(ReportTests).Assembly.Location), "data", "short.csv");
+            Report report = frmMain.NewReport(db.GetInclinometerWithData(frmMain.ImportFile(db, data, 1, null).InstID), Plot.Type.Tilt);
+            report.Plots.ForEach(p => p.SumFromTop = true);
+            frmReport form = Show(report);
+            string file = dbPath + ".csv";
+
+            Call(form, "ExportCSVFile", file, ",");
+            Call(form, "ExportAtlasFile", file + ".dat");
+
+            string[] csv = File.ReadAllLines(file), atlas = File.ReadAllLines(file + ".dat");
+            File.Delete(file);
+            File.Delete(file + ".dat");
+            Assert.Equal("2.0,-2.16, ", csv[8]);
+            Assert.Equal("SiteD INC-5 B", csv[10]);
+            Assert.Equal(2, atlas.Length);
+            Assert.Equal(15, atlas[1].Split(',').Length);
+        }
+
         [Fact]
         public void ImageExportKeepsDotsInTheFolderName()
         {

@@ -1888,6 +1888,11 @@ namespace SyviRixPlus
                     // the file stays empty.
                     throw new InvalidOperationException("No A or B axis data to export.");
                 }
+                // Surveys may differ in length: each line takes its own points, up to the longest.
+                for (int k = 0; k < sets; k++)
+                {
+                    count = Math.Max(count, (ALine ?? BLine)[k].X.Length);
+                }
                 // One line per survey: the date, then "A" and its depth and value pairs, then "B"
                 // and its pairs. The series start at the initial survey only on a profile view
                 // that shows it; otherwise at the survey after it.
@@ -1902,14 +1907,14 @@ namespace SyviRixPlus
                             writer.Write(",\"A\"");
                         for (int i = 0; i < count; i++)
                         {
-                            if (ALine != null)
+                            if (ALine != null && i < ALine[s].Y.Length)
                                 writer.Write("," + ((float)ALine[s].X[i]).ToString(ni) + "," + ((float)ALine[s].Y[i]).ToString(ni));
                         }
                         if (BLine != null)
                             writer.Write(",\"B\"");
                         for (int i = 0; i < count; i++)
                         {
-                            if (BLine != null)
+                            if (BLine != null && i < BLine[s].Y.Length)
                                 writer.Write("," + ((float)BLine[s].X[i]).ToString(ni) + "," + ((float)BLine[s].Y[i]).ToString(ni));
                         }
                     }
@@ -1920,14 +1925,14 @@ namespace SyviRixPlus
                         // Without SumFromTop the points are written from the last one back.
                         for (int i = count - 1; i >= 0; i--)
                         {
-                            if (ALine != null)
+                            if (ALine != null && i < ALine[s].Y.Length)
                                 writer.Write("," + ((float)ALine[s].X[i]).ToString(ni) + "," + ((float)ALine[s].Y[i]).ToString(ni));
                         }
                         if (BLine != null)
                             writer.Write(",\"B\"");
                         for (int i = count - 1; i >= 0; i--)
                         {
-                            if (BLine != null)
+                            if (BLine != null && i < BLine[s].Y.Length)
                                 writer.Write("," + ((float)BLine[s].X[i]).ToString(ni) + "," + ((float)BLine[s].Y[i]).ToString(ni));
                         }
                     }
@@ -2090,6 +2095,12 @@ namespace SyviRixPlus
                             }
                             for (int j = 0; j < sets; j++)
                             {
+                                // Shorter series get blank cells here too.
+                                if (i >= cdsc[j].Y.Length)
+                                {
+                                    writer.Write(plt.View != Plot.ViewType.Default ? ls + " " + ls + " " : ls + " ");
+                                    continue;
+                                }
                                 if (plt.View != Plot.ViewType.Default)
                                 { // Plot is a top or rose view
                                     writer.Write(ls + ((float)cdsc[j].X[i]).ToString(this.dataFormat));
