@@ -1410,8 +1410,8 @@ namespace SyviRixPlus
             s2.SymbolStyle.Shape = SymbolShapeEnum.None;
             s2.FitType = FitTypeEnum.Line;
             s2.LegendEntry = false;
-            s1.FillStyle.GradientStyle = GradientStyleEnum.Vertical;
-            s1.FillStyle.HatchStyle = HatchStyleEnum.DashedDownwardDiagonal;
+            s2.FillStyle.GradientStyle = GradientStyleEnum.Vertical;
+            s2.FillStyle.HatchStyle = HatchStyleEnum.DashedDownwardDiagonal;
 
             // end is the first index visited and start is the stop value. The default runs from
             // bottom to top; SumFromTop runs from top to bottom.
@@ -1855,7 +1855,8 @@ namespace SyviRixPlus
                 ChartDataSeriesCollection BLine = null;
                 Plot plt = null;
                 // After this loop plt is the plot of the last chart, and its SelectedSurveys
-                // supply each line's date by series position.
+                // supply each line's date by series position, counted from the first survey
+                // drawn.
                 foreach (C1Chart chart in this.Charts)
                 {
                     plt = chart.Tag as Plot;
@@ -1887,11 +1888,18 @@ namespace SyviRixPlus
                     // the file stays empty.
                     throw new InvalidOperationException("No A or B axis data to export.");
                 }
+                // Surveys may differ in length: each line takes its own points, up to the longest.
+                for (int k = 0; k < sets; k++)
+                {
+                    count = Math.Max(count, (ALine ?? BLine)[k].X.Length);
+                }
                 // One line per survey: the date, then "A" and its depth and value pairs, then "B"
-                // and its pairs.
+                // and its pairs. The series start at the initial survey only on a profile view
+                // that shows it; otherwise at the survey after it.
+                int first = (plt.ShowInitial && plt.View == Plot.ViewType.Default) ? 0 : 1;
                 for (int s = 0; s < sets; s++)
                 {
-                    writer.Write("\"" + plt.SelectedSurveys[s].SurveyDateTime.ToString("yyyy-MM-dd HH:mm") + "\"");
+                    writer.Write("\"" + plt.SelectedSurveys[s + first].SurveyDateTime.ToString("yyyy-MM-dd HH:mm") + "\"");
 
                     if (plt.SumFromTop)
                     {
@@ -1899,14 +1907,14 @@ namespace SyviRixPlus
                             writer.Write(",\"A\"");
                         for (int i = 0; i < count; i++)
                         {
-                            if (ALine != null)
+                            if (ALine != null && i < ALine[s].Y.Length)
                                 writer.Write("," + ((float)ALine[s].X[i]).ToString(ni) + "," + ((float)ALine[s].Y[i]).ToString(ni));
                         }
                         if (BLine != null)
                             writer.Write(",\"B\"");
                         for (int i = 0; i < count; i++)
                         {
-                            if (BLine != null)
+                            if (BLine != null && i < BLine[s].Y.Length)
                                 writer.Write("," + ((float)BLine[s].X[i]).ToString(ni) + "," + ((float)BLine[s].Y[i]).ToString(ni));
                         }
                     }
@@ -1917,14 +1925,14 @@ namespace SyviRixPlus
                         // Without SumFromTop the points are written from the last one back.
                         for (int i = count - 1; i >= 0; i--)
                         {
-                            if (ALine != null)
+                            if (ALine != null && i < ALine[s].Y.Length)
                                 writer.Write("," + ((float)ALine[s].X[i]).ToString(ni) + "," + ((float)ALine[s].Y[i]).ToString(ni));
                         }
                         if (BLine != null)
                             writer.Write(",\"B\"");
                         for (int i = count - 1; i >= 0; i--)
                         {
-                            if (BLine != null)
+                            if (BLine != null && i < BLine[s].Y.Length)
                                 writer.Write("," + ((float)BLine[s].X[i]).ToString(ni) + "," + ((float)BLine[s].Y[i]).ToString(ni));
                         }
                     }
@@ -2087,6 +2095,12 @@ namespace SyviRixPlus
                             }
                             for (int j = 0; j < sets; j++)
                             {
+                                // Shorter series get blank cells here too.
+                                if (i >= cdsc[j].Y.Length)
+                                {
+                                    writer.Write(plt.View != Plot.ViewType.Default ? ls + " " + ls + " " : ls + " ");
+                                    continue;
+                                }
                                 if (plt.View != Plot.ViewType.Default)
                                 { // Plot is a top or rose view
                                     writer.Write(ls + ((float)cdsc[j].X[i]).ToString(this.dataFormat));
@@ -2346,9 +2360,6 @@ namespace SyviRixPlus
                 if (preview)
                 {
                     doc.PrinterSettings = this.mReport.PageSettings.PrinterSettings;
-                    // The report's page settings are replaced by the printer's defaults here,
-                    // while doc keeps the settings it was given above.
-                    this.mReport.PageSettings = dlgPrint.PrinterSettings.DefaultPageSettings;
                     PrintPreviewDialog ppd = new PrintPreviewDialog();
                     ppd.Document = doc;
 
@@ -2362,8 +2373,7 @@ namespace SyviRixPlus
                     {
                         this.mReport.PageSettings.PrinterSettings = dlgPrint.PrinterSettings;
                         doc.PrinterSettings = dlgPrint.PrinterSettings;
-                        this.mReport.PageSettings = dlgPrint.PrinterSettings.DefaultPageSettings;
-                        dlgPrint.Document.Print();
+                        doc.Print();
                         ret = true;
                     }
                 }
@@ -2391,8 +2401,9 @@ namespace SyviRixPlus
             MemoryStream mem = new MemoryStream();
             StreamWriter stream = new StreamWriter(mem);
 
-            // Requires a selected chart. The text is tab-separated rows copied from dgvData.
-            stream.WriteLine(SelectedChart.Text);
+            // Requires a selected chart. The text is its title, then tab-separated rows copied
+            // from dgvData.
+            stream.WriteLine(SelectedChart.Header.Text);
             foreach (DataGridViewColumn col in this.dgvData.Columns)
             {
                 stream.Write(col.HeaderCell.Value.ToString() + "\t");
@@ -2405,9 +2416,10 @@ namespace SyviRixPlus
             foreach (DataGridViewRow row in this.dgvData.Rows)
             {
                 stream.WriteLine();
+                // A blank cell (a shorter series) prints as nothing.
                 foreach (DataGridViewCell cell in row.Cells)
                 {
-                    stream.Write(cell.Value.ToString() + "\t");
+                    stream.Write(cell.Value + "\t");
                 }
             }
             TextPrinter textPrinter = new TextPrinter(mem);            
@@ -2499,7 +2511,7 @@ namespace SyviRixPlus
                         annoBounds.Height = (int)(an.size.Height * chartHeight / 100.0);
                         annoBounds.Width = (int)(an.size.Width * chartWidth / 100.0);
                         annoBounds.X = (int)(an.Location.X * chartWidth / 100.0) + chartLocationX;
-                        annoBounds.Y = (int)(an.Location.Y * chartHeight / 100.0) + chartLocationX + 1;
+                        annoBounds.Y = (int)(an.Location.Y * chartHeight / 100.0) + chartLocationY + 1;
                         if (an.image != null)
                         {
                             ev.Graphics.DrawImage(an.image, annoBounds);
@@ -2687,7 +2699,7 @@ namespace SyviRixPlus
                             t.Cells[i, 0].RenderObject = new RenderText(c1Doc);
                             if (plt.PlotType == Plot.Type.Time)
                             {
-                                ((RenderText)t.Cells[i, 0].RenderObject).Text = ((DateTime)cdsc[0].X[i]).ToString(plt.ShowLegendTime ? "g" : "d");
+                                ((RenderText)t.Cells[i, 0].RenderObject).Text = ((DateTime)cdsc[0].X[i - rowIndex]).ToString(plt.ShowLegendTime ? "g" : "d");
                             }
                             else
                             {
@@ -2732,7 +2744,7 @@ namespace SyviRixPlus
                     {
                         // Bottom-up order: j walks the data from its start while the row index
                         // moves up from the last row, so the first point lands in the last row.
-                        for (int i = count + rowIndex, j = 0; i > rowIndex && j < y.Length; i--, j++)
+                        for (int i = count + rowIndex - 1, j = 0; i >= rowIndex && j < y.Length; i--, j++)
                         {
                             t.Cells[i, 0].RenderObject = new RenderText(c1Doc);
                             if (plt.PlotType == Plot.Type.Time)
@@ -2969,25 +2981,18 @@ namespace SyviRixPlus
 
             if (e.Button == MouseButtons.Left)
             {
+                // The drags start from the chart: a control on no form (Mono) starts none.
                 if(mouseLabel != null)
                 {
-                    System.Windows.Forms.Label label = new System.Windows.Forms.Label();
-                    label.Name = mouseLabel.Name;
-                    label.Text = mouseLabel.Text;
                     // The drag carries the label's Name as text, and chart_DragDrop finds the
                     // label by that name.
-                    label.DoDragDrop(mouseLabel.Name, DragDropEffects.Move);
+                    ch.DoDragDrop(mouseLabel.Name, DragDropEffects.Move);
                 }
                 else if(mouseLegend != null)
                 {
-                    System.Windows.Forms.Label label = new System.Windows.Forms.Label();
-                    label.Name = "LEGEND";
-                    label.Text = "LEGEND";
-                    label.AutoSize = false;
-                    label.Size = mouseLegend.Size;
                     // The legend is dragged under the fixed text 'LEGEND', which chart_DragDrop
                     // tests for, so no annotation may be named LEGEND.
-                    label.DoDragDrop("LEGEND", DragDropEffects.Move);
+                    ch.DoDragDrop("LEGEND", DragDropEffects.Move);
                     this.highlightedObject = mouseLegend;
                 }
             }
@@ -3225,6 +3230,8 @@ namespace SyviRixPlus
                             break;
                         }
                     }
+                    // The removed label is gone from the chart, so a new one is made below.
+                    label = null;
                 }
 
                 if (seriesIndex >= 0 && pointIdex >= 0 && groupIndex < this.SeriesMouseDist)
