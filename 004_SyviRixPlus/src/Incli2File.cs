@@ -302,14 +302,7 @@ namespace SyviRixPlus
                 // one line shorter.
                 if (line.Contains('0') || line.Contains('1'))
                 {
-                    if (line.Contains('1'))
-                    {
-                        mySurvey.SurveyType = Survey.SensorType.Inclinometer;
-                    }
-                    else
-                    {
-                        mySurvey.SurveyType = Survey.SensorType.Inclinometer;
-                    }
+                    mySurvey.SurveyType = Survey.SensorType.Inclinometer;
                     line = strm.ReadLine();
                 }
                 // This consumes the last header line so the next read is the first reading row.

@@ -39,6 +39,16 @@ namespace SyviRixPlus
             get { return SelectedID(dgvSurveys, "SurveyID"); }
         }
 
+        /// <summary>
+        /// The selected installation with its surveys and boring log, or null when none is
+        /// selected.
+        /// </summary>
+        private Inclinometer CurrentInclinometerWithData()
+        {
+            int instID = CurrentInstID;
+            return instID < 0 ? null : DigiDB.GetInclinometerWithData(instID);
+        }
+
         private static int SelectedID(DataGridView dgv, string column)
         {
             if (null == dgv.CurrentRow)
@@ -365,7 +375,7 @@ namespace SyviRixPlus
 
         private void mnuBoringLog_Click(object sender, EventArgs e)
         {
-            Inclinometer inst = CurrentInstID < 0 ? null : DigiDB.GetInclinometerWithData(CurrentInstID);
+            Inclinometer inst = CurrentInclinometerWithData();
             if (inst == null)
                 return;
             frmBoringLog frm = new frmBoringLog(DigiDB, inst);
@@ -399,7 +409,7 @@ namespace SyviRixPlus
 
         private void mnuNewReport_Click(object sender, EventArgs e)
         {
-            Inclinometer inst = CurrentInstID < 0 ? null : DigiDB.GetInclinometerWithData(CurrentInstID);
+            Inclinometer inst = CurrentInclinometerWithData();
             if (inst == null)
                 return;
             string[] types = Enum.GetNames(typeof(Plot.Type));
@@ -429,7 +439,7 @@ namespace SyviRixPlus
         /// </summary>
         private void ShowReportList(bool templates)
         {
-            Inclinometer inst = CurrentInstID < 0 ? null : DigiDB.GetInclinometerWithData(CurrentInstID);
+            Inclinometer inst = CurrentInclinometerWithData();
             if (inst == null)
                 return;
             frmLoadReports frm = new frmLoadReports(DigiDB, inst, templates);
