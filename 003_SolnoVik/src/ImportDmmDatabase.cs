@@ -135,7 +135,11 @@ namespace SolnoVik
                     // Surveys must be in theInc.Surveys before AddInclinometerWithData, which
                     // saves the installation together with its data.
                     i_InInst = ImportDmmDBSurveys(oldDB, InstPointer, theInc, isInSiteDB);
+                    // AddSurvey gives each survey the next set number of the new database; the
+                    // reports name the old database's sets, so the surveys keep those until then.
+                    int[] oldSets = theInc.Surveys.Select(s => s.Rdg_Set).ToArray();
                     NewDB.AddInclinometerWithData(theInc);
+                    for (int s = 0; s < oldSets.Length; s++) theInc.Surveys[s].Rdg_Set = oldSets[s];
 
                     nTotalSurveys += i_InInst;
                     // Integer percent: 37 of 120 surveys shows 30. The check avoids division by

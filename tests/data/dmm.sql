@@ -1,6 +1,7 @@
 -- A small old DMM database (the tables and columns ImportDmmDatabase reads), in Jet's column types.
 -- Jet's true is -1. Two installations on site DAM: I-1, an InSite one (32-bit readings too, its
--- constant in Setting, a boring log), and I-2 with three surveys and a saved report of two graphs.
+-- constant in Setting, a boring log), and I-2 with three surveys, whose set 1 is the newest, and a saved
+-- report of two graphs.
 -- Display 2 is a template.
 CREATE TABLE tblInstallation (InstID COUNTER PRIMARY KEY, Site TEXT(6), Inst TEXT(6), [Desc] TEXT(35),
     A0Dir TEXT(10), Deep REAL, Shallow REAL, Interval REAL, Orientation FLOAT, DepthOffset FLOAT,
@@ -15,7 +16,7 @@ CREATE TABLE tblSurvey (SurveyID COUNTER PRIMARY KEY, Pointer INTEGER, Rdg_Set I
     Actl_Cnst SMALLINT, Operator TEXT(20), Spiral BIT, Full_Set BIT, Num_Depths SMALLINT, Sensitivity_A FLOAT,
     Sensitivity_B FLOAT, SettlementCorrected BIT, ReplacedSurvey INTEGER);
 INSERT INTO tblSurvey VALUES (1, 7, 1, '2021-05-04', '1899-12-30 14:30:00', 'P-88', 0, 0, 0, 0, -32767, 'RB', 0, -1, 4, 1, 1, 0, NULL);
-INSERT INTO tblSurvey VALUES (2, 9, 1, '2020-01-10', '1899-12-30 09:00:00', 'P-12', 0, 0, 0, 0, 20000, 'JS', 0, -1, 4, 1, 1, 0, NULL);
+INSERT INTO tblSurvey VALUES (2, 9, 1, '2022-02-11', '1899-12-30 09:00:00', 'P-12', 0, 0, 0, 0, 20000, 'JS', 0, -1, 4, 1, 1, 0, NULL);
 INSERT INTO tblSurvey VALUES (3, 9, 2, '2020-03-15', '1899-12-30 10:30:00', 'P-12', 0.001, 0, 2, -1, 20000, 'JS', 0, -1, 4, 0, 1, 0, NULL);
 INSERT INTO tblSurvey VALUES (4, 9, 3, '2020-06-20', '1899-12-30 15:45:00', 'P-12', 0, 0, 0, 0, 20000, 'AK', 0, -1, 4, 1, 1, 0, NULL);
 
@@ -84,6 +85,7 @@ INSERT INTO tblGraph VALUES (3, 2, 0, 3, -1, 'Tilt', 0, -1, 'Tilt', 10, -10, 5, 
     0, 'Arial, 10', 'Arial, 8', 'Arial, 8', 0, 0, 100, 80, 3, 4, 0, 0, 'T', 1, 0, 0, 0, 0, 0, 0, 0,
     0, 0, 0, 0, 0, 0, 0, 0, 0, 0);
 
--- I-2's A graph always shows set 3
+-- I-2's A graph always shows set 3, its B graph never shows set 1
 CREATE TABLE tblGraphData (GraphCode INTEGER, Survey SMALLINT, Include BIT, Exclude BIT);
 INSERT INTO tblGraphData VALUES (1, 3, -1, 0);
+INSERT INTO tblGraphData VALUES (2, 1, 0, -1);
