@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.Data;
+using System.Linq;
 using System.Text;
 using System.Windows.Forms;
 
@@ -328,6 +329,26 @@ namespace SyviRixPlus
 
         public void PrintWithPreview(PrinterSettings printer)
         {
+            // The preview shows the chart page as Print's chart dialog prints it by default (Full
+            // Page: the chart fills the margins); the preview's print goes to the given printer.
+            PrintDocument doc = new PrintDocument();
+            doc.PrinterSettings = printer;
+            doc.PrintPage += (sender, e) => c1Chart1.Draw(e.Graphics, e.MarginBounds);
+            PrintPreviewDialog ppd = new PrintPreviewDialog();
+            ppd.Document = doc;
+            // Mono's preview has a ToolBar whose print button (its first) does not print, and it
+            // leaves its preview controller on the document, so the page is printed here with the
+            // standard one; the framework's preview has a ToolStrip that prints itself.
+            foreach (ToolBar bar in ppd.Controls.OfType<ToolBar>())
+                bar.ButtonClick += (sender, e) =>
+                {
+                    if (e.Button != bar.Buttons[0]) return;
+                    doc.PrintController = new StandardPrintController();
+                    doc.Print();
+                };
+            ppd.Height = (int)(this.Parent.ClientRectangle.Height * 0.8);
+            ppd.Width = ppd.Height;
+            ppd.ShowDialog();
         }
 
         public void Save()
