@@ -177,5 +177,29 @@ namespace SyviRixPlus.Tests
             Assert.Equal(new[] { 3, 3 }, new[] { (int)added.Num_Depths, added.SurveyData.Count });
             Assert.Equal(new[] { 0.5f, 150 }, new[] { added.SurveyData[0].Depth, added.SurveyData[0].A_0 });
         }
+
+        /// <summary>
+        /// Survey Edit: Down from the last reading (where Mono's grid has no blank row to go to)
+        /// keeps the four readings, and OK saves those four with that count.
+        /// </summary>
+        [Fact]
+        public void SurveyEditDownFromTheLastReadingAddsNone()
+        {
+            int id = inst.Surveys[0].SurveyID;
+            using (SurveyDialog form = new SurveyDialog(db, id))
+            {
+                form.Show();
+                DataGridView grid = Find<DataGridView>(form, "dgvSurveyData");
+                grid.CurrentCell = grid.Rows[3].Cells["A_0"];
+                grid.Rows[3].Cells["A_0"].Value = 140;
+                typeof(DataGridView).GetMethod("ProcessDownKey", BindingFlags.NonPublic | BindingFlags.Instance)
+                    .Invoke(grid, new object[] { Keys.Down });
+                Assert.Equal("4", Find<TextBox>(form, "txtNumDepths").Text);
+                Find<Button>(form, "btnOK").PerformClick();
+            }
+            Survey saved = db.GetSurvey(id);
+            Assert.Equal(new[] { 4, 4 }, new[] { (int)saved.Num_Depths, saved.SurveyData.Count });
+            Assert.Equal(140, saved.SurveyData[3].A_0);
+        }
     }
 }

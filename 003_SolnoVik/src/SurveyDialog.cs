@@ -176,6 +176,11 @@ namespace SolnoVik
         /// </summary>
         private void SurveyDialog_Load(object sender, EventArgs e)
         {
+            // Mono's grid and DataView cannot serve the grid's blank entry row (leaving the last
+            // reading or clicking that row adds a reading there, or fails), so under Mono the grid
+            // has none and the readings are the ones loaded or started by a new survey.
+            if (Type.GetType("Mono.Runtime") != null)
+                dgvSurveyData.AllowUserToAddRows = false;
             // With no database the dataset stays null, so OK uses the in-memory survey branch or
             // cancels.
             if (DigiDB == null)
@@ -355,8 +360,8 @@ namespace SolnoVik
             row["Actl_Cnst"] = (int)nudInstConst.Value;
             row["SurveyType"] = (Survey.SensorType)cboType.SelectedItem;
             row["SensorSN"] = txtSensorSN.Text;
-            // RowCount includes the grid's blank entry row for new records, hence the minus one.
-            row["Num_Depths"] = dgvSurveyData.RowCount - 1;
+            // RowCount includes the grid's blank entry row for new records, when it has one.
+            row["Num_Depths"] = dgvSurveyData.RowCount - (dgvSurveyData.AllowUserToAddRows ? 1 : 0);
             row["Rdg_Set"] = (int)nudReadingSet.Value;
             row["Sensitivity_A"] = (double)nudSensitivityA.Value;
             row["Sensitivity_B"] = (double)nudSensitivityB.Value;
@@ -481,12 +486,12 @@ namespace SolnoVik
         /// </summary>
         private void dgvSurveyData_RowsAdded(object sender, DataGridViewRowsAddedEventArgs e)
         {
-            txtNumDepths.Text = (this.dgvSurveyData.RowCount - 1).ToString();
+            txtNumDepths.Text = (this.dgvSurveyData.RowCount - (dgvSurveyData.AllowUserToAddRows ? 1 : 0)).ToString();
         }
 
         private void dgvSurveyData_RowsRemoved(object sender, DataGridViewRowsRemovedEventArgs e)
         {
-            txtNumDepths.Text = (this.dgvSurveyData.RowCount - 1).ToString();
+            txtNumDepths.Text = (this.dgvSurveyData.RowCount - (dgvSurveyData.AllowUserToAddRows ? 1 : 0)).ToString();
         }
 
         /// <summary>
