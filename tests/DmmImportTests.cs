@@ -44,9 +44,9 @@ namespace SyviRixPlus.Tests
             return db.GetInclinometerWithData(db.GetInclinometer("DAM", name).InstID);
         }
 
-        private static int Dated(Inclinometer inst, int year, int month, int day)
+        private static Survey Dated(Inclinometer inst, int year, int month, int day)
         {
-            return inst.Surveys.Single(s => s.SurveyDateTime.Date == new DateTime(year, month, day)).SurveyID;
+            return inst.Surveys.Single(s => s.SurveyDateTime.Date == new DateTime(year, month, day));
         }
 
         [Fact]
@@ -58,13 +58,13 @@ namespace SyviRixPlus.Tests
             Assert.Single(Imported("I-1").Surveys);
             Inclinometer inst = Imported("I-2");
             Assert.Equal(1.5f, inst.DepthOffset);
-            Survey set2 = inst.Surveys.Single(s => s.SurveyID == Dated(inst, 2020, 3, 15));
+            Survey set2 = Dated(inst, 2020, 3, 15);
             Assert.Equal(new DateTime(2020, 3, 15, 10, 30, 0), set2.SurveyDateTime);
             Assert.Equal(new[] { 132, -110, 41, -37, 118, -98, 36, -32 },
                 set2.SurveyData.Take(2).SelectMany(r => new[] { r.A_0, r.A_180, r.B_0, r.B_180 }));
             Report report = db.GetReports(inst.InstID).Single();
             Assert.Equal(new[] { Plot.Axis.A, Plot.Axis.B }, report.Plots.Select(p => p.PlotAxis).ToArray());
-            Assert.Equal(new[] { Dated(inst, 2020, 6, 20) }, report.Plots[0].AlwaysInclude);
+            Assert.Equal(new[] { Dated(inst, 2020, 6, 20).SurveyID }, report.Plots[0].AlwaysInclude);
             Assert.Equal(3, report.Annotations.Count);
             Assert.Equal("Tilt template", db.GetReportTemplates().Single().ReportName);
         }
@@ -76,8 +76,8 @@ namespace SyviRixPlus.Tests
 
             Inclinometer inst = Imported("I-2");
             Report report = db.GetReports(inst.InstID).Single();
-            Assert.Equal(Dated(inst, 2020, 3, 15), report.Plots[0].InitialSurveyID);
-            Assert.Equal(new[] { Dated(inst, 2022, 2, 11) }, report.Plots[1].AlwaysExclude);
+            Assert.Equal(Dated(inst, 2020, 3, 15).SurveyID, report.Plots[0].InitialSurveyID);
+            Assert.Equal(new[] { Dated(inst, 2022, 2, 11).SurveyID }, report.Plots[1].AlwaysExclude);
         }
 
         [Theory]
