@@ -477,6 +477,7 @@ namespace QuaviNex {
             mCommPort.DiscardInBuffer();
             mCommPort.DiscardOutBuffer();
             mCommPort.ReadTimeout = 5000;
+            CommStatus = 0;
 
             // wait for first block
             HeadChr = (byte)0x43;
