@@ -55,7 +55,7 @@ namespace BelteVio
 
             flpButtons.Top = lblMessage.Height + lblMessage.Top + 10;
             flpButtons.Width = this.ClientRectangle.Width;
-            flpButtons.Height = this.ClientRectangle.Height - lblMessage.Height;
+            flpButtons.Height = this.ClientRectangle.Height - flpButtons.Top;
 
         }
 
