@@ -203,13 +203,20 @@ namespace BelteVio
 
         public Object GetAssemblyKeyValue(string valueName, Object defaultSetting)
         {
-            // Reads the cached field, so AssemblyKey must have been read at least once before this
-            // is called.
+            // Reads the cached field, creating it as AssemblyKey would if it has not been read yet.
+            if (mAssemblyKey == null)
+            {
+                mAssemblyKey = mParentKey.CreateSubKey(Assembly.GetCallingAssembly().GetName().Name);
+            }
             return mAssemblyKey.GetValue(valueName, defaultSetting);
         }
 
         public void SetAssemblyKeyValue(string valueName, object value)
         {
+            if (mAssemblyKey == null)
+            {
+                mAssemblyKey = mParentKey.CreateSubKey(Assembly.GetCallingAssembly().GetName().Name);
+            }
             mAssemblyKey.SetValue(valueName, value);
         }
 
