@@ -125,13 +125,16 @@ namespace BelteVio
 
 				for (i=0;i<length;i++)
 				{
-					v=data[i];
-					sum=sum + v;
+					sum=sum + data[i];
+				}
+				for (i=0;i<length;i++)
+				{
+					v=data[i] - sum/length;
 					sqSum=sqSum + (v * v);
 				}
-				// Population variance, dividing by n rather than n - 1, from sums taken in one
-				// pass. E.g. {1,2,3}: sum 6, squares 14, (14 - 36/3) / 3 = 0.667.
-				d=(sqSum-sum*sum/length)/(length);
+				// Population variance, dividing by n rather than n - 1, from squared deviations
+				// about the mean. E.g. {1,2,3}: mean 2, squares 1 + 0 + 1 = 2, 2 / 3 = 0.667.
+				d=sqSum/(length);
 			}
 			return d;
 		}
@@ -161,11 +164,14 @@ namespace BelteVio
 
 				for (i=0;i<length;i++)
 				{
-					v=data[i];
-					sum=sum + v;
+					sum=sum + data[i];
+				}
+				for (i=0;i<length;i++)
+				{
+					v=data[i] - sum/length;
 					sqSum=sqSum + (v * v);
 				}
-				d=(sqSum-sum*sum/length)/(length);
+				d=sqSum/(length);
 			}
 			return (Single) d;
 		}
