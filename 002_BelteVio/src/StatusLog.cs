@@ -103,6 +103,7 @@ namespace BelteVio
         {
             // Sets the level without writing it to the registry; the FileName setter has already
             // closed any open log.
+            GetParentKey();
             mLogLevel = logLevel;
             FileName = file.Trim();
             logOpen = false;
@@ -126,6 +127,10 @@ namespace BelteVio
         static BinaryWriter oStream;
         public static void openStatusLog()
         {
+            if (mSettings == null)
+            {
+                mLogLevel = CurrentLogLevel;
+            }
             if (string.IsNullOrWhiteSpace(FileName))
             {
                 FileName = "StatusLog.txt";
@@ -167,7 +172,7 @@ namespace BelteVio
                     + "; CurrentUICulture: " + System.Globalization.CultureInfo.CurrentUICulture.EnglishName
                     + "; CurrentRegion: " + System.Globalization.RegionInfo.CurrentRegion.EnglishName);
                 oStream.Write("\nCLR Version: " + Environment.Version?.ToString());
-                oStream.Write("\nlogLevel: " + CurrentLogLevel);
+                oStream.Write("\nlogLevel: " + mLogLevel);
                 oStream.Write("\n" + DateTime.Now);
                 oStream.Write("\n");
                 oStream.Flush();
