@@ -419,9 +419,9 @@ namespace SolnoVik {
 
         internal static void fillDataRow(this SoilType srvy, DataRow row) {
             row["SoilTypeCode"] = srvy.SoilTypeCode;
-            row["Description"] = srvy.Description;
+            row["SoilType"] = srvy.Description;
             row["Color"] = srvy.color.ToArgb();
-            row["FillPattern"] = srvy.FillPattern;
+            row["Pattern"] = srvy.FillPattern;
         }
 
         /// <summary>
@@ -584,8 +584,9 @@ namespace SolnoVik {
           // Expects bytes in a format GDI+ can decode. Data that is not an image makes
           // Image.FromStream throw, and this method does not catch that.
           using (var ms = new System.IO.MemoryStream(byteArrayIn))
+          using (var decoded = Image.FromStream(ms))
           {
-             var returnImage = Image.FromStream(ms);
+             var returnImage = new Bitmap(decoded);
              return returnImage;
           }
        }
