@@ -451,8 +451,8 @@ namespace SolnoVik
             csv.Append(del + Site.Replace(del, "_").Trim());
             csv.Append(del + InclinometerName.Replace(del, "_").Trim());
             csv.Append(del + Description.Replace(del, "_").Trim());
-            // A0Dir, InstrumentConstant and OrientationCorrection are written with the culture but
-            // read back by ParseCSV without it.
+            // A0Dir, InstrumentConstant and OrientationCorrection are written with the culture and
+            // read back by ParseCSV with it.
             csv.Append(del + A0Dir.ToString(culture));
             csv.Append(del + DepthTop.ToString(culture));
             csv.Append(del + DepthBottom.ToString(culture));
@@ -537,9 +537,8 @@ namespace SolnoVik
                 Installation.Site = stokens[++i];   // 1
                 Installation.InclinometerName = stokens[++i];   // 2
                 Installation.Description = stokens[++i];   // 3
-                // Parsed with the thread's current culture, not the one given, so a value written
-                // with group separators can fail under another culture.
-                Installation.A0Dir = short.Parse(stokens[++i]); // 4
+                // Parsed with the given culture, matching how ToCSV writes it.
+                Installation.A0Dir = short.Parse(stokens[++i], culture.NumberFormat); // 4
                 Installation.DepthTop = float.Parse(stokens[++i], culture.NumberFormat);   // 5
                 Installation.DepthBottom = float.Parse(stokens[++i], culture.NumberFormat);   // 6
                 Installation.DepthInterval = float.Parse(stokens[++i], culture.NumberFormat);   // 7
@@ -547,8 +546,8 @@ namespace SolnoVik
                 Installation.Latitude = Double.Parse(stokens[++i], culture.NumberFormat);   // 9
                 Installation.Longitude = Double.Parse(stokens[++i], culture.NumberFormat);   // 10
                 Installation.Elevation = Double.Parse(stokens[++i], culture.NumberFormat);   // 11
-                Installation.InstrumentConstant = int.Parse(stokens[++i]);  // 12
-                Installation.OrientationCorrection = short.Parse(stokens[++i]); // 13
+                Installation.InstrumentConstant = int.Parse(stokens[++i], culture.NumberFormat);  // 12
+                Installation.OrientationCorrection = short.Parse(stokens[++i], culture.NumberFormat); // 13
                 // A missing token here throws IndexOutOfRangeException, which is reported below as
                 // a format error at field 14.
                 if (stokens[++i].Contains(MeasurementUnits.Feet.ToString())) // 14
