@@ -836,8 +836,8 @@ namespace SolnoVik
                 if (UseSpiral)
                 {
                     // The search runs from the newest survey backwards and stops at the first
-                    // spiral survey, so the most recent one is used. Index 0 is not examined.
-                    for (int i = Inst.Surveys.Count - 1; i > 0; i--)
+                    // spiral survey, so the most recent one is used. Index 0 is examined too.
+                    for (int i = Inst.Surveys.Count - 1; i >= 0; i--)
                     {
                         if (Inst.Surveys[i].SurveyType == Survey.SensorType.Spiral)
                         {
@@ -1251,7 +1251,7 @@ namespace SolnoVik
                     firstSurvey = survey;
                 }
             }
-            if (Inst.Surveys.Count != 0)
+            if (firstSurvey != null)
             {
                 InitialSurvey = firstSurvey;
                 // The stored ID is updated to the survey actually chosen, so a missing ID does not
@@ -1315,7 +1315,7 @@ namespace SolnoVik
                 {
                     surveys.Add(InitialSurvey);
                 }
-                else
+                else if (surveys.Count > 0)
                 {
                     InitialSurvey = surveys[0];
                 }
