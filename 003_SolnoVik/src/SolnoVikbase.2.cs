@@ -128,9 +128,9 @@ namespace SolnoVik
         /// <param name="data">String to post-process</param>
         static public string escapeReservedChars(string data)
         {
-            // Each CR, LF, backslash, single quote, %, & or double quote gets a backslash in front
-            // of it: a'b becomes a\'b.
-            return System.Text.RegularExpressions.Regex.Replace(data, @"[\r\n\\\'%&""]", @"\$0");
+            // Each CR, LF, backslash, %, & or double quote gets a backslash in front of it, and a
+            // single quote is doubled: a'b becomes a''b.
+            return System.Text.RegularExpressions.Regex.Replace(data, @"[\r\n\\%&""]", @"\$0").Replace("'", "''");
         }
 
         /// <summary>
