@@ -1115,7 +1115,7 @@ namespace SolnoVik
                 // deleted.
                 for (; ii < rows; ++ii)
                     boringTable.Rows[ii].Delete();
-                UpdateTable(boringTable);
+                rs = UpdateTable(boringTable);
             }
             catch (Exception err)
             {
@@ -1312,7 +1312,9 @@ namespace SolnoVik
             try
             {
                 DataTable tRept = GetReportsTable(InstID);
-                DataTable tPlot = GetPlotsTable(InstID);
+                DataTable tPlot = new DataTable();
+                GetPlotsAdapter("SELECT Plots.* FROM Plots INNER JOIN Reports ON Plots.ReportID = Reports.ReportID WHERE Reports.InstID=" +
+                                InstID.ToString() + " AND Reports.IsTemplate= 0").Fill(tPlot);
                 res.Tables.Add(tRept);
                 res.Tables.Add(tPlot);
                 DataColumn primkey = res.Tables["Reports"].Columns["ReportID"];
