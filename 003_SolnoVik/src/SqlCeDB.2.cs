@@ -40,8 +40,8 @@ namespace SolnoVik
             get { return mDigiDBName; }   
             set 
             {                
-                // The name is stored here only when OpenDb returns true, and OpenDb as written
-                // always returns false, so the field keeps only the copy OpenDb itself stored.
+                // The name is stored here only when OpenDb returns true; OpenDb has already
+                // stored it before trying.
                 if (OpenDb(value))
                 {
                     mDigiDBName = value;
@@ -60,14 +60,21 @@ namespace SolnoVik
         public bool OpenDb(string DbName)
         {
             bool success = false;
+            bool nameChanged = DbName != mDigiDBName;
             // The name must be set before Connection is read, because the Connection getter builds
             // its connection string from this field.
             mDigiDBName = DbName;
+            if (nameChanged && mConnection != null)
+            {
+                setConnection();
+            }
             try
             {
-                // If a connection was already built for an earlier name, it is reused as is and
-                // this name is not applied to it.
-                Connection.Open();            }
+                // If a connection was already built for an earlier name, it is rebuilt above
+                // with this name.
+                Connection.Open();
+                success = true;
+            }
             catch (SqlCeException ex)
             {
                 // The error is logged first, then passed on to the caller, who decides what to do.
@@ -75,8 +82,7 @@ namespace SolnoVik
                 
                 throw ex;
             }
-            // Never changed after being set to false, so every call that does not throw returns
-            // false.
+            // Set to true once the open succeeds.
             return success;
         }
 
