@@ -460,7 +460,7 @@ namespace SolnoVik
             {
                
                 data[0][ndx] = SurveyData[ndx].Depth;
-                data[1][ndx] = ((float)SurveyData[ndx].getAverage(this.NumPasses) + data[1][ndx-1]) / unitConversion;
+                data[1][ndx] = ((float)SurveyData[ndx].getAverage(this.NumPasses) / unitConversion) + data[1][ndx-1];
             }
 
             return data;
@@ -644,7 +644,7 @@ namespace SolnoVik
             if (SumFromTop)
             {
                 results[5][0] = (float)(SurveyData[0].Depth * DepthConversion - w);
-                results[5][1] = (float)(SurveyData[0].Depth);
+                results[5][1] = (float)(SurveyData[0].Depth * DepthConversion);
                 results[6][1] = results[1][0] + CableOffsetA;
                 results[7][1] = results[2][0] + CableOffsetB;
                 results[8][1] = (float)Math.Sqrt(results[6][1] * results[6][1] + results[7][1] * results[7][1]);
