@@ -111,7 +111,8 @@ namespace SolnoVik
                 {
                     foreach(System.Windows.Forms.DataGridViewRow dr in dgvSurveyData.SelectedRows) 
                     {
-                        dgvSurveyData.Rows.Remove(dr); 
+                        if (!dr.IsNewRow)
+                            dgvSurveyData.Rows.Remove(dr); 
                     }
 
                     OnCall = true; 
@@ -484,7 +485,7 @@ namespace SolnoVik
                         mSurvey.NumPasses = (Int16)nudPasses.Value;
                         mSurvey.Operator = txtOperator.Text;
                         mSurvey.Actl_Cnst = (int)nudInstConst.Value;
-                        mSurvey.SurveyType = (Survey.SensorType)cboType.SelectedItem;
+                        mSurvey.SurveyType = (cboType.SelectedItem as Survey.SensorType?) ?? mSurvey.SurveyType;
                         mSurvey.SensorSN = txtSensorSN.Text;
                         // Counts the bound list itself, which has no blank entry row, so nothing
                         // is subtracted here.
