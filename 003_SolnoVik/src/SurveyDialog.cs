@@ -184,7 +184,15 @@ namespace SolnoVik
             // With no database the dataset stays null, so OK uses the in-memory survey branch or
             // cancels.
             if (DigiDB == null)
+            {
+                if (mSurvey != null)
+                {
+                    cboType.Items.AddRange(new object[] { Survey.SensorType.Inclinometer, Survey.SensorType.IPI,
+                        Survey.SensorType.Settlement, Survey.SensorType.Spiral });
+                    cboType.SelectedItem = mSurvey.SurveyType;
+                }
                 return;
+            }
             Inclinometer lInst = DigiDB.GetInclinometer(InstallationID);
 
             this.dsSurvey = DigiDB.GetSurveyDataSet(SurveyID);
@@ -396,6 +404,8 @@ namespace SolnoVik
                 //Always Insert a new Record
                 if (this.dsSurvey != null)
                 {
+                    try
+                    {
                     // The connection is opened here so the insert and the @@Identity query run on
                     // the same open connection, which is where the new key is reported.
                     if (!DigiDB.isOpen)
@@ -429,7 +439,19 @@ namespace SolnoVik
                         x["SurveyID"] = newSurveyID;
                     }
                     DigiDB.GetSurveyDataAdapter().Update(dsSurvey.Tables["SurveyData"]);
-                    DigiDB.CloseDb();
+                    }
+                    catch (Exception ex)
+                    {
+                        MessageBox.Show(this, "A problem was encountered trying to save the Survey to the database.\nThis may be caused by a missing or invalid entry.", "Save Survey Error",
+                            MessageBoxButtons.OK, MessageBoxIcon.Stop);
+                        BelteVio.StatusLog.addToStatusLog(ex);
+                        DialogResult = DialogResult.None;
+                        return;
+                    }
+                    finally
+                    {
+                        DigiDB.CloseDb();
+                    }
                 }
             }
             else if (dsSurvey != null)
@@ -447,6 +469,7 @@ namespace SolnoVik
                     MessageBox.Show(this, "A problem was encountered trying to save the Survey to the database.\nThis may be caused by a missing or invalid entry.", "Save Survey Error",
                         MessageBoxButtons.OK, MessageBoxIcon.Stop);
                     BelteVio.StatusLog.addToStatusLog(ex);
+                    DialogResult = DialogResult.None;
                     return;
                 }
             }
@@ -609,6 +632,8 @@ namespace SolnoVik
         /// </summary>
         private void btnShift90_Click(object sender, EventArgs e)
         {
+            if (dsSurvey == null)
+                return;
             int v0, v180, w0, w180;
             foreach (DataRow row in dsSurvey.Tables["SurveyData"].Rows)
             {
@@ -629,6 +654,8 @@ namespace SolnoVik
         /// </summary>
         private void btnShift180_Click(object sender, EventArgs e)
         {
+            if (dsSurvey == null)
+                return;
             int v0, v180, w0, w180;
             foreach (DataRow row in dsSurvey.Tables["SurveyData"].Rows)
             {
@@ -649,6 +676,8 @@ namespace SolnoVik
         /// </summary>
         private void btnShift270_Click(object sender, EventArgs e)
         {
+            if (dsSurvey == null)
+                return;
             int v0, v180, w0, w180;
             foreach (DataRow row in dsSurvey.Tables["SurveyData"].Rows)
             {
