@@ -138,6 +138,26 @@ namespace SyviRixPlus.Tests
             Assert.Equal(new[] { 0.5f, 1.5f }, new[] { zone.Top, zone.Bottom });
         }
 
+        /// <summary>Delete while a zone's depth is being typed edits the text and keeps the zone.</summary>
+        [Fact]
+        public void ZonesDeleteKeyWhileTypingKeepsTheZone()
+        {
+            Plot plot = frmMain.NewReport(inst, Plot.Type.Time).Plots[0];
+            plot.Zones.Add(new Zone { ZoneNum = 1, Top = 0.5f, Bottom = 1.5f });
+            using (frmZones zones = new frmZones(plot))
+            {
+                zones.Show();
+                DataGridView grid = Find<DataGridView>(zones, "dgvZones");
+                grid.CurrentCell = grid.Rows[0].Cells[2];
+                grid.BeginEdit(true);
+                typeof(frmZones).GetMethod("ProcessCmdKey", BindingFlags.NonPublic | BindingFlags.Instance)
+                    .Invoke(zones, new object[] { new Message(), Keys.Delete });
+                grid.EndEdit();
+                Find<Button>(zones, "btnOK").PerformClick();
+            }
+            Assert.Single(plot.Zones);
+        }
+
         [Fact]
         public void CorrectionsDialogTakesALargeBiasB()
         {

@@ -120,7 +120,7 @@ namespace SolnoVik
         /// <returns></returns>
         protected override bool ProcessCmdKey(ref Message msg, Keys keyData)
         {
-            if (keyData == Keys.Delete && !dgvZones.CurrentRow.IsNewRow)
+            if (keyData == Keys.Delete && dgvZones.CurrentRow != null && !dgvZones.IsCurrentCellInEditMode && !dgvZones.CurrentRow.IsNewRow)
             {
                 dgvZones.Rows.Remove(dgvZones.CurrentRow);
             }
