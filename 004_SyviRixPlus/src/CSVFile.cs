@@ -92,7 +92,7 @@ namespace SyviRixPlus
 
                 try
                 {
-                    if (deleteOnImport)
+                    if (deleteOnImport && returnValue)
                         System.IO.File.Delete(FileName);
                 }
                 catch (Exception exc)       // log uncaught exceptions and display message to user
