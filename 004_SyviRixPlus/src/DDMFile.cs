@@ -49,7 +49,7 @@ namespace SyviRixPlus
             // The last space-separated token of the serial line is read as a number: "X 12" gives
             // 12, and a non-numeric token gives 0. Actl_Cnst is overwritten by the instrument
             // constant below, so only Rdg_Set keeps this value.
-            str = line.Substring(line.LastIndexOf(' ')).Trim();
+            str = line.Substring(line.LastIndexOf(' ') + 1).Trim();
             int.TryParse(str, out intConst);
             mySurvey.Actl_Cnst = intConst;
             mySurvey.Rdg_Set = intConst;
