@@ -69,7 +69,7 @@ namespace SyviRixPlus
                 StreamReader reader = null;
                 try
                 {
-                    fs = new FileStream(FileName, FileMode.Open);
+                    fs = new FileStream(FileName, FileMode.Open, FileAccess.Read, FileShare.ReadWrite);
                     reader = new StreamReader(fs);
 
                     // Only the last four characters are checked. A name ending in ".sit" is read
@@ -266,21 +266,27 @@ namespace SyviRixPlus
 
                 // Commas become dots so decimal-comma files parse with numberFormat.
                 line = strm.ReadLine().Replace(',', '.');
-                if (float.TryParse(line, numberStyle, numberFormat, out value))
+                if (float.TryParse(line, numberStyle, numberFormat, out value) && isNewInstall)
                 {
                     myInclinometer.DepthInterval = value;
                 }
                 // Bottom = (count − 1) × interval + top. For example, 41 depths at 0.5 from 1.0
                 // gives 20 + 1.0 = 21.0.
-                myInclinometer.DepthBottom = (numDepths - 1) * myInclinometer.DepthInterval;
+                if (isNewInstall)
+                {
+                    myInclinometer.DepthBottom = (numDepths - 1) * myInclinometer.DepthInterval;
+                }
 
                 line = strm.ReadLine().Replace(',', '.');
-                if (float.TryParse(line, numberStyle, numberFormat, out value))
+                if (float.TryParse(line, numberStyle, numberFormat, out value) && isNewInstall)
                 {
                     myInclinometer.DepthTop = value;
                 }
                 // If the top depth failed to parse, TryParse left value at 0, so nothing is added.
-                myInclinometer.DepthBottom += value;
+                if (isNewInstall)
+                {
+                    myInclinometer.DepthBottom += value;
+                }
 
                 // The constant is truncated to int; for example, 25000.7 becomes 25000.
                 line = strm.ReadLine().Replace(',', '.');
