@@ -252,7 +252,7 @@ namespace SolnoVik
                 inst.Site = values[++i];
                 inst.InclinometerName = values[++i];
                 inst.Description = values[++i];
-                inst.A0Dir = Int16.Parse(values[++i]);
+                inst.A0Dir = Int16.Parse(values[++i], culture.NumberFormat);
                 inst.DepthTop = Single.Parse(values[++i], culture.NumberFormat);
                 inst.DepthBottom = Single.Parse(values[++i], culture.NumberFormat);
                 inst.DepthInterval = Single.Parse(values[++i], culture.NumberFormat);
@@ -260,8 +260,8 @@ namespace SolnoVik
                 inst.Latitude = Double.Parse(values[++i], culture.NumberFormat);
                 inst.Longitude = Double.Parse(values[++i], culture.NumberFormat);
                 inst.Elevation = Double.Parse(values[++i], culture.NumberFormat);
-                inst.InstrumentConstant = Int32.Parse(values[++i]);
-                inst.OrientationCorrection = Int16.Parse(values[++i]);
+                inst.InstrumentConstant = Int32.Parse(values[++i], culture.NumberFormat);
+                inst.OrientationCorrection = Int16.Parse(values[++i], culture.NumberFormat);
                 if (values[++i].Contains(MeasurementUnits.Feet.ToString()))
                     inst.DepthUnits = MeasurementUnits.Feet;
                 else
