@@ -122,6 +122,15 @@ namespace SyviRixPlus.Tests
         }
 
         [Fact]
+        public void PlotWithEverySurveyExcludedSaysItHasNoSurveys()
+        {
+            Plot plot = frmMain.NewReport(inst, Plot.Type.Tilt).Plots[0];
+            inst.Surveys.ForEach(s => plot.AlwaysExclude.Add(s.SurveyID));
+
+            Assert.Contains("No surveys to plot", Assert.Throws<InvalidOperationException>(() => plot.GeneratePlotData()).Message);
+        }
+
+        [Fact]
         public void SpiralCorrectionUsesASpiralSurveySortedFirst()
         {
             Plot plot = frmMain.NewReport(inst, Plot.Type.Profile).Plots[0];

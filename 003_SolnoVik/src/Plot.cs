@@ -1289,7 +1289,7 @@ namespace SolnoVik
             }
 
          //Set the initial if remembered an ID #
-         if (Inst.Surveys.Count > 0)
+         if (first != null)
          {
             // Storing the fallback makes it the remembered initial survey, replacing an ID that
             // was excluded or is no longer present.
@@ -1362,7 +1362,7 @@ namespace SolnoVik
                {
                   plot.Add(InitialSurvey);
                }
-               else//First survey.
+               else if (plot.Count > 0)//First survey.
                {
                   InitialSurvey = plot[0];
                }
