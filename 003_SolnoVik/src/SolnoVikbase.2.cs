@@ -1212,7 +1212,7 @@ namespace SolnoVik
                     n++;
                 }
 
-                UpdateTable(dTable);
+                success = UpdateTable(dTable);
             }
             catch (Exception ex) { StatusLog.addToStatusLog(ex); }
             return success;
