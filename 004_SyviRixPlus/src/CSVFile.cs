@@ -55,7 +55,7 @@ namespace SyviRixPlus
             {
                 // FileMode.Open throws when the file is missing; this is outside the try, so the
                 // exception reaches the caller.
-                FileStream inputStream = new FileStream(FileName, FileMode.Open);
+                FileStream inputStream = new FileStream(FileName, FileMode.Open, FileAccess.Read, FileShare.ReadWrite);
                 StreamReader txtRdr = new StreamReader(inputStream);
 
                 StatusLog.addToStatusLog("CSVFile.Import() Importing " + FileName + 

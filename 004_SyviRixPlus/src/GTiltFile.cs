@@ -61,9 +61,8 @@ namespace SyviRixPlus
                     {
                         importSpiral(strm);
                     }
-                    // The file is deleted even when fewer surveys than announced were imported,
-                    // but not when an exception is thrown first.
-                    if (deleteOnImport)
+                    // The file is deleted only when every announced survey was imported.
+                    if (deleteOnImport && didImport)
                     {
                         // remove source file -- import may be erroneous
 

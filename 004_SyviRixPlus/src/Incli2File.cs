@@ -101,9 +101,8 @@ namespace SyviRixPlus
                     }
                     fs.Close();
 
-                    // Deletion follows any read that raised no exception, whether or not readings
-                    // were found.
-                    if (deleteOnImport)
+                    // Deletion follows only a read that found readings.
+                    if (deleteOnImport && success)
                     {
                         File.Delete(FileName);
                     }

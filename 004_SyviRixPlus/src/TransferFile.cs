@@ -259,7 +259,7 @@ namespace SyviRixPlus
                 StreamReader tr = null;
                 try
                 {
-                    strmFile = new FileStream(FileName, FileMode.Open);
+                    strmFile = new FileStream(FileName, FileMode.Open, FileAccess.Read, FileShare.ReadWrite);
                     tr = new StreamReader(strmFile);
                     if (importHeader(tr))
                     {
@@ -277,7 +277,7 @@ namespace SyviRixPlus
                     // The stream is closed before the delete because Windows will not delete a
                     // file that is still open.
                     strmFile.Close();
-                    if (deleteOnImport)
+                    if (deleteOnImport && retValue)
                     {
                         File.Delete(FileName);
                     }
