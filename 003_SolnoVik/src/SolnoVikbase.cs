@@ -100,11 +100,11 @@ namespace SolnoVik
         }
 
         /// <summary>
-        /// Puts a backslash before every CR, LF, backslash, single quote, %, &amp; and double
-        /// quote. $0 is the whole match. For example, it's 5% becomes it\'s 5\%.
+        /// Puts a backslash before every CR, LF, backslash, %, &amp; and double quote, and
+        /// doubles a single quote. $0 is the whole match. For example, it's 5% becomes it''s 5\%.
         /// </summary>
         public static string escapeReservedChars(string data) => 
-            System.Text.RegularExpressions.Regex.Replace(data, "[\\r\\n\\\\'%&\"]", @"\$0");
+            System.Text.RegularExpressions.Regex.Replace(data, "[\\r\\n\\\\%&\"]", @"\$0").Replace("'", "''");
 
         /// <summary>
         /// Returns the newest DBInfo row as raw values. Returns null when the table is empty or the
