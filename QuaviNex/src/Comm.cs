@@ -89,7 +89,7 @@ namespace QuaviNex
 				serialPort.DataBits = 8;
 			}
 			serialPort.StopBits = StopBits.One;
-			serialPort.Encoding = (Encoding)new ASCIIEncoding();
+			serialPort.Encoding = new ASCIIEncoding();
 			// Replies end in a carriage return, so ReadLine waits for "\r"; with a 100 ms timeout,
 			// a slow or silent instrument makes the read throw.
 			serialPort.NewLine = "\r";

@@ -253,8 +253,8 @@ namespace QuaviNex {
             int  FileLen=0;
             int  Tries=0;
             int  i=0;
-            byte Txkey;
-            byte[] tmpChar = new byte[3];
+            byte TxBlockNum;
+            byte[] blockHeader = new byte[3];
             byte[] crcVal = new byte[2];
             ushort TxCrc;
             int BlockStart = 0;
@@ -265,7 +265,7 @@ namespace QuaviNex {
 
             CommStatus = 0;
             // Data blocks are numbered from 1, and the byte wraps from 255 to 0 after 255 blocks.
-            Txkey = (byte)0x01;
+            TxBlockNum = (byte)0x01;
 
             FileLen = TxBuffer.Length;
             StatusLog.addToStatusLog("YModemSend(): sending " + TxBuffer.Length.ToString() + " Bytes", StatusLog.LogLevel.DEBUG);
@@ -285,18 +285,18 @@ namespace QuaviNex {
                         // YMRETRIES is 0x80, so this is 128 * 8 = 1024 bytes for an STX block.
                         // Both block sizes change if that flag value changes.
                         BlockSize = YMRETRIES*8;
-                        tmpChar[0] = STX;
+                        blockHeader[0] = STX;
                     }
                     else {
                         // This is 128 bytes for an SOH block, also taken from YMRETRIES.
                         BlockSize = YMRETRIES;
-                        tmpChar[0] = SOH;
+                        blockHeader[0] = SOH;
                     }
-                    tmpChar[1] = Txkey;
+                    blockHeader[1] = TxBlockNum;
                     // The second header byte is the one's complement of the block number, e.g.
                     // 0x01 is followed by 0xFE. The receiver rejects a block where the two do not
                     // add up to 0xFF.
-                    tmpChar[2] = (byte)~Txkey;
+                    blockHeader[2] = (byte)~TxBlockNum;
                     // The CRC covers the full BlockSize even when fewer data bytes remain. CalcCRC
                     // counts bytes past the buffer end as 0, which matches the zero padding
                     // written below.
@@ -311,9 +311,9 @@ namespace QuaviNex {
                     // only when no ACK or CAN came.
                     while(++Tries < Retries && !Abort)	{
                         WaitTimer.Restart();
-                        StatusLog.addToStatusLog("YModemSend(): sending block " + Txkey.ToString() + ", block size: " + BlockSize.ToString() + ", Tries: " + Tries.ToString(), StatusLog.LogLevel.DEBUG);
+                        StatusLog.addToStatusLog("YModemSend(): sending block " + TxBlockNum.ToString() + ", block size: " + BlockSize.ToString() + ", Tries: " + Tries.ToString(), StatusLog.LogLevel.DEBUG);
                         try {
-                            mCommPort.Write(tmpChar,0,3);
+                            mCommPort.Write(blockHeader,0,3);
                             Application.DoEvents();
                             Thread.Sleep(10);
                             mCommPort.DiscardInBuffer();
@@ -366,25 +366,25 @@ namespace QuaviNex {
                                 StatusLog.addToStatusLog("YModemSend(): timed out waiting for response after (ms): " + WaitTimer.ElapsedMilliseconds.ToString(), StatusLog.LogLevel.DEBUG);
                             }
                             if(i == ACK) {
-                                StatusLog.addToStatusLog("YModemSend(): Got ACK sending block " + Txkey.ToString() + " after (ms): " + WaitTimer.ElapsedMilliseconds.ToString(), StatusLog.LogLevel.DEBUG);
+                                StatusLog.addToStatusLog("YModemSend(): Got ACK sending block " + TxBlockNum.ToString() + " after (ms): " + WaitTimer.ElapsedMilliseconds.ToString(), StatusLog.LogLevel.DEBUG);
                                 BlockStart += BlockSize;
-                                Txkey++;
+                                TxBlockNum++;
                                 break;
                             }
                             else if(i == CAN) {
                                 // They said stop, bail out...
-                                StatusLog.addToStatusLog("YModemSend(): Got CAN sending block " + Txkey.ToString() + " after (ms): " + WaitTimer.ElapsedMilliseconds.ToString(), StatusLog.LogLevel.DEBUG);
+                                StatusLog.addToStatusLog("YModemSend(): Got CAN sending block " + TxBlockNum.ToString() + " after (ms): " + WaitTimer.ElapsedMilliseconds.ToString(), StatusLog.LogLevel.DEBUG);
                                 // CAN from the receiver ends the block loop through CommStatus,
                                 // and no EOT is sent afterwards.
                                 CommStatus = YMABORT;
                                 break;
                             }
                             else if(i == NAK) {
-                                StatusLog.addToStatusLog("YModemSend(): Got NAK sending block " + Txkey.ToString() + " after (ms): " + WaitTimer.ElapsedMilliseconds.ToString(), StatusLog.LogLevel.DEBUG);
+                                StatusLog.addToStatusLog("YModemSend(): Got NAK sending block " + TxBlockNum.ToString() + " after (ms): " + WaitTimer.ElapsedMilliseconds.ToString(), StatusLog.LogLevel.DEBUG);
                             }
                         }
                         catch(TimeoutException) {
-                            BelteVio.StatusLog.addToStatusLog("YModemSend(): Timed out sending block " + Txkey.ToString(), StatusLog.LogLevel.ERROR);
+                            BelteVio.StatusLog.addToStatusLog("YModemSend(): Timed out sending block " + TxBlockNum.ToString(), StatusLog.LogLevel.ERROR);
                         }
                         Thread.Sleep(10);
 
@@ -401,7 +401,7 @@ namespace QuaviNex {
                         // The flag is OR'd in so it sits alongside any earlier bit, and the outer
                         // loop ends because CommStatus is nonzero.
                         CommStatus |= YMRETRIES;
-                        BelteVio.StatusLog.addToStatusLog("YModemSend(): failed retries sending block " + Txkey.ToString(), StatusLog.LogLevel.WARN);
+                        BelteVio.StatusLog.addToStatusLog("YModemSend(): failed retries sending block " + TxBlockNum.ToString(), StatusLog.LogLevel.WARN);
                         break;
                     }
                 } //end while(CommStatus == 0 && (BlockStart < FileLen))
@@ -457,7 +457,7 @@ namespace QuaviNex {
             // uses 1026 of them.
             byte[] BlockBuf = new byte[YMRETRIES*8+5];
 
-            int maxBlockSize = YMRETRIES;
+            int blockSize = YMRETRIES;
             int RxBlockNum = 0;
             int LastBlockNum = 0;
 
@@ -466,7 +466,7 @@ namespace QuaviNex {
             int Tries = 0;
 
             byte HeadChr = (byte)0x43;
-            int BytesRead;
+            int headerByte;
             int i;
 
             ushort RxCrc;
@@ -510,32 +510,32 @@ namespace QuaviNex {
                     CommStatus = 0;
                     try {
                         // Packet header can be an SOH(128) or an STX(1024)
-                        BytesRead = mCommPort.ReadByte();
-                        if(BytesRead == (byte)0x02)   {
-                            maxBlockSize = YMRETRIES*8;
+                        headerByte = mCommPort.ReadByte();
+                        if(headerByte == YModemComm.STX)   {
+                            blockSize = YMRETRIES*8;
                         }
-                        else if(BytesRead == YModemComm.SOH) {
-                            maxBlockSize = YMRETRIES;
+                        else if(headerByte == YModemComm.SOH) {
+                            blockSize = YMRETRIES;
                         }
                         else {
                             // If cancel (CAN)..sincerely stop everything...
-                            if(BytesRead == YModemComm.CAN) {
+                            if(headerByte == YModemComm.CAN) {
                                 BelteVio.StatusLog.addToStatusLog("YModemRecieve() Got CAN, sending ACK and quitting.", StatusLog.LogLevel.DEBUG);
                                 HeadChr = YModemComm.ACK;
                                 mCommPort.BaseStream.WriteByte(HeadChr);
                                 CommStatus |= YModemComm.YMABORT;
                                 break;
                             }
-                            if(BytesRead == YModemComm.EOT) {
+                            if(headerByte == YModemComm.EOT) {
                                 // End of Transmit, send ACK and exit loop
                                 BelteVio.StatusLog.addToStatusLog("YModemRecieve() Got EOT, sending ACK and quitting.", StatusLog.LogLevel.INFO);
-                                HeadChr = (byte)0x06;
+                                HeadChr = YModemComm.ACK;
                                 mCommPort.BaseStream.WriteByte(HeadChr);
                                 Done = true;
                                 CommStatus = 0;
                                 break; // normal exit will be only here!!!////////////////
                             }
-                            BelteVio.StatusLog.addToStatusLog("YModemRecieve() Got unexpected headChr= " + HeadChr + "; block size: " + maxBlockSize.ToString(), StatusLog.LogLevel.ERROR);
+                            BelteVio.StatusLog.addToStatusLog("YModemRecieve() Got unexpected headChr= " + HeadChr + "; block size: " + blockSize.ToString(), StatusLog.LogLevel.ERROR);
                             error = true;
                             CommStatus |= YModemComm.YMBADCHAR;
                         }
@@ -558,7 +558,7 @@ namespace QuaviNex {
                                 // next header.
                                 waitForClearLine();
                                 // send ACK->resend
-                                HeadChr = (byte)0x06;
+                                HeadChr = YModemComm.ACK;
                                 mCommPort.BaseStream.WriteByte(HeadChr);
                                 Tries = 0;
                                 continue;
@@ -566,16 +566,16 @@ namespace QuaviNex {
                         }
                         if(!error) {
                             // wait for block to be recieved
-                            while(mCommPort.BytesToRead < (maxBlockSize+2) && WaitTimer.ElapsedMilliseconds < 3000) { Application.DoEvents(); Thread.Sleep(100); }
-                            i = mCommPort.Read(BlockBuf, 0, maxBlockSize+2);
+                            while(mCommPort.BytesToRead < (blockSize+2) && WaitTimer.ElapsedMilliseconds < 3000) { Application.DoEvents(); Thread.Sleep(100); }
+                            i = mCommPort.Read(BlockBuf, 0, blockSize+2);
                             // The CRC is rebuilt high byte first, as YModemSend writes it.
-                            RxCrc = (ushort)(BlockBuf[maxBlockSize]*256 + BlockBuf[maxBlockSize+1]);
+                            RxCrc = (ushort)(BlockBuf[blockSize]*256 + BlockBuf[blockSize+1]);
 
-                            if(RxCrc == CalcCRC(BlockBuf, 0, maxBlockSize) ) {
+                            if(RxCrc == CalcCRC(BlockBuf, 0, blockSize) ) {
                                 LastBlockNum = RxBlockNum;
                                 // The whole block is kept, so the sender's zero padding ends up in
                                 // the result.
-                                buffer.Write(BlockBuf, 0, maxBlockSize);
+                                buffer.Write(BlockBuf, 0, blockSize);
                             }
                             else { // Error, retry
                                 CommStatus |= YMCRC;
@@ -597,14 +597,14 @@ namespace QuaviNex {
                         if(error) {
                             // send NAK -> resend
                             waitForClearLine();
-                            HeadChr = (byte)0x15; // NAK
+                            HeadChr = YModemComm.NAK;
                             mCommPort.BaseStream.WriteByte(HeadChr);
                             BelteVio.StatusLog.addToStatusLog("YModemRecieve() NAK sent; bytes left in buffer: " + mCommPort.BytesToRead.ToString(), StatusLog.LogLevel.DEBUG);
 
                         }
                         else	{
                             // send ACK -> next block
-                            HeadChr = (byte)0x06;
+                            HeadChr = YModemComm.ACK;
                             mCommPort.BaseStream.WriteByte(HeadChr);
                             Tries = 0;
                         }
@@ -620,7 +620,7 @@ namespace QuaviNex {
                         BelteVio.StatusLog.addToStatusLog("YModemRecieve() failed; lastBlock= " + LastBlockNum.ToString() + ", currBlock= " + RxBlockNum.ToString() + ", Tries= " + Tries.ToString() + ", Status= " + CommStatus.ToString() + ", BytesToRead= " + mCommPort.BytesToRead.ToString(), StatusLog.LogLevel.ERROR);
                     }
                     else {
-                        BelteVio.StatusLog.addToStatusLog("YModemRecieve() Recieved block : " + RxBlockNum.ToString() + ", size= " + maxBlockSize.ToString() + ", time= " + WaitTimer.ElapsedMilliseconds.ToString() + " ms", StatusLog.LogLevel.DEBUG);
+                        BelteVio.StatusLog.addToStatusLog("YModemRecieve() Recieved block : " + RxBlockNum.ToString() + ", size= " + blockSize.ToString() + ", time= " + WaitTimer.ElapsedMilliseconds.ToString() + " ms", StatusLog.LogLevel.DEBUG);
                     }
                     Application.DoEvents();
                 } // loop until done or error
@@ -640,13 +640,13 @@ namespace QuaviNex {
         /// </summary>
         private bool WaitForC() {
             bool foundC = false;
-            int cStart = 10000;
+            int timeoutMs = 10000;
             Stopwatch wait = new Stopwatch();
             mCommPort.ReadTimeout = 500;
             mCommPort.DiscardInBuffer();
             wait.Restart();
             // Waits up to 10 s, and the first 'C' in the pending input wins.
-            while(wait.ElapsedMilliseconds < cStart && !Abort && !foundC) {
+            while(wait.ElapsedMilliseconds < timeoutMs && !Abort && !foundC) {
                 try {
                     while(mCommPort.BytesToRead > 0) {
                         if(mCommPort.ReadByte() == (byte)0x43) {		//'C' - gets first one
@@ -686,15 +686,15 @@ namespace QuaviNex {
         /// </summary>
         /// <returns>true if no data is pending</returns>
         private bool waitForClearLine() {
-            int brxed = 0;
+            int bytesDiscarded = 0;
             Stopwatch wait = new Stopwatch();
             wait.Start();
             // Keeps discarding until the line stays quiet. It stops after 2 s, or once 1029 or
             // more bytes have been dropped.
-            while(mCommPort.BytesToRead != 0 && brxed < (YMRETRIES*8+5)) {
+            while(mCommPort.BytesToRead != 0 && bytesDiscarded < (YMRETRIES*8+5)) {
                 if(wait.ElapsedMilliseconds >= 2000)
                     break;
-                brxed += mCommPort.BytesToRead;
+                bytesDiscarded += mCommPort.BytesToRead;
                 mCommPort.DiscardInBuffer();
                 // The pause lets trailing bytes of a block arrive before the next check.
                 Thread.Sleep(250);
@@ -718,7 +718,6 @@ namespace QuaviNex {
             // 0x1021.
             int data_byte;
             int val = 0; // "Seed" value
-            int chr;
             short lft;
             int hibit= 0x8000;
             int mask = 0xffff;
@@ -727,8 +726,7 @@ namespace QuaviNex {
             for(int i = start; i < end; i++) {
                 // get char from data, if length is wrong we get zilch
                 data_byte = (i < data.Length ? data[i] : (byte)0);
-                chr = data_byte;
-                val ^= 256 * chr;	// kind of shift left 8
+                val ^= 256 * data_byte;	// kind of shift left 8
                 for(lft = 1; lft <= 8; lft++) {
                     if((val & hibit) != 0) val = (2 * val) ^ crc_poly;
                     else              val *= 2;
