@@ -235,8 +235,7 @@ namespace BelteVio
 
         public void SetSubKeyValue(string subKey, string valueName, object value)
         {
-            RegistryKey key = mParentKey.CreateSubKey(subKey);
-            key.SetValue(valueName, value);
+            mParentKey.CreateSubKey(subKey).SetValue(valueName, value);
         }
 
         public string[] GetMruList()
@@ -246,9 +245,9 @@ namespace BelteVio
             RegistryKey MruKey = Registry.CurrentUser.CreateSubKey(mParentPath + "\\MRU\\");
             string[] valueNames = MruKey.GetValueNames();
             Array.Sort(valueNames, (a, b) => int.Parse(a).CompareTo(int.Parse(b)));
-            var numParasToGet = mMaxMruCount <= valueNames.Length ? mMaxMruCount : valueNames.Length;
-            string[] MRU = new string[numParasToGet];
-            for (int i = 0; i < numParasToGet; i++)
+            var entryCount = mMaxMruCount <= valueNames.Length ? mMaxMruCount : valueNames.Length;
+            string[] MRU = new string[entryCount];
+            for (int i = 0; i < entryCount; i++)
             {
                 MRU[i] = MruKey.GetValue(valueNames[i]).ToString();
             }

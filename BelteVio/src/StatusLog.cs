@@ -157,7 +157,7 @@ namespace BelteVio
             {
                 // BinaryWriter.Write(string) puts a length prefix before each string's UTF-8
                 // bytes, so those prefix bytes appear between entries in the file.
-                oStream.Write(System.Reflection.Assembly.GetEntryAssembly().GetName().Name.ToString() + " status log");
+                oStream.Write(System.Reflection.Assembly.GetEntryAssembly().GetName().Name + " status log");
                 oStream.Write("\nApplication: " + System.Reflection.Assembly.GetEntryAssembly().ToString());
                 oStream.Write("\nOS Version: " + Environment.OSVersion.VersionString);
                 if (Environment.Is64BitOperatingSystem)

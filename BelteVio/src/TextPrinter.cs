@@ -89,8 +89,8 @@ namespace BelteVio
 			float topMargin = ev.MarginBounds.Top;
 			string line = null;
 
-            System.Drawing.StringFormat tabStra = new StringFormat();
-            tabStra.SetTabStops(0, tabStops);
+            System.Drawing.StringFormat tabFormat = new StringFormat();
+            tabFormat.SetTabStops(0, tabStops);
 
             // Calculate the number of lines per page.
             linesPerPage = ev.MarginBounds.Height / printFont.GetHeight(ev.Graphics);
@@ -102,7 +102,7 @@ namespace BelteVio
 				yPos = topMargin + (count *
 				   printFont.GetHeight(ev.Graphics));
 				ev.Graphics.DrawString(line, printFont, Brushes.Black, leftMargin,
-				   yPos, tabStra);
+				   yPos, tabFormat);
 				count++;
 			}
 
