@@ -177,7 +177,7 @@ namespace SolnoVik
             StatusLog.addToStatusLog("SolnoVikbase.CheckDb() found database " + MyDb.DigiDbName + " Version " + major + "." + minor, StatusLog.LogLevel.DEBUG);
             // Only major version 1 is understood; any higher major is rejected before any upgrade
             // step can touch the file.
-            if (major > 1)
+            if (major > VersionMajor)
             {
                 string str = "SolnoVikbase.CheckDB(): Database v" + major + "." + minor + " is newer than supported.\nCheck for a software update.";
                 StatusLog.addToStatusLog(str, StatusLog.LogLevel.ERROR);
@@ -524,8 +524,7 @@ namespace SolnoVik
         public SqlCeDataAdapter GetSurveyDataAdapter()
         {
             string strSQL = "SELECT * FROM SurveyData ORDER BY SurveyID, Depth";
-            SqlCeDataAdapter myAdapter = GetSurveyDataAdapter(strSQL);
-            return myAdapter;
+            return GetSurveyDataAdapter(strSQL);
         }
 
         /// <summary>
@@ -623,7 +622,7 @@ namespace SolnoVik
             }
             catch (DbException e)
             {
-                StatusLog.addToStatusLog(e as Exception);
+                StatusLog.addToStatusLog(e);
             }
             if(isOpen)
                 Connection.Close();
@@ -643,7 +642,7 @@ namespace SolnoVik
             }
             catch (DbException e)
             {
-                StatusLog.addToStatusLog(e as Exception);
+                StatusLog.addToStatusLog(e);
             }
             return inst;
         }
@@ -667,7 +666,7 @@ namespace SolnoVik
             }
             catch (DbException e)
             {
-                StatusLog.addToStatusLog(e as Exception);
+                StatusLog.addToStatusLog(e);
             }
             return inclinometer;
         }
@@ -694,7 +693,7 @@ namespace SolnoVik
             }
             catch (DbException e)
             {
-                StatusLog.addToStatusLog(e as Exception);
+                StatusLog.addToStatusLog(e);
             }
             return inclinometer;
         }
@@ -709,9 +708,9 @@ namespace SolnoVik
                 Connection.Open();
 
 
-            Inclinometer myInat;
-            myInat = GetInclinometer(instID);
-            if (myInat != null)
+            Inclinometer inclinometer;
+            inclinometer = GetInclinometer(instID);
+            if (inclinometer != null)
             {
                 Survey survey = null;
                 try
@@ -721,16 +720,16 @@ namespace SolnoVik
                     foreach (DataRow dr in table.Rows)
                     {
                         survey = GetSurvey(dr.Field<int>("SurveyID"));
-                        myInat.Surveys.Add(survey);
+                        inclinometer.Surveys.Add(survey);
                     }
 
-                    myInat.BoringLog = GetBoringLog(myInat.InstID);
+                    inclinometer.BoringLog = GetBoringLog(inclinometer.InstID);
                 }
                 catch (Exception e) { StatusLog.addToStatusLog(e); }
             }
             // The connection is closed even when it was already open on entry.
             Connection.Close();
-            return myInat;
+            return inclinometer;
         }
       
         /// <summary>
@@ -746,7 +745,7 @@ namespace SolnoVik
             }
             catch (DbException e)
             {
-                StatusLog.addToStatusLog(e as Exception);
+                StatusLog.addToStatusLog(e);
             }
             return surv;
         }
@@ -814,7 +813,7 @@ namespace SolnoVik
             }
             catch (DbException e)
             {
-                StatusLog.addToStatusLog(e as Exception);
+                StatusLog.addToStatusLog(e);
             }
 
             return surv;
@@ -835,7 +834,7 @@ namespace SolnoVik
             }
             catch (DbException e)
             {
-                StatusLog.addToStatusLog(e as Exception);
+                StatusLog.addToStatusLog(e);
             }
 
             return surv;
@@ -893,7 +892,7 @@ namespace SolnoVik
             }
             catch (DbException e)
             {
-                StatusLog.addToStatusLog(e as Exception);
+                StatusLog.addToStatusLog(e);
             }
             return entries;
         }
@@ -904,16 +903,16 @@ namespace SolnoVik
         public List<SoilType> GetSoilTypes()
         {
             List<SoilType> list = new List<SoilType>();
-            SqlCeDataAdapter boringLogAdapter = MyDb.GetAdapter("SELECT * FROM SoilTypes ORDER BY SoilTypeCode");
-            if (boringLogAdapter != null)
+            SqlCeDataAdapter soilTypeAdapter = MyDb.GetAdapter("SELECT * FROM SoilTypes ORDER BY SoilTypeCode");
+            if (soilTypeAdapter != null)
             {
-                boringLogAdapter.TableMappings.Add("Table", "SoilTypes");
+                soilTypeAdapter.TableMappings.Add("Table", "SoilTypes");
             }
-            DataTable boringLogTable = new DataTable();
+            DataTable soilTypeTable = new DataTable();
             try
             {
-                boringLogAdapter.Fill(boringLogTable);
-                foreach(DataRow dr in boringLogTable.Rows)
+                soilTypeAdapter.Fill(soilTypeTable);
+                foreach(DataRow dr in soilTypeTable.Rows)
                 {
                     SoilType type = new SoilType();
                     DigiDbExtensions.parseDataRow(type, dr);
@@ -922,7 +921,7 @@ namespace SolnoVik
             }
             catch (DbException e)
             {
-                StatusLog.addToStatusLog(e as Exception);
+                StatusLog.addToStatusLog(e);
             }
             return list;
 
@@ -933,21 +932,21 @@ namespace SolnoVik
         /// </summary>
         public DataTable GetSoilTypeTable()
         {
-            SqlCeDataAdapter boringLogAdapter = MyDb.GetAdapter("SELECT * FROM SoilTypes ORDER BY SoilTypeCode");
-            if (boringLogAdapter != null)
+            SqlCeDataAdapter soilTypeAdapter = MyDb.GetAdapter("SELECT * FROM SoilTypes ORDER BY SoilTypeCode");
+            if (soilTypeAdapter != null)
             {
-                boringLogAdapter.TableMappings.Add("Table", "SoilTypes");
+                soilTypeAdapter.TableMappings.Add("Table", "SoilTypes");
             }
-            DataTable boringLogTable = new DataTable();
+            DataTable soilTypeTable = new DataTable();
             try
             {
-                boringLogAdapter.Fill(boringLogTable);
+                soilTypeAdapter.Fill(soilTypeTable);
             }
             catch (DbException e)
             {
-                StatusLog.addToStatusLog(e as Exception);
+                StatusLog.addToStatusLog(e);
             }
-            return boringLogTable;
+            return soilTypeTable;
 
         }
 
@@ -991,7 +990,7 @@ namespace SolnoVik
             }
             catch (DbException e)
             {
-                StatusLog.addToStatusLog(e as Exception);
+                StatusLog.addToStatusLog(e);
             }
 
             return surv;
@@ -1014,7 +1013,7 @@ namespace SolnoVik
             }
             catch (DbException e)
             {
-                StatusLog.addToStatusLog(e as Exception);
+                StatusLog.addToStatusLog(e);
             }
 
             return surv;
@@ -1430,7 +1429,7 @@ namespace SolnoVik
             }
             catch (DbException e)
             {
-                StatusLog.addToStatusLog(e as Exception);
+                StatusLog.addToStatusLog(e);
             }
             if (isOpen)
                 Connection.Close();
@@ -1614,7 +1613,7 @@ namespace SolnoVik
                 }
                 catch (DbException e)
                 {
-                    StatusLog.addToStatusLog(e as Exception);
+                    StatusLog.addToStatusLog(e);
                 }
             }
 
@@ -1687,7 +1686,7 @@ namespace SolnoVik
                 }
                 catch (DbException e)
                 {
-                    StatusLog.addToStatusLog(e as Exception);
+                    StatusLog.addToStatusLog(e);
                 }
             }
             return retTable;
@@ -1775,7 +1774,7 @@ namespace SolnoVik
                 }
                 catch (DbException e)
                 {
-                    StatusLog.addToStatusLog(e as Exception);
+                    StatusLog.addToStatusLog(e);
                 }
             }
             return retTable;
@@ -1788,7 +1787,7 @@ namespace SolnoVik
         /// <param name="Overwrite">flag to overwrite existing record if found</param>
         public int AddPlot(Plot plot, bool Overwrite = true)
         {
-            int repID = -1;
+            int plotID = -1;
             string strSQL = "SELECT * FROM Plots WHERE PlotID = " + plot.PlotID + " AND ReportID = " + plot.ReportID + ";";
             SqlCeDataAdapter myAdapter = GetPlotsAdapter(strSQL);
             try
@@ -1839,7 +1838,7 @@ namespace SolnoVik
 
                 AddPlotSurveySelections(plot);
 
-                repID = plot.PlotID;
+                plotID = plot.PlotID;
             }
             catch (Exception e)
             {
@@ -1851,7 +1850,7 @@ namespace SolnoVik
                 if (myAdapter != null)
                     myAdapter.Dispose();
             }
-            return repID;
+            return plotID;
         }
 
         /// <summary>
@@ -1897,7 +1896,7 @@ namespace SolnoVik
                 }
                 catch (DbException e)
                 {
-                    StatusLog.addToStatusLog(e as Exception);
+                    StatusLog.addToStatusLog(e);
                 }
             }
             return retTable;
@@ -1910,7 +1909,7 @@ namespace SolnoVik
         /// <param name="Overwrite">flag to overwrite existing record if found</param>
         public int AddPlotZone(Zone zone, bool Overwrite = true)
         {
-            int repID = -1;
+            int zoneID = -1;
             string strSQL = "SELECT * FROM PlotZones WHERE ZoneID = " + zone.ZoneID + ";";
             using (SqlCeDataAdapter myAdapter = MyDb.GetAdapter(strSQL))
             {
@@ -1940,11 +1939,11 @@ namespace SolnoVik
                     myAdapter.Update(table);
 
                     zone.ZoneID = GetLastID();
-                    repID = zone.ZoneID;
+                    zoneID = zone.ZoneID;
                 }
                 catch (Exception e) { StatusLog.addToStatusLog(e); }
             }
-            return repID;
+            return zoneID;
         }
 
         /// <summary>
@@ -1985,7 +1984,7 @@ namespace SolnoVik
                 }
                 catch (DbException e)
                 {
-                    StatusLog.addToStatusLog(e as Exception);
+                    StatusLog.addToStatusLog(e);
                 }
             }
             return retTable;
@@ -2072,7 +2071,7 @@ namespace SolnoVik
                 }
                 catch (DbException e)
                 {
-                    StatusLog.addToStatusLog(e as Exception);
+                    StatusLog.addToStatusLog(e);
                 }
             }
             return retTable;
@@ -2179,7 +2178,7 @@ namespace SolnoVik
                 }
                 catch (DbException e)
                 {
-                    StatusLog.addToStatusLog(e as Exception);
+                    StatusLog.addToStatusLog(e);
                 }
             }
             return retTable;
