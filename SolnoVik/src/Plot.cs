@@ -860,7 +860,7 @@ namespace SolnoVik
                {
                   loop++;
 
-                  tempData = (float[][])aSurvey.Calculate(UnitsConversion, UseSensitivity,
+                  tempData = aSurvey.Calculate(UnitsConversion, UseSensitivity,
                             UseBiasShift, UseRotation, initialAngle, UseSurveyOffset, SumFromTop, SpiralSurvey, conversionFactor);
 
                   if (maxData == null || maxData.Length < tempData[plotIndex].Length) { maxData = tempData[plotIndex]; }
@@ -901,7 +901,7 @@ namespace SolnoVik
                   // Half a depth interval moves each reading to the bottom of the probe, and the
                   // sign flips when summing from the top. For example, an interval of 0.5 gives
                   // 0.25, or -0.25 with SumFromTop.
-                  DepthCorrection = (SumFromTop == true) ? (float)Inst.DepthInterval / -2 : (float)Inst.DepthInterval / 2; //Round up to the bottom of the probe.
+                  DepthCorrection = (SumFromTop == true) ? Inst.DepthInterval / -2 : Inst.DepthInterval / 2; //Round up to the bottom of the probe.
                }
                // Elevations run opposite to depths, so the correction changes sign here before it
                // is converted.
@@ -916,14 +916,14 @@ namespace SolnoVik
                      // elevation 100, depth 10, offset 1 and interval 0.5 (correction -0.25 after
                      // the flip), the result is 100 - 10 + 1 + 0.25 = 91.25. Depth mode with the
                      // same values gives 10 - 1 - 0.25 = 8.75.
-                     finalData[0][loop2] = (float)(elevation - finalData[0][loop2]);
-                     finalData[0][loop2] += (float)DepthOffset;
-                     finalData[0][loop2] -= (float)DepthCorrection;
+                     finalData[0][loop2] = elevation - finalData[0][loop2];
+                     finalData[0][loop2] += DepthOffset;
+                     finalData[0][loop2] -= DepthCorrection;
                   }
                   else
                   {
-                     finalData[0][loop2] -= (float)DepthOffset;
-                     finalData[0][loop2] -= (float)DepthCorrection;
+                     finalData[0][loop2] -= DepthOffset;
+                     finalData[0][loop2] -= DepthCorrection;
                   }
                }
             }
@@ -1147,7 +1147,7 @@ namespace SolnoVik
             {
                survey++;
 
-               tempData = (float[][])aSurvey.Calculate(UnitsConversion, UseSensitivity,
+               tempData = aSurvey.Calculate(UnitsConversion, UseSensitivity,
                   UseBiasShift, UseRotation, orientationCorrection, UseSurveyOffset, SumFromTop, SpiralSurvey, DepthConversion);
 
                if (maxData == null || maxData.Length < tempData[useTime].Length) { maxData = tempData[useTime]; }
@@ -1307,7 +1307,7 @@ namespace SolnoVik
       /// <returns>Sorted list of surveys to plot.</returns>
       private List<Survey> GetSurveysToPlot()
       {
-            List<Survey> plot = new List<Survey>();
+            List<Survey> surveysToPlot = new List<Survey>();
             List<Survey> surveys = Inst.Surveys;
             // This sorts the instrument's own list in place, so every other user of Inst.Surveys
             // sees the new order.
@@ -1337,7 +1337,7 @@ namespace SolnoVik
                   case Survey.SensorType.Spiral: continue;
                }
 
-               plot.Add(surveys[current]);
+               surveysToPlot.Add(surveys[current]);
                i++;
             }
 
@@ -1349,29 +1349,29 @@ namespace SolnoVik
                {
                   if (AlwaysInclude.Contains(surveys[current].SurveyID))
                   {
-                     plot.Add(surveys[current]);
+                     surveysToPlot.Add(surveys[current]);
                   }
                }
             }
 
             // GetInitialSurvey also refreshes InitialSurvey and InitialSurveyID as a side effect
             // of this check.
-            if (!plot.Contains(GetInitialSurvey()))
+            if (!surveysToPlot.Contains(GetInitialSurvey()))
             {
                if (InitialSurvey != null)
                {
-                  plot.Add(InitialSurvey);
+                  surveysToPlot.Add(InitialSurvey);
                }
-               else if (plot.Count > 0)//First survey.
+               else if (surveysToPlot.Count > 0)//First survey.
                {
-                  InitialSurvey = plot[0];
+                  InitialSurvey = surveysToPlot[0];
                }
             }
 
             // Column order in the plot data follows Survey's own comparison, which this sort
             // applies.
-            plot.Sort();
-            return plot;
+            surveysToPlot.Sort();
+            return surveysToPlot;
       }
 
       /// <summary>
