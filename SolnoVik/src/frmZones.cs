@@ -42,42 +42,42 @@ namespace SolnoVik
 
         private void btnOK_Click(object sender, EventArgs e)
         {
-            Zone mz = null;
-            short q = 0;
+            Zone zone = null;
+            short zoneNum = 0;
             // A null cell keeps the value of the row above, starting from the installation's top
             // and bottom, given as elevations in elevation mode like the cells. An unparsable cell
             // becomes 0, since TryParse zeroes its output on failure.
-            float f = mPlot.Inst.DepthTop;
-            float b = mPlot.Inst.DepthBottom;
+            float top = mPlot.Inst.DepthTop;
+            float bottom = mPlot.Inst.DepthBottom;
             if (mPlot.ShowElevation)
             {
-                f = (float)mPlot.Inst.Elevation - f;
-                b = (float)mPlot.Inst.Elevation - b;
+                top = (float)mPlot.Inst.Elevation - top;
+                bottom = (float)mPlot.Inst.Elevation - bottom;
             }
 
             // The form closes only after this handler returns, so the zones are rebuilt first.
             DialogResult = DialogResult.OK;
             mPlot.Zones.Clear();
             // Zones are renumbered from 1 in grid order, and the hidden number column is ignored.
-            q = 1;
+            zoneNum = 1;
             foreach (DataGridViewRow row in this.dgvZones.Rows)
             {
-                float e1;
-                e1 = (float)mPlot.Inst.Elevation;
+                float elevation;
+                elevation = (float)mPlot.Inst.Elevation;
                 if (!row.IsNewRow)
                 {
                     if (row.Cells[1].Value != null)
-                        float.TryParse(row.Cells[1].Value.ToString(), out f);
+                        float.TryParse(row.Cells[1].Value.ToString(), out top);
                     if (row.Cells[2].Value != null)
-                        float.TryParse(row.Cells[2].Value.ToString(), out b);
-                    mz = new Zone() { ZoneNum = q++, Top = f, Bottom = b, PlotID = mPlot.PlotID };
+                        float.TryParse(row.Cells[2].Value.ToString(), out bottom);
+                    zone = new Zone() { ZoneNum = zoneNum++, Top = top, Bottom = bottom, PlotID = mPlot.PlotID };
                     // The same subtraction as in Load turns entered elevations back into depths.
                     if (mPlot.ShowElevation)
                     {
-                        mz.Top = e1 - mz.Top;
-                        mz.Bottom = e1 - mz.Bottom;
+                        zone.Top = elevation - zone.Top;
+                        zone.Bottom = elevation - zone.Bottom;
                     }
-                    mPlot.Zones.Add(mz);
+                    mPlot.Zones.Add(zone);
                 }
             }
         }
@@ -90,24 +90,24 @@ namespace SolnoVik
 
         private void dgvZones_CellEndEdit(object sender, DataGridViewCellEventArgs e)
         {
-            short za = 0;
-            float fa = 0;
-            DataGridViewCell dgvc = dgvZones.Rows[e.RowIndex].Cells[e.ColumnIndex];
+            short zoneNum = 0;
+            float value = 0;
+            DataGridViewCell cell = dgvZones.Rows[e.RowIndex].Cells[e.ColumnIndex];
             // An emptied cell stays empty, and OK carries the value above into it. (Mono's grid
             // also reports the first cell typed into a new row as empty here, and keeps the text.)
-            if (dgvc.Value == null)
+            if (cell.Value == null)
                 return;
             if (e.ColumnIndex == 0)
             {
-                short.TryParse(dgvc.Value.ToString(), out za);
-                dgvc.Value = za.ToString();
+                short.TryParse(cell.Value.ToString(), out zoneNum);
+                cell.Value = zoneNum.ToString();
             }
             else
             {
                 // Unparsable text becomes 0. Values are rewritten with two decimals in the current
                 // culture, so 3.456 becomes 3.46, matching how btnOK parses them.
-                float.TryParse(dgvc.Value.ToString(), out fa);
-                dgvc.Value = fa.ToString("0.00");
+                float.TryParse(cell.Value.ToString(), out value);
+                cell.Value = value.ToString("0.00");
             }
         }
 
