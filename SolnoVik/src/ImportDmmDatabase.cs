@@ -54,7 +54,7 @@ namespace SolnoVik
 
             int NumSurveys = 0;
             int nTotalSurveys = 0;
-            int i_InInst = 0;
+            int instSurveyCount = 0;
 
             //pop up the progress dialog.
             ProgressDialog theProgress = new ProgressDialog();
@@ -134,18 +134,18 @@ namespace SolnoVik
                     theInc = ImportSyviRixInstallationData(oldDB, InstPointer, theInc);
                     // Surveys must be in theInc.Surveys before AddInclinometerWithData, which
                     // saves the installation together with its data.
-                    i_InInst = ImportDmmDBSurveys(oldDB, InstPointer, theInc, isInSiteDB);
+                    instSurveyCount = ImportDmmDBSurveys(oldDB, InstPointer, theInc, isInSiteDB);
                     // AddSurvey gives each survey the next set number of the new database; the
                     // reports name the old database's sets, so the surveys keep those until then.
                     int[] oldSets = theInc.Surveys.Select(s => s.Rdg_Set).ToArray();
                     NewDB.AddInclinometerWithData(theInc);
                     for (int s = 0; s < oldSets.Length; s++) theInc.Surveys[s].Rdg_Set = oldSets[s];
 
-                    nTotalSurveys += i_InInst;
+                    nTotalSurveys += instSurveyCount;
                     // Integer percent: 37 of 120 surveys shows 30. The check avoids division by
                     // zero when there are no surveys.
                     if (NumSurveys > 0) theProgress.ProgressPercent = (100 * nTotalSurveys) / NumSurveys;
-                    theProgress.AddMessage(": " + i_InInst.ToString() + " Surveys\n");
+                    theProgress.AddMessage(": " + instSurveyCount.ToString() + " Surveys\n");
                     // Abort is checked after the installation and its surveys have been saved but
                     // before its reports and boring log. An aborted run keeps that last
                     // installation without them.
@@ -243,10 +243,10 @@ namespace SolnoVik
                     // Date and time are stored in separate columns. Only the hours, minutes and
                     // seconds of Time_Read are added to Date_Read, and both are parsed with the
                     // current culture.
-                    DateTime ws1 = DateTime.Parse(row["Date_Read"].ToString());
-                    DateTime ws2 = DateTime.Parse(row["Time_Read"].ToString());
-                    ws1 = ws1.Add(new TimeSpan(ws2.Hour, ws2.Minute, ws2.Second));
-                    survey.SurveyDateTime = ws1;
+                    DateTime readDate = DateTime.Parse(row["Date_Read"].ToString());
+                    DateTime readTime = DateTime.Parse(row["Time_Read"].ToString());
+                    readDate = readDate.Add(new TimeSpan(readTime.Hour, readTime.Minute, readTime.Second));
+                    survey.SurveyDateTime = readDate;
                     survey.SensorSN = row["Actl_Sens"].ToString();
                     survey.Rot_Corr_A = row.Field<double>("Rot_Corr_A");
                     survey.Rot_Corr_B = row.Field<double>("Rot_Corr_B");
@@ -388,8 +388,8 @@ namespace SolnoVik
                             inst.InclinometerName.PadRight(6).Replace("'", "''") + "' " +
                             " ORDER BY tblBH.GraphNo, DepthFrom";
 
-            DataTable newData = OldDB.GetDataTable(cmdTxt);
-            int nRows = newData.Rows.Count;
+            DataTable oldLayers = OldDB.GetDataTable(cmdTxt);
+            int nRows = oldLayers.Rows.Count;
             // Returns before the new database is touched when there are no layers.
             if (nRows == 0) return 0;
 
@@ -398,7 +398,7 @@ namespace SolnoVik
             {
                 try
                 {
-                    row = newData.Rows[i];
+                    row = oldLayers.Rows[i];
                     DataRow logRow = Log.NewRow();
                     logRow["InstID"] = inst.InstID;
                     
@@ -559,8 +559,8 @@ namespace SolnoVik
             int plotX1 = 0;
             int plotY1 = 0;
 
-            int plotX2 = 0;
-            int plotY2 = 0;
+            int plotWidth = 0;
+            int plotHeight = 0;
 
             int annotationTop;
             int annotationLeft;
@@ -794,14 +794,14 @@ namespace SolnoVik
                     }
                     
                     // Converts corner coordinates to extents. X1 10 and X2 60 give a width of 50.
-                    plotX2 = row.Field<Int16>("GraphX2") - plotX1;
-                    plotY2 = row.Field<Int16>("GraphY2") - plotY1;
+                    plotWidth = row.Field<Int16>("GraphX2") - plotX1;
+                    plotHeight = row.Field<Int16>("GraphY2") - plotY1;
 
 
                     // The smaller dimension keeps its value and the other becomes 100. A 50 x 80
                     // area gives 50 x 100, and 80 x 40 gives 100 x 40.
-                    p.Size = new Size(plotX2, 100);
-                    if (plotX2 > plotY2) p.Size = new Size(100, plotY2);
+                    p.Size = new Size(plotWidth, 100);
+                    if (plotWidth > plotHeight) p.Size = new Size(100, plotHeight);
 
                     p.PlotAxis = getPlotAxis(row.Field<Int16>("PlotAxis"));
                     p.PlotType = getGraphType(row.Field<Int16>("GraphType"));
@@ -845,32 +845,32 @@ namespace SolnoVik
                         z.ZoneNum = 1;
                         // For template reports inclinometer is null, so a Time plot throws here.
                         // The error is logged and the plot is not added.
-                        z.Top = (float)(tmpReport.inclinometer.DepthInterval * row.Field<Int16>("ZoneStart0"));
-                        z.Bottom = (float)(tmpReport.inclinometer.DepthInterval * row.Field<Int16>("ZoneStop0"));
+                        z.Top = tmpReport.inclinometer.DepthInterval * row.Field<Int16>("ZoneStart0");
+                        z.Bottom = tmpReport.inclinometer.DepthInterval * row.Field<Int16>("ZoneStop0");
                         if (z.Top >= 0 && z.Bottom > 0) p.Zones.Add(z);
                         z = new Zone();
                         z.PlotID = p.PlotID;
                         z.ZoneNum = 2;
-                        z.Top = (float)(tmpReport.inclinometer.DepthInterval * row.Field<Int16>("ZoneStart1"));
-                        z.Bottom = (float)(tmpReport.inclinometer.DepthInterval * row.Field<Int16>("ZoneStop1"));
+                        z.Top = tmpReport.inclinometer.DepthInterval * row.Field<Int16>("ZoneStart1");
+                        z.Bottom = tmpReport.inclinometer.DepthInterval * row.Field<Int16>("ZoneStop1");
                         if (z.Top >= 0 && z.Bottom > 0) p.Zones.Add(z);
                         z = new Zone();
                         z.PlotID = p.PlotID;
                         z.ZoneNum = 3;
-                        z.Top = (float)(tmpReport.inclinometer.DepthInterval * row.Field<Int16>("ZoneStart2"));
-                        z.Bottom = (float)(tmpReport.inclinometer.DepthInterval * row.Field<Int16>("ZoneStop2"));
+                        z.Top = tmpReport.inclinometer.DepthInterval * row.Field<Int16>("ZoneStart2");
+                        z.Bottom = tmpReport.inclinometer.DepthInterval * row.Field<Int16>("ZoneStop2");
                         if (z.Top >= 0 && z.Bottom > 0) p.Zones.Add(z);
                         z = new Zone();
                         z.PlotID = p.PlotID;
                         z.ZoneNum = 4;
-                        z.Top = (float)(tmpReport.inclinometer.DepthInterval * row.Field<Int16>("ZoneStart3"));
-                        z.Bottom = (float)(tmpReport.inclinometer.DepthInterval * row.Field<Int16>("ZoneStop3"));
+                        z.Top = tmpReport.inclinometer.DepthInterval * row.Field<Int16>("ZoneStart3");
+                        z.Bottom = tmpReport.inclinometer.DepthInterval * row.Field<Int16>("ZoneStop3");
                         if (z.Top >= 0 && z.Bottom > 0) p.Zones.Add(z);
                         z = new Zone();
                         z.ZoneNum = 5;
                         z.PlotID = p.PlotID;
-                        z.Top = (float)(tmpReport.inclinometer.DepthInterval * row.Field<Int16>("ZoneStart4"));
-                        z.Bottom = (float)(tmpReport.inclinometer.DepthInterval * row.Field<Int16>("ZoneStop4"));
+                        z.Top = tmpReport.inclinometer.DepthInterval * row.Field<Int16>("ZoneStart4");
+                        z.Bottom = tmpReport.inclinometer.DepthInterval * row.Field<Int16>("ZoneStop4");
                         if (z.Top >= 0 && z.Bottom > 0) p.Zones.Add(z);
                     }
 
