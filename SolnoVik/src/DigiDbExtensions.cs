@@ -80,7 +80,7 @@ namespace SolnoVik {
                 row["Longitude"] = inst.Longitude;
                 row["Elevation"] = inst.Elevation;
                 row["InstrumentConstant"] = inst.InstrumentConstant;
-                row["OrientationCorr"] = (short)inst.OrientationCorrection;
+                row["OrientationCorr"] = inst.OrientationCorrection;
                 row["DepthUnits"] = (Int16)inst.DepthUnits;
                 row["DisplayUnits"] = (Byte)inst.DisplayUnits;
             }
@@ -407,21 +407,21 @@ namespace SolnoVik {
         /// Reads a soil type. Color is stored as a 32-bit ARGB integer, so alpha is kept across the
         /// round trip.
         /// </summary>
-        internal static SoilType parseDataRow(this SoilType srvy, DataRow row) {
+        internal static SoilType parseDataRow(this SoilType soilType, DataRow row) {
 
-            srvy.SoilTypeCode = row["SoilTypeCode"].ToString();
-            srvy.Description = row["SoilType"].ToString();
-            srvy.color = Color.FromArgb(row.Field<Int32>("Color"));
-            srvy.FillPattern = row.Field<Int32>("Pattern");
-            return srvy;
+            soilType.SoilTypeCode = row["SoilTypeCode"].ToString();
+            soilType.Description = row["SoilType"].ToString();
+            soilType.color = Color.FromArgb(row.Field<Int32>("Color"));
+            soilType.FillPattern = row.Field<Int32>("Pattern");
+            return soilType;
 
         }
 
-        internal static void fillDataRow(this SoilType srvy, DataRow row) {
-            row["SoilTypeCode"] = srvy.SoilTypeCode;
-            row["SoilType"] = srvy.Description;
-            row["Color"] = srvy.color.ToArgb();
-            row["Pattern"] = srvy.FillPattern;
+        internal static void fillDataRow(this SoilType soilType, DataRow row) {
+            row["SoilTypeCode"] = soilType.SoilTypeCode;
+            row["SoilType"] = soilType.Description;
+            row["Color"] = soilType.color.ToArgb();
+            row["Pattern"] = soilType.FillPattern;
         }
 
         /// <summary>
@@ -586,8 +586,7 @@ namespace SolnoVik {
           using (var ms = new System.IO.MemoryStream(byteArrayIn))
           using (var decoded = Image.FromStream(ms))
           {
-             var returnImage = new Bitmap(decoded);
-             return returnImage;
+             return new Bitmap(decoded);
           }
        }
     }

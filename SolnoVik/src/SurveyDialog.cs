@@ -225,7 +225,7 @@ namespace SolnoVik
                 row["SurveyDateTime"] = System.DateTime.Now;
                 row["NumPasses"] = (short)1;
                 row["Operator"] = "";
-                row["SurveyType"] = (short)0;
+                row["SurveyType"] = (short)Survey.SensorType.Inclinometer;
                 row["SensorSN"] = "";
                 row["Num_Depths"] = 0;
                 row["Sensitivity_A"] = 1.0;
@@ -292,10 +292,10 @@ namespace SolnoVik
                 if (Height < Owner.ParentForm.ClientRectangle.Height)
                 {
                     Height = Owner.ParentForm.ClientRectangle.Height - 10;
-                    Point Left = Owner.ParentForm.Location;
-                    Left.Y += Owner.ParentForm.Height - Owner.ParentForm.ClientRectangle.Height;
-                    Left.X += 20;
-                    this.Location = Left;
+                    Point dialogLocation = Owner.ParentForm.Location;
+                    dialogLocation.Y += Owner.ParentForm.Height - Owner.ParentForm.ClientRectangle.Height;
+                    dialogLocation.X += 20;
+                    this.Location = dialogLocation;
                 }
             }
 

@@ -548,9 +548,7 @@ namespace SolnoVik
             }
             catch (Exception ex)
             {
-                FormatException newEx = new FormatException("Format error: Not a Survey CSV String; field= " + i, ex);
-
-                throw newEx;
+                throw new FormatException("Format error: Not a Survey CSV String; field= " + i, ex);
             }
 
             return newSurvey;
@@ -1328,9 +1326,7 @@ namespace SolnoVik
             }
             catch (Exception ex)
             {
-                FormatException newEx = new FormatException("Format error: Not a Survey Data CSV String", ex);
-
-                throw newEx;
+                throw new FormatException("Format error: Not a Survey Data CSV String", ex);
             }
 
             // Now we have selected the different pieces, and broken them out
