@@ -21,7 +21,7 @@ namespace SyviRixPlus
         {
             string str;
             float depth;
-            double iConst;
+            double parsedConstant;
             int intConst;
 
             // Read Site from first line
@@ -103,8 +103,8 @@ namespace SyviRixPlus
             str = line.Substring(line.IndexOf(':') + 1).Trim();
             // This is parsed with the number format in effect before the bottom-depth check below,
             // then truncated toward zero: 1234.9 gives 1234. A failed parse gives 0.
-            double.TryParse(str, numberStyle, numberFormat, out iConst);
-            intConst = (int)iConst;
+            double.TryParse(str, numberStyle, numberFormat, out parsedConstant);
+            intConst = (int)parsedConstant;
             mySurvey.Actl_Cnst = intConst;
             myInclinometer.InstrumentConstant = intConst;
 
@@ -167,10 +167,8 @@ namespace SyviRixPlus
             if (digital)
                 mySurvey.NumPasses = 4;
 
-            bool status;
-            status = true;
             StatusLog.addToStatusLog("DDMFile.ImportHeader() imported " + myInclinometer.Site + ", " + myInclinometer.InclinometerName, StatusLog.LogLevel.NORMAL_LOGGING);
-            return status;
+            return true;
         }  // protected override bool importHeader(StreamReader strm)
 
         protected override List<SurveyDataRecord> importData(StreamReader strm)

@@ -144,7 +144,7 @@ namespace SyviRixPlus
         /// </summary>
         protected bool importSiteFile(StreamReader strm)
         {
-            bool d = false;
+            bool success = false;
             string line = strm.ReadLine();
             while (string.IsNullOrEmpty(line) && !strm.EndOfStream)
             {
@@ -166,14 +166,14 @@ namespace SyviRixPlus
 
                 StatusLog.addToStatusLog("Incli2File.ImportHeader() imported " + myInclinometer.Site + ", " + myInclinometer.InclinometerName, StatusLog.LogLevel.DEBUG);
 
-                d = true;
+                success = true;
             }
             catch (Exception e)
             {
                 StatusLog.addToStatusLog(e);
             }
 
-            return d;
+            return success;
         }
 
         /// <summary>
@@ -182,7 +182,7 @@ namespace SyviRixPlus
         /// </summary>
         protected override bool importHeader(StreamReader strm)
         {
-            bool d = false;
+            bool success = false;
             string line = strm.ReadLine();
             while (string.IsNullOrEmpty(line) && !strm.EndOfStream)
             {
@@ -207,14 +207,14 @@ namespace SyviRixPlus
 
                 StatusLog.addToStatusLog("Incli2File.ImportHeader() imported " + myInclinometer.Site + ", " + myInclinometer.InclinometerName, StatusLog.LogLevel.DEBUG);
 
-                d = true;
+                success = true;
             }
             catch (Exception e)
             {
                 StatusLog.addToStatusLog(e);
             }
 
-            return d;
+            return success;
         }
 
         /// <summary>
@@ -224,7 +224,7 @@ namespace SyviRixPlus
         /// </summary>
         protected bool importSurveyHeader(StreamReader strm)
         {
-            bool d = false;
+            bool success = false;
             int numDepths, day, month;
             int year = 0;
             float value = 0f;
@@ -315,14 +315,14 @@ namespace SyviRixPlus
 
                 StatusLog.addToStatusLog("Incli2File.ImportHeader() imported " + myInclinometer.Site + ", " + myInclinometer.InclinometerName, StatusLog.LogLevel.DEBUG);
 
-                d = true;
+                success = true;
             }
             catch (Exception e)
             {
                 StatusLog.addToStatusLog(e);
             }
 
-            return d;
+            return success;
         }
 
         /// <summary>

@@ -193,10 +193,9 @@ namespace SyviRixPlus
                 myInclinometer.DisplayUnits = Inclinometer.DataUnits.inch;
             }
 
-            bool retVal = true;
             StatusLog.addToStatusLog("RSTFile.parseHeaderV1() imported " + myInclinometer.Site + ", " + myInclinometer.InclinometerName, StatusLog.LogLevel.COMM);
 
-            return retVal;
+            return true;
         }
 
         protected bool parseHeaderV2(StreamReader strm)
@@ -419,10 +418,9 @@ namespace SyviRixPlus
             }
             stringSplits = HeaderLine.Split(',');
 
-            bool retVal = true;
             StatusLog.addToStatusLog("RSTFile.parseHeaderV2() imported " + myInclinometer.Site + ", " + myInclinometer.InclinometerName, StatusLog.LogLevel.COMM);
 
-            return retVal;
+            return true;
         }
 
         // this takes the 'UNITS' string and sets:
@@ -523,33 +521,33 @@ namespace SyviRixPlus
         protected override List<SolnoVik.SurveyDataRecord> importData(StreamReader strm)
         {
             // conversion constant for RST horizontal sensor:
-            double conv = Math.PI / 180.0;
+            double degToRad = Math.PI / 180.0;
             double dTemp; // temporary place to store parsed values
-            string RSTString = "";
+            string line = "";
             string[] strColumnNames, strValues;
 
-            SolnoVik.SurveyDataRecord tmpColReading = new SolnoVik.SurveyDataRecord();
-            List<SolnoVik.SurveyDataRecord> AddonRecs = new List<SolnoVik.SurveyDataRecord>();
+            SolnoVik.SurveyDataRecord record = new SolnoVik.SurveyDataRecord();
+            List<SolnoVik.SurveyDataRecord> records = new List<SolnoVik.SurveyDataRecord>();
 
             // find the line in the file that starts the data section
             // could be "   DEPTH" or "   -DEPTH" (from hydrolab fileset(
-            while (!RSTString.ToUpper().Contains("DEPTH") && !strm.EndOfStream)
+            while (!line.ToUpper().Contains("DEPTH") && !strm.EndOfStream)
             {
                 // Any line before the data header that mentions an A- or 180-degree column forces
                 // two passes, overriding the count taken from the header.
-                RSTString = strm.ReadLine().ToUpper();
-                if (RSTString.Contains("A-") || RSTString.Contains("180 D"))
+                line = strm.ReadLine().ToUpper();
+                if (line.Contains("A-") || line.Contains("180 D"))
                     mySurvey.NumPasses = 2;
             }
 
-            strColumnNames = RSTString.Trim().Split(',');
+            strColumnNames = line.Trim().Split(',');
 
             // In a v1 file the units line comes right after the column names. Depth units and the
             // conversion factor are set here, which replaces the values from the v1 header.
             if (fileVersion < 2) // no units line in version 1
             {
-                RSTString = strm.ReadLine();
-                strValues = RSTString.Trim().Split(',');
+                line = strm.ReadLine();
+                strValues = line.Trim().Split(',');
 
                 if (strValues[0].ToUpper().Contains('M'))
                 {
@@ -569,13 +567,13 @@ namespace SyviRixPlus
                 // loop through the data:
                 try
                 {
-                    RSTString = strm.ReadLine();
+                    line = strm.ReadLine();
                     // Blank lines and lines that start with a comma carry no depth, so they are
                     // skipped before parsing.
-                    if (RSTString == "" || RSTString.IndexOf(',') == 0)
+                    if (line == "" || line.IndexOf(',') == 0)
                         continue; // skip lines without data
-                    tmpColReading = new SolnoVik.SurveyDataRecord();
-                    strValues = RSTString.Trim().Split(',');
+                    record = new SolnoVik.SurveyDataRecord();
+                    strValues = line.Trim().Split(',');
                     // At most six columns are read, and strValues is indexed by the header column
                     // count. A data line with fewer fields than the header throws IndexOutOfRange,
                     // so the catch below drops the whole record.
@@ -586,27 +584,27 @@ namespace SyviRixPlus
                         double.TryParse(strValues[i], numberStyle, numberFormat, out dTemp);
                         // parse them all out, in the correct column.
                         if (strColumnNames[i].ToUpper().Contains("DEPTH"))
-                            tmpColReading.Depth = (float)((float)(dTemp) * -1.0);
+                            record.Depth = (float)((float)(dTemp) * -1.0);
                         else if (strColumnNames[i].Contains("A+"))
-                            tmpColReading.A_0 = (int)Math.Round(conversionFactor * dTemp);
+                            record.A_0 = (int)Math.Round(conversionFactor * dTemp);
                         else if (strColumnNames[i].Contains("A-"))
-                            tmpColReading.A_180 = (int)Math.Round(conversionFactor * dTemp);
+                            record.A_180 = (int)Math.Round(conversionFactor * dTemp);
                         else if (strColumnNames[i].Contains("B+"))
-                            tmpColReading.B_0 = (int)Math.Round(conversionFactor * dTemp);
+                            record.B_0 = (int)Math.Round(conversionFactor * dTemp);
                         else if (strColumnNames[i].Contains("B-"))
-                            tmpColReading.B_180 = (int)Math.Round(conversionFactor * dTemp);
+                            record.B_180 = (int)Math.Round(conversionFactor * dTemp);
                         else // in case they got our file name structure confused
                         {
                             switch (i)
                             {
                                 case 0: // depth
-                                    tmpColReading.Depth = (float)((float)(dTemp) * -1.0);
+                                    record.Depth = (float)((float)(dTemp) * -1.0);
                                     break;
                                 case 1:
-                                    tmpColReading.A_0 = (int)Math.Round(conversionFactor * dTemp);
+                                    record.A_0 = (int)Math.Round(conversionFactor * dTemp);
                                     break;
                                 case 2:
-                                    tmpColReading.A_180 = (int)Math.Round(conversionFactor * dTemp);
+                                    record.A_180 = (int)Math.Round(conversionFactor * dTemp);
                                     break;
                                 case 3:
                                     // isHorizontal is set only by parseHeaderV2, so a v1 file
@@ -620,30 +618,30 @@ namespace SyviRixPlus
                                         // sin(angle) times the survey constant. For example, 30
                                         // degrees with Actl_Cnst 100000000 gives 0.5 * 100000000 =
                                         // 50000000.
-                                        tmpColReading.B_0 = (int)(Math.Sin(dTemp * conv) * mySurvey.Actl_Cnst);
+                                        record.B_0 = (int)(Math.Sin(dTemp * degToRad) * mySurvey.Actl_Cnst);
                                     }
                                     else
                                     {
-                                        tmpColReading.B_0 = (int)Math.Round(conversionFactor * dTemp);
+                                        record.B_0 = (int)Math.Round(conversionFactor * dTemp);
                                     }
 
                                     break;
                                 case 4:
                                     if (isHorizontal)
                                     {
-                                        tmpColReading.B_180 = (int)(Math.Sin(dTemp * conv) * mySurvey.Actl_Cnst);
+                                        record.B_180 = (int)(Math.Sin(dTemp * degToRad) * mySurvey.Actl_Cnst);
                                     }
                                     else
                                     {
-                                        tmpColReading.B_180 = (int)Math.Round(conversionFactor * dTemp);
+                                        record.B_180 = (int)Math.Round(conversionFactor * dTemp);
                                     }
                                     break;
                             }
                         }
 
                     } // end for loop through 
-                    AddonRecs.Add(tmpColReading);
-                    StatusLog.addToStatusLog("RSTFile.ImportData() imported record: " + tmpColReading.ToString(), StatusLog.LogLevel.DEBUG);
+                    records.Add(record);
+                    StatusLog.addToStatusLog("RSTFile.ImportData() imported record: " + record.ToString(), StatusLog.LogLevel.DEBUG);
                 }
                 catch (Exception EX)
                 {
@@ -651,8 +649,8 @@ namespace SyviRixPlus
                 }
             }
             // The count is cast to short, so more than 32767 records would wrap.
-            mySurvey.Num_Depths = (short)AddonRecs.Count;
-            return AddonRecs;
+            mySurvey.Num_Depths = (short)records.Count;
+            return records;
         }
     }
 }

@@ -33,7 +33,7 @@ namespace SyviRixPlus
         {
             bool retValue = false;
             int tempInt = 0;
-            float cnstValue = 0.0f;
+            float parsedValue = 0.0f;
             DateTime tempDate;
             string str;
             //Read the header for the GEO file. First line is the site name.
@@ -79,7 +79,7 @@ namespace SyviRixPlus
                 str = strm.ReadLine(); //Borehole name line (Not interested at this time.)
                 str = strm.ReadLine(); //Datum Depth
                 str = str.Replace(',', '.').Trim();
-                if (float.TryParse(str, numberStyle, numberFormat, out cnstValue)) myInclinometer.DepthOffset = cnstValue;
+                if (float.TryParse(str, numberStyle, numberFormat, out parsedValue)) myInclinometer.DepthOffset = parsedValue;
                 str = strm.ReadLine(); //Mem. Dat. Depth Again
                 str = strm.ReadLine(); //Instrument type
                 str = strm.ReadLine(); //Wheel Diameter
@@ -104,29 +104,29 @@ namespace SyviRixPlus
                 str = strm.ReadLine(); //Orientation Correction (Heading)
                 str = str.Replace(',', '.').Trim();
                 if (str.IndexOf('.') < 0) str += ".0";
-                cnstValue = 0.0f;
-                float.TryParse(str, numberStyle, numberFormat, out cnstValue);
+                parsedValue = 0.0f;
+                float.TryParse(str, numberStyle, numberFormat, out parsedValue);
                 // The cast drops the fraction, so "12.7" becomes 12.
-                myInclinometer.OrientationCorrection = (Int16)cnstValue;
+                myInclinometer.OrientationCorrection = (Int16)parsedValue;
 
                 str = strm.ReadLine(); //Index depth interval
 
                 str = str.Replace(',', '.').Trim();
                 if (str.IndexOf('.') < 0) str += ".0";
-                cnstValue = myInclinometer.DepthInterval * 100.0f;
-                float.TryParse(str, numberStyle, numberFormat, out cnstValue);
+                parsedValue = myInclinometer.DepthInterval * 100.0f;
+                float.TryParse(str, numberStyle, numberFormat, out parsedValue);
                 // The file gives this value in hundredths, so "50.0" becomes a depth interval of
                 // 0.5.
-                myInclinometer.DepthInterval = cnstValue / 100.0f;
+                myInclinometer.DepthInterval = parsedValue / 100.0f;
 
 
                 str = strm.ReadLine(); //Index depth
                 str = str.Replace(',', '.').Trim();
                 if (str.IndexOf('.') < 0) str += ".0";
-                cnstValue = myInclinometer.DepthTop * 100.0f;
-                float.TryParse(str, numberStyle, numberFormat, out cnstValue);
+                parsedValue = myInclinometer.DepthTop * 100.0f;
+                float.TryParse(str, numberStyle, numberFormat, out parsedValue);
                 // This is also stored in hundredths, so "150" becomes a top depth of 1.5.
-                myInclinometer.DepthTop = cnstValue / 100.0f;
+                myInclinometer.DepthTop = parsedValue / 100.0f;
 
                 str = strm.ReadLine(); //Index Speed
                 str = strm.ReadLine(); //Index Backlash
