@@ -93,10 +93,10 @@ namespace SyviRixPlus
         {
             // Field<T> with a value type throws on DBNull, so these numeric columns must be
             // filled.
-            rec.BoringLogID = (int)mRow.Field<int>("BoringLogID");
-            rec.InstID =  (int)mRow.Field<int>("InstID");
-            rec.DepthTop =  (float)mRow.Field<float>("DepthTop");
-            rec.DepthBottom = (float)mRow.Field<float>("DepthBottom");
+            rec.BoringLogID = mRow.Field<int>("BoringLogID");
+            rec.InstID =  mRow.Field<int>("InstID");
+            rec.DepthTop =  mRow.Field<float>("DepthTop");
+            rec.DepthBottom = mRow.Field<float>("DepthBottom");
             rec.Label = mRow["Label"].ToString();
             rec.SoilTypeCode = mRow["SoilTypeCode"].ToString();
             rec.Description = mRow["Description"].ToString();
@@ -125,17 +125,17 @@ namespace SyviRixPlus
             rec.Description = rec.Description.Trim();
 
             // database fix field lengths
-            int l = 4;
+            int maxLength = 4;
             // The limits are 4, 14 and 64 characters. For example, a 20-character label keeps its
             // first 14. Trimming comes first, so surrounding spaces do not use up the limit.
-            if (rec.SoilTypeCode.Length > l)
-            { rec.SoilTypeCode = rec.SoilTypeCode.Substring(0, 4); }
-            l = 14;
-            if (rec.Label.Length > l)
-            { rec.Label = rec.Label.Substring(0, l); }
-            l = 64;
-            if (rec.Description.Length > l)
-            { rec.Description = rec.Description.Substring(0, l); }
+            if (rec.SoilTypeCode.Length > maxLength)
+            { rec.SoilTypeCode = rec.SoilTypeCode.Substring(0, maxLength); }
+            maxLength = 14;
+            if (rec.Label.Length > maxLength)
+            { rec.Label = rec.Label.Substring(0, maxLength); }
+            maxLength = 64;
+            if (rec.Description.Length > maxLength)
+            { rec.Description = rec.Description.Substring(0, maxLength); }
 
             // BoringLogID is read in parseDataRow but not written here, so the row's existing
             // value stays.

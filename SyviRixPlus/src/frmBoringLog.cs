@@ -155,11 +155,11 @@ namespace SyviRixPlus
             // it each redraw would stack duplicate bands.
             c1Chart1.ChartGroups[0].ChartData.SeriesList.Clear();
 
-            float[] temp = { 1, 1 };
+            float[] depthRange = { 1, 1 };
             // Every band has Y = 1 at both ends, filling the full 0 to 1 Y range set below. For
             // example, top 2.5 and bottom 4.0 give X {2.5, 4.0} and Y {1, 1}: a full-width band
             // between those depths.
-            float[] temp2 = { 1, 1 };
+            float[] bandHeight = { 1, 1 };
 
             try
             {
@@ -183,10 +183,10 @@ namespace SyviRixPlus
                     myData.FillStyle.HatchStyle =
                         (HatchStyleEnum)row.Field<short>("Pattern");
                     
-                    temp[0] = row.Field<float>("DepthTop");
-                    temp[1] = row.Field<float>("DepthBottom");
-                    myData.X.CopyDataIn(temp);
-                    myData.Y.CopyDataIn(temp2);
+                    depthRange[0] = row.Field<float>("DepthTop");
+                    depthRange[1] = row.Field<float>("DepthBottom");
+                    myData.X.CopyDataIn(depthRange);
+                    myData.Y.CopyDataIn(bandHeight);
                     
                     c1Chart1.ChartGroups[0].ChartData.SeriesList.Add(myData);
                 }
@@ -223,7 +223,7 @@ namespace SyviRixPlus
             if (!dgvBoringLog.Focused)                                      // Leave if grid doesn't have focus
                 return;
             
-            c1BoringRecord temp = null;
+            c1BoringRecord record = null;
 
             // The bound row is fetched through DataBoundItem, so the record matches the grid row
             // even after the grid is sorted. While a deleted layer's grid row is being removed,
@@ -231,9 +231,9 @@ namespace SyviRixPlus
             DataRowView layer = dgvBoringLog.Rows[e.RowIndex].DataBoundItem as DataRowView;
             if (layer == null)
                 return;
-            temp = new c1BoringRecord(layer.Row);
+            record = new c1BoringRecord(layer.Row);
 
-            propertyGrid1.SelectedObject = temp; 
+            propertyGrid1.SelectedObject = record; 
 
         }
 
@@ -249,13 +249,13 @@ namespace SyviRixPlus
 
         private void propertyGrid1_PropertyValueChanged(object s, PropertyValueChangedEventArgs e)
         {
-            c1BoringRecord temp = propertyGrid1.SelectedObject as c1BoringRecord;
+            c1BoringRecord record = propertyGrid1.SelectedObject as c1BoringRecord;
 
-            if (temp != null)
+            if (record != null)
             {
                 // Reading row writes the edited values back into the layer's DataRow, which the
                 // grid, the chart and the save read.
-                DataRow edited = temp.row;
+                DataRow edited = record.row;
 
                 //Sort by depth
 
