@@ -87,11 +87,11 @@ namespace SyviRixPlus
         /// <summary>
         /// Initializes a new instance of the <see cref="frmReport" /> class to the specified report name.
         /// </summary>
-        /// <param name="ReportName">To define the report.</param>
-        public frmReport(Report ReportName)
+        /// <param name="report">To define the report.</param>
+        public frmReport(Report report)
         {
             this.InitializeComponent();            
-            this.mReport = ReportName;
+            this.mReport = report;
             this.Text = mReport.ReportTitle;
             this.Charts = new List<C1Chart>();
         }
@@ -691,8 +691,8 @@ namespace SyviRixPlus
                     series.FillStyle.HatchStyle = (HatchStyleEnum)log.FillPattern;
 
                     // Each layer is one series with two points, its top and bottom depth.
-                    x[0] = (float)log.DepthTop;
-                    x[1] = (float)log.DepthBottom;
+                    x[0] = log.DepthTop;
+                    x[1] = log.DepthBottom;
 
                     // Elevation is applied before unit conversion, so Inst.Elevation must be in
                     // the inclinometer's own depth units.
@@ -1089,8 +1089,8 @@ namespace SyviRixPlus
                 Zone z = new Zone();
                 z.PlotID = plt.PlotID;
                 z.ZoneNum = 1;
-                z.Top = (float)data[0][0];
-                z.Bottom = (float)data[0][data[0].Length - 1];
+                z.Top = data[0][0];
+                z.Bottom = data[0][data[0].Length - 1];
 
                 plt.Zones.Add(z);   // Make a default zone.
                 zone = plt.Zones.ToArray();
@@ -1413,20 +1413,20 @@ namespace SyviRixPlus
             s2.FillStyle.GradientStyle = GradientStyleEnum.Vertical;
             s2.FillStyle.HatchStyle = HatchStyleEnum.DashedDownwardDiagonal;
 
-            // end is the first index visited and start is the stop value. The default runs from
+            // firstIndex is the first index visited and stopIndex is the stop value. The default runs from
             // bottom to top; SumFromTop runs from top to bottom.
-            int end = Depths.Length - 1;
-            int start = -1;
+            int firstIndex = Depths.Length - 1;
+            int stopIndex = -1;
             int step = -1;
             if (plot.SumFromTop)
             {
-                end = 0;
-                start = Depths.Length;
+                firstIndex = 0;
+                stopIndex = Depths.Length;
                 step = 1;
             }
             if (plot.View == Plot.ViewType.Default) // Rectangular plot
             {
-                for (int i = end; i != start; i += step)
+                for (int i = firstIndex; i != stopIndex; i += step)
                 {
                     if (cumulative)
                     {
@@ -1558,8 +1558,8 @@ namespace SyviRixPlus
                 ca.AxisY.AutoMajor = true;
                 ca.AxisY.AutoMinor = true;
                 ca.AxisY.AutoOrigin = true;
-                // data is the default half-range of the data axis, in the chart's data unit.
-                double data = 1.0;  // size of data element (probe length) where units are the same as the data units.
+                // halfRange is the default half-range of the data axis, in the chart's data unit.
+                double halfRange = 1.0;  // size of data element (probe length) where units are the same as the data units.
 
                 // All metric cases give 20 mm expressed in the chart unit: 0.02 m, 0.2 dm, 2 cm or
                 // 20 mm. English gives 1.0 for inches and 0.1 for feet. Any other conversion keeps
@@ -1569,41 +1569,41 @@ namespace SyviRixPlus
                 {
                     if (plt.UnitsConversion == 1.0)
                     {
-                        data *= 0.1; // inch
+                        halfRange *= 0.1; // inch
                     }
                 }
                 else
                 {
                     if (plt.UnitsConversion == 1.0)
                     {
-                        data *= 0.02; // 20 mm
+                        halfRange *= 0.02; // 20 mm
                     }
                     else if (plt.UnitsConversion == 10.0)
                     {
-                        data *= 0.2;
+                        halfRange *= 0.2;
                     }
                     else if (plt.UnitsConversion == 100.0)
                     {
-                        data *= 2;
+                        halfRange *= 2;
                     }
                     else if (plt.UnitsConversion == 1000.0)
                     {
-                        data *= 20;
+                        halfRange *= 20;
                     }
                 }
                 if (plt.PlotType == Plot.Type.Checksum || plt.PlotType == Plot.Type.Difference_Checksum)    // Use an approximation of the displacement
                 {
-                    data = plt.Inst.InstrumentConstant / 200;  // Generic guestimate.
+                    halfRange = plt.Inst.InstrumentConstant / 200;  // Generic guestimate.
                     if (plt.Inst.DisplayUnits == Inclinometer.DataUnits.inch)
                     {
                         if ((plt.Inst.DepthUnits == Inclinometer.MeasurementUnits.Feet && plt.PreferredUnits == Plot.ChartUnits.Auto)
                             || plt.PreferredUnits == Plot.ChartUnits.English)
                         {
-                            data = plt.Inst.DepthInterval * plt.UnitsConversion / 200;
+                            halfRange = plt.Inst.DepthInterval * plt.UnitsConversion / 200;
                         }
                         else
                         {
-                            data = plt.Inst.DepthInterval * 39.0f / 200.0f;
+                            halfRange = plt.Inst.DepthInterval * 39.0f / 200.0f;
                         }
                     }
                     else if (plt.Inst.DisplayUnits == Inclinometer.DataUnits.mm)
@@ -1611,52 +1611,52 @@ namespace SyviRixPlus
                         if ((plt.Inst.DepthUnits == Inclinometer.MeasurementUnits.Meters && plt.PreferredUnits == Plot.ChartUnits.Auto)
                             || plt.PreferredUnits == Plot.ChartUnits.Metric)
                         {
-                            data = plt.Inst.DepthInterval * plt.UnitsConversion / 200;
+                            halfRange = plt.Inst.DepthInterval * plt.UnitsConversion / 200;
                         }
                         else
                         {
-                            data = plt.Inst.DepthInterval * (610.0 / 100.0);
+                            halfRange = plt.Inst.DepthInterval * (610.0 / 100.0);
                         }
                     }
                 }
                 else if (plt.PlotType == Plot.Type.Profile)
                 {
                     // Absolute profile data gets a range ten times wider.
-                    data *= 10;
+                    halfRange *= 10;
                 }
                 if (plt.View == Plot.ViewType.Top_AB || plt.View == Plot.ViewType.Top_Polar)
                 {
                     // Top and rose views use half the range.
-                    data /= 2;
+                    halfRange /= 2;
                 }
 
-                // Data lying within plus and minus data gets a fixed symmetric axis; for mm this
+                // Data lying within plus and minus halfRange gets a fixed symmetric axis; for mm this
                 // is -20 to 20 with major 10 and minor 5.
-                if (cg0.ChartData.MaxY < data && cg0.ChartData.MinY > data * -1)
+                if (cg0.ChartData.MaxY < halfRange && cg0.ChartData.MinY > halfRange * -1)
                 {
-                    ca.AxisY.SetMinMax(-1.0 * data, data);
+                    ca.AxisY.SetMinMax(-1.0 * halfRange, halfRange);
 
-                    ca.AxisY.UnitMajor = data / 2;
-                    ca.AxisY.UnitMinor = data / 4;
+                    ca.AxisY.UnitMajor = halfRange / 2;
+                    ca.AxisY.UnitMinor = halfRange / 4;
                 }
-                else if (cg0.ChartData.MaxY - cg0.ChartData.MinY < data * 2)
+                else if (cg0.ChartData.MaxY - cg0.ChartData.MinY < halfRange * 2)
                 {
-                    // Data spanning less than 2 x data is centred on its midpoint with plus and
-                    // minus data. Inch data from 3.2 to 4.0 gives 2.6 to 4.6.
+                    // Data spanning less than 2 x halfRange is centred on its midpoint with plus and
+                    // minus halfRange. Inch data from 3.2 to 4.0 gives 2.6 to 4.6.
                     double d = (cg0.ChartData.MaxY + cg0.ChartData.MinY) / 2;
-                    double min = Math.Round(d - data, 1, MidpointRounding.AwayFromZero);
-                    double max = Math.Round(d + data, 1, MidpointRounding.AwayFromZero);
+                    double min = Math.Round(d - halfRange, 1, MidpointRounding.AwayFromZero);
+                    double max = Math.Round(d + halfRange, 1, MidpointRounding.AwayFromZero);
                     ca.AxisY.SetMinMax(min, max);
                 }
 
                 if (plt.View == Plot.ViewType.Top_Polar)
                 {
                     // A rose plot's radius starts at 0.
-                    if (cg0.ChartData.MaxY < data)
+                    if (cg0.ChartData.MaxY < halfRange)
                     {
-                        ca.AxisY.SetMinMax(0, data);
-                        ca.AxisY.UnitMajor = data / 2;
-                        ca.AxisY.UnitMinor = data / 4;
+                        ca.AxisY.SetMinMax(0, halfRange);
+                        ca.AxisY.UnitMajor = halfRange / 2;
+                        ca.AxisY.UnitMinor = halfRange / 4;
                     }
                 }
                 else if (plt.View == Plot.ViewType.Top_AB)
@@ -1987,20 +1987,20 @@ namespace SyviRixPlus
                     ChartDataSeriesCollection cdsc = chart.ChartGroups.Group0.ChartData.SeriesList;
                     int count = 0;          // Number of x (depths) data points
                     int sets = cdsc.Count;  // Number of surveys
-                    float[] y = null;       // Depths
+                    float[] depths = null;       // Depths
 
                     // Top and rose series hold data in both X and Y, so their depths come from the
                     // Tag set in fillTopViewData. Profile series use the X values of the longest
                     // series.
                     if (plt.View != Plot.ViewType.Default)
                     {
-                        y = cdsc[0].Tag as float[];
+                        depths = cdsc[0].Tag as float[];
                         for (int i = 0; i < cdsc.Count; i++)
                         {
                             if (cdsc[i].X.Length > count)
                             {
-                                y = cdsc[i].Tag as float[];
-                                count = y.Length;
+                                depths = cdsc[i].Tag as float[];
+                                count = depths.Length;
                             }
                         }
                     }
@@ -2015,14 +2015,14 @@ namespace SyviRixPlus
                                 count = x.Length;
                             }
                         }
-                        y = x.CopyDataOut(typeof(float)) as float[];
+                        depths = x.CopyDataOut(typeof(float)) as float[];
                     }
 
                     // For top and rose views the depth column finally comes from the first series'
                     // Tag.
                     if (plt.View != Plot.ViewType.Default)
                     {
-                        y = cdsc[0].Tag as float[];
+                        depths = cdsc[0].Tag as float[];
                     }
 
                     // Write chart tite
@@ -2035,7 +2035,7 @@ namespace SyviRixPlus
                     {
                         writer.Write(plt.ShowLegendTime ? "DateTime" : "Date");
                     }
-                    else if (plt.View == Plot.ViewType.Default || y != null)
+                    else if (plt.View == Plot.ViewType.Default || depths != null)
                     {
                         writer.Write(plt.ShowElevation ? "Elevation" : "Depth");
                     }
@@ -2085,13 +2085,13 @@ namespace SyviRixPlus
                                     writer.Write(((DateTime)cdsc[0].X[i]).ToString("d"));
                                 }
                             }
-                            else if (y != null)
+                            else if (depths != null)
                             {
-                                writer.Write(y[i].ToString("0.0"));
+                                writer.Write(depths[i].ToString("0.0"));
                             }
                             else
                             {
-                                writer.Write(y[i].ToString("0.0"));
+                                writer.Write(depths[i].ToString("0.0"));
                             }
                             for (int j = 0; j < sets; j++)
                             {
@@ -2125,9 +2125,9 @@ namespace SyviRixPlus
                                     writer.Write(((DateTime)cdsc[0].X[i]).ToString("d"));
                                 }
                             }
-                            else if (y != null)
+                            else if (depths != null)
                             {
-                                writer.Write(y[i].ToString("0.0"));
+                                writer.Write(depths[i].ToString("0.0"));
                             }
                             for (int j = 0; j < sets; j++)
                             {
@@ -2224,7 +2224,7 @@ namespace SyviRixPlus
             }
             catch (Exception e)
             {
-                StatusLog.addToStatusLog("frmReport.PrintReport(): " + e.Message, 1);
+                StatusLog.addToStatusLog("frmReport.PrintReport(): " + e.Message, StatusLog.LogLevel.Error);
                 MessageBox.Show(this, "An error occured printing this report:\n" + e.Message,
                     "Print Report Error", MessageBoxButtons.OK, MessageBoxIcon.Error);
             }
@@ -2594,19 +2594,19 @@ namespace SyviRixPlus
                     ChartDataSeriesCollection cdsc = chart.ChartGroups.Group0.ChartData.SeriesList;
                     int count = 0;          // Number of x (depths) data points
                     int sets = cdsc.Count;  // Number of surveys
-                    float[] y = null;       // Depths
+                    float[] depths = null;       // Depths
                     // Top and rose views need two columns per survey (A with B or M), and profiles
                     // need one. Survey i, counted from 1, uses columns i*colSpan-1 and i*colSpan,
                     // so three top-view surveys fill columns 1 to 6.
                     int colSpan = (plt.View == Plot.ViewType.Default ? 1 : 2);
                     if (plt.View != Plot.ViewType.Default)
                     {
-                        y = cdsc[0].Tag as float[];
+                        depths = cdsc[0].Tag as float[];
                         for (int i = 0; i < cdsc.Count; i++)
                         {
                             if (cdsc[i].X.Length > count)
                             {
-                                y = cdsc[i].Tag as float[];
+                                depths = cdsc[i].Tag as float[];
                                 count = cdsc[i].X.Length;
                             }
                         }
@@ -2622,7 +2622,7 @@ namespace SyviRixPlus
                                 count = x.Length;
                             }
                         }
-                        y = x.CopyDataOut(typeof(float)) as float[];
+                        depths = x.CopyDataOut(typeof(float)) as float[];
                     }
                     RenderTable t = new RenderTable(c1Doc);
 
@@ -2703,7 +2703,7 @@ namespace SyviRixPlus
                             }
                             else
                             {
-                                ((RenderText)t.Cells[i, 0].RenderObject).Text = y[i - rowIndex].ToString("0.00");
+                                ((RenderText)t.Cells[i, 0].RenderObject).Text = depths[i - rowIndex].ToString("0.00");
                             }
                             t.Cells[i, 0].Style.GridLines.All = new LineDef(System.Drawing.Color.Gray);
                             t.Cells[i, 0].Style.TextAlignHorz = AlignHorzEnum.Right;
@@ -2744,7 +2744,7 @@ namespace SyviRixPlus
                     {
                         // Bottom-up order: j walks the data from its start while the row index
                         // moves up from the last row, so the first point lands in the last row.
-                        for (int i = count + rowIndex - 1, j = 0; i >= rowIndex && j < y.Length; i--, j++)
+                        for (int i = count + rowIndex - 1, j = 0; i >= rowIndex && j < depths.Length; i--, j++)
                         {
                             t.Cells[i, 0].RenderObject = new RenderText(c1Doc);
                             if (plt.PlotType == Plot.Type.Time)
@@ -2753,7 +2753,7 @@ namespace SyviRixPlus
                             }
                             else
                             {
-                                ((RenderText)t.Cells[i, 0].RenderObject).Text = y[j].ToString("0.00");
+                                ((RenderText)t.Cells[i, 0].RenderObject).Text = depths[j].ToString("0.00");
                             }
                             t.Cells[i, 0].Style.GridLines.All = new LineDef(System.Drawing.Color.Gray);
                             t.Cells[i, 0].Style.TextAlignHorz = AlignHorzEnum.Right;
@@ -2811,11 +2811,11 @@ namespace SyviRixPlus
 
             if (e.Button == MouseButtons.Left)
             {
-                Point dbl = Control.MousePosition;
-                dbl = TabChart.PointToClient(dbl);
+                Point clickPoint = Control.MousePosition;
+                clickPoint = TabChart.PointToClient(clickPoint);
 
                 // A click on a survey line loads that survey into the corrections panel.
-                Survey s = this.GetSurveyFromChartCoord(TabChart, dbl);
+                Survey s = this.GetSurveyFromChartCoord(TabChart, clickPoint);
                 if (s != null)
                 {
                     SurveyCorrectionsLoad(s);
@@ -2841,7 +2841,7 @@ namespace SyviRixPlus
             int dist = -1;
             if (chart.ChartGroups[0].CoordToSeriesIndex(p.X, p.Y, PlotElementEnum.Lines, ref index, ref dist) && dist <= this.SeriesMouseDist)
             {
-                String Label = chart.ChartGroups[0].ChartData[index].Label;
+                String seriesLabel = chart.ChartGroups[0].ChartData[index].Label;
                 Plot plt = chart.Tag as Plot;
                 if (plt == null)
                     return null;
@@ -2852,17 +2852,17 @@ namespace SyviRixPlus
                     {
                         if (plt.ShowLegendTime)
                         {
-                            Label = ((DateTime)chart.ChartGroups[0].ChartData[index].X[index2]).ToString("g");
+                            seriesLabel = ((DateTime)chart.ChartGroups[0].ChartData[index].X[index2]).ToString("g");
                         }
                         else
                         {
-                            Label = ((DateTime)chart.ChartGroups[0].ChartData[index].X[index2]).ToString("d");
+                            seriesLabel = ((DateTime)chart.ChartGroups[0].ChartData[index].X[index2]).ToString("d");
                         }
                     }
                 }
                 for (int s = 0; s < plt.Inst.Surveys.Count; s++)
                 {
-                    if (plt.Inst.Surveys[s].SurveyDateTime.ToString().Contains(Label))
+                    if (plt.Inst.Surveys[s].SurveyDateTime.ToString().Contains(seriesLabel))
                     {
                         // Two matching surveys, such as two on one day with a date-only legend,
                         // give null after the message.
@@ -2872,7 +2872,7 @@ namespace SyviRixPlus
                         }
                         else
                         {
-                            MessageBox.Show("There is more than one survey labeled \"" + Label + "\".\nInclude time in legend to identify the survey.");
+                            MessageBox.Show("There is more than one survey labeled \"" + seriesLabel + "\".\nInclude time in legend to identify the survey.");
                             sv = null;  // There is more than one survey labeled the same with the same sensor type.
                             break;
                         }
@@ -2893,10 +2893,10 @@ namespace SyviRixPlus
 
             if (e.Button == MouseButtons.Left)
             {
-                Point dbl = Control.MousePosition;
-                dbl = TabChart.PointToClient(dbl);
+                Point clickPoint = Control.MousePosition;
+                clickPoint = TabChart.PointToClient(clickPoint);
 
-                Survey s = this.GetSurveyFromChartCoord(TabChart, dbl);
+                Survey s = this.GetSurveyFromChartCoord(TabChart, clickPoint);
                 if (s != null)
                 {
                     Form f = new SurveyDialog(this.digiDB, s);
@@ -3056,13 +3056,12 @@ namespace SyviRixPlus
             }
             else if (AnnotName != null && AnnotName.Length > 0)
             {
-                string name = AnnotName;
                 // A name with no label yet creates a new connected label at the drop point.
-                Label label = TabChart.ChartLabels[name];
+                Label label = TabChart.ChartLabels[AnnotName];
                 if (label == null)
                 {
                     label = TabChart.ChartLabels.LabelsCollection.AddNewLabel();
-                    label.Name = name;
+                    label.Name = AnnotName;
                     label.Compass = LabelCompassEnum.East;
                     label.Connected = true;
                     label.Offset = 10;
@@ -3208,14 +3207,14 @@ namespace SyviRixPlus
             string name = "SeriesLabel";
             Label label = null;
 
-            int groupIndex = -1;
+            int distance = -1;
             int seriesIndex = -1;
-            int pointIdex = -1;
+            int pointIndex = -1;
             ChartGroup cg0 = chart.ChartGroups[0];
 
-            // The last ref argument, named groupIndex here, receives the distance in pixels to the
+            // The last ref argument, distance, receives the distance in pixels to the
             // nearest point. A point counts only within SeriesMouseDist.
-            if (cg0.CoordToDataIndex(x, y, CoordinateFocusEnum.YCoord, ref seriesIndex, ref pointIdex, ref groupIndex))
+            if (cg0.CoordToDataIndex(x, y, CoordinateFocusEnum.YCoord, ref seriesIndex, ref pointIndex, ref distance))
             {
                 label = chart.ChartLabels[name];
                 if (label != null)
@@ -3234,7 +3233,7 @@ namespace SyviRixPlus
                     label = null;
                 }
 
-                if (seriesIndex >= 0 && pointIdex >= 0 && groupIndex < this.SeriesMouseDist)
+                if (seriesIndex >= 0 && pointIndex >= 0 && distance < this.SeriesMouseDist)
                 {
                     ChartDataSeries series = cg0.ChartData[seriesIndex];
                     if (label == null)
@@ -3251,16 +3250,16 @@ namespace SyviRixPlus
                         label.AttachMethodData.SeriesIndex = seriesIndex;
                         label.AttachMethodData.X = x;
                         label.AttachMethodData.Y = y;
-                        label.Text = series.Label + "\n(" + series.X[pointIdex] + ", " + series.Y[pointIdex] + ")";
+                        label.Text = series.Label + "\n(" + series.X[pointIndex] + ", " + series.Y[pointIndex] + ")";
                         if (plot.PlotType == Plot.Type.Time)
                         {
                             if (plot.ShowLegendTime)
                             {
-                                label.Text = ((DateTime)cg0.ChartData[seriesIndex].X[pointIdex]).ToString("g") + "\n" + cg0.ChartData[seriesIndex].Y[pointIdex];
+                                label.Text = ((DateTime)cg0.ChartData[seriesIndex].X[pointIndex]).ToString("g") + "\n" + cg0.ChartData[seriesIndex].Y[pointIndex];
                             }
                             else
                             {
-                                label.Text = ((DateTime)cg0.ChartData[seriesIndex].X[pointIdex]).ToString("d") + "\n" + cg0.ChartData[seriesIndex].Y[pointIdex];
+                                label.Text = ((DateTime)cg0.ChartData[seriesIndex].X[pointIndex]).ToString("d") + "\n" + cg0.ChartData[seriesIndex].Y[pointIndex];
                             }
 
                         }
@@ -3269,8 +3268,8 @@ namespace SyviRixPlus
                     else
                     {
                         label.AttachMethodData.SeriesIndex = seriesIndex;
-                        label.AttachMethodData.PointIndex = pointIdex;
-                        label.Text = series.Label + "\n(" + series.PointData[pointIdex];
+                        label.AttachMethodData.PointIndex = pointIndex;
+                        label.Text = series.Label + "\n(" + series.PointData[pointIndex];
                     }
                 }
             }
@@ -3287,17 +3286,17 @@ namespace SyviRixPlus
                 ChartDataSeriesCollection cdsc = this.SelectedChart.ChartGroups.Group0.ChartData.SeriesList;
                 int count = 0;          // Number of x (depths) data points
                 Plot plt = this.SelectedChart.Tag as Plot;
-                float[] y = null;
+                float[] depths = null;
 
                 if (plt.View != Plot.ViewType.Default)
                 {
-                    y = cdsc[0].Tag as float[];
+                    depths = cdsc[0].Tag as float[];
                     for (int i = 0; i < cdsc.Count; i++)
                     {
                         if (cdsc[i].X.Length > count)
                         {
-                            y = cdsc[i].Tag as float[];
-                            count = y.Length;
+                            depths = cdsc[i].Tag as float[];
+                            count = depths.Length;
                         }
                     }
                 }
@@ -3312,7 +3311,7 @@ namespace SyviRixPlus
                             count = x.Length;
                         }
                     }
-                    y = x.CopyDataOut(typeof(float)) as float[];
+                    depths = x.CopyDataOut(typeof(float)) as float[];
                 }
                 int sets = cdsc.Count;  // Number of surveys
                 this.dataFormat = plt.Inst.DepthUnits == Inclinometer.MeasurementUnits.Feet ? "0.0000" : "0.00";
@@ -3327,7 +3326,7 @@ namespace SyviRixPlus
                 this.dgvData.Columns.Add("Depth", plt.ColumnNames[0]);
                 this.dgvData.Columns[0].SortMode = DataGridViewColumnSortMode.NotSortable;
                 // The depth column is hidden when no depth array is known.
-                this.dgvData.Columns[0].Visible = y != null;
+                this.dgvData.Columns[0].Visible = depths != null;
 
                 // Survey i uses column i*colSpan+1, plus the next column for B or M, so two
                 // top-view surveys fill columns 1-2 and 3-4.
@@ -3359,10 +3358,10 @@ namespace SyviRixPlus
                         {
                             cell.Value = ((DateTime)cdsc[0].X[i]).ToString(plt.ShowLegendTime ? "g" : "d");
                         }
-                        else if (y != null)
+                        else if (depths != null)
                         {
                             // Depths show one decimal.
-                            cell.Value = y[i].ToString("f1");
+                            cell.Value = depths[i].ToString("f1");
                         }
                         row.Cells.Add(cell);
 
@@ -3372,7 +3371,6 @@ namespace SyviRixPlus
                         DataGridViewTextBoxCell cell2 = null;
                         for (int j = 0; j < sets; j++)
                         {
-                            int cmpIndex = i;
                             if (plt.View != Plot.ViewType.Default)
                             { // Plot is a top or rose view
                                 cell2 = new DataGridViewTextBoxCell();
@@ -3380,7 +3378,7 @@ namespace SyviRixPlus
                                 // Rows past the end of a shorter series stay blank.
                                 if (i < cdsc[j].Y.Length)
                                 {
-                                    cell2.Value = ((float)cdsc[j].X[cmpIndex]).ToString(this.dataFormat);
+                                    cell2.Value = ((float)cdsc[j].X[i]).ToString(this.dataFormat);
                                 }
                             }
 
@@ -3388,7 +3386,7 @@ namespace SyviRixPlus
                             row.Cells.Add(cell2);
                             if (i < cdsc[j].Y.Length)
                             {
-                                cell2.Value = ((float)cdsc[j].Y[cmpIndex]).ToString(this.dataFormat);
+                                cell2.Value = ((float)cdsc[j].Y[i]).ToString(this.dataFormat);
                             }
                         }
                         this.dgvData.Rows.Add(row);
@@ -3404,9 +3402,9 @@ namespace SyviRixPlus
                         {
                             cell.Value = ((DateTime)cdsc[0].X[i]).ToString(plt.ShowLegendTime ? "g" : "d");
                         }
-                        else if (y != null)
+                        else if (depths != null)
                         {
-                            cell.Value = y[i].ToString("f1");
+                            cell.Value = depths[i].ToString("f1");
                         }
                         row.Cells.Add(cell);
 
@@ -3416,15 +3414,13 @@ namespace SyviRixPlus
                         DataGridViewTextBoxCell cell2 = null;
                         for (int j = 0; j < sets; j++)
                         {
-                            int cmpIndex = i;
-
                             if (plt.View != Plot.ViewType.Default)
                             { // Plot is a top or rose view
                                 cell2 = new DataGridViewTextBoxCell();
                                 row.Cells.Add(cell2);
                                 if (i < cdsc[j].Y.Length)
                                 {
-                                    cell2.Value = ((float)cdsc[j].X[cmpIndex]).ToString(this.dataFormat);
+                                    cell2.Value = ((float)cdsc[j].X[i]).ToString(this.dataFormat);
                                 }
                             }
 
@@ -3432,7 +3428,7 @@ namespace SyviRixPlus
                             row.Cells.Add(cell2);
                             if (i < cdsc[j].Y.Length)
                             {
-                                cell2.Value = ((float)cdsc[j].Y[cmpIndex]).ToString(this.dataFormat);
+                                cell2.Value = ((float)cdsc[j].Y[i]).ToString(this.dataFormat);
                             }
                         }
                         this.dgvData.Rows.Add(row);
@@ -3454,7 +3450,7 @@ namespace SyviRixPlus
         protected override bool ProcessCmdKey(ref Message msg, Keys keyData)
         {
             bool processSuccessful = false;
-            StatusLog.addToStatusLog("frmReport.ProcessCmdKey() called with keycode " + keyData.ToString(), 5);
+            StatusLog.addToStatusLog("frmReport.ProcessCmdKey() called with keycode " + keyData.ToString(), StatusLog.LogLevel.Verbose);
             if (keyData == (Keys.C | Keys.Control))
             {
                 // Ctrl+C copies the data grid when it has focus, otherwise the focused selected
@@ -3634,7 +3630,7 @@ namespace SyviRixPlus
                 {
                     return;
                 }
-                StatusLog.addToStatusLog("frmReport.dgvSurveys_CellContentDoubleClick(): CurrentPlot is null", 1);
+                StatusLog.addToStatusLog("frmReport.dgvSurveys_CellContentDoubleClick(): CurrentPlot is null", StatusLog.LogLevel.Error);
                 MessageBox.Show("Please select a chart to select Surveys for.");
                 return;
             }
@@ -3662,7 +3658,7 @@ namespace SyviRixPlus
                 {
                     return;
                 }
-                StatusLog.addToStatusLog("frmReport.dataGridView1_CellContentClick(): CurrentPlot is null", 1);
+                StatusLog.addToStatusLog("frmReport.dataGridView1_CellContentClick(): CurrentPlot is null", StatusLog.LogLevel.Error);
                 MessageBox.Show("Please select a chart to select Surveys for.");
                 return;
             }
@@ -4082,27 +4078,27 @@ namespace SyviRixPlus
         {
             // A data plot that shows only the boring log, with no auto-included surveys and no
             // initial survey line.
-            Plot lld = new Plot(this.mReport.inclinometer, Plot.Type.Profile, Plot.Axis.A, Plot.ViewType.Default);
-            lld.ShowBoringLog = true;
-            lld.ChartAutoTitle = false;
-            lld.DataAutoTitle = false;
-            lld.DataTitle = "Boring Log";
-            lld.ChartTitle = "Boring Log";
-            lld.AutoIncludes = 0;
-            lld.ShowInitial = false;
-            lld.LegendDefaultLocation = Plot.Position.Right;
+            Plot boringLogPlot = new Plot(this.mReport.inclinometer, Plot.Type.Profile, Plot.Axis.A, Plot.ViewType.Default);
+            boringLogPlot.ShowBoringLog = true;
+            boringLogPlot.ChartAutoTitle = false;
+            boringLogPlot.DataAutoTitle = false;
+            boringLogPlot.DataTitle = "Boring Log";
+            boringLogPlot.ChartTitle = "Boring Log";
+            boringLogPlot.AutoIncludes = 0;
+            boringLogPlot.ShowInitial = false;
+            boringLogPlot.LegendDefaultLocation = Plot.Position.Right;
 
             if (this.SelectedChart != null)
             {
                 Plot plt = this.SelectedChart.Tag as Plot;
                 if (plt != null)
                 {
-                    lld.IsVertical = plt.IsVertical;
-                    lld.LegendDefaultLocation = Plot.Position.Left;
+                    boringLogPlot.IsVertical = plt.IsVertical;
+                    boringLogPlot.LegendDefaultLocation = Plot.Position.Left;
                 }
             }
-            this.mReport.Plots.Add(lld);
-            addChart(lld);
+            this.mReport.Plots.Add(boringLogPlot);
+            addChart(boringLogPlot);
         }
 
         private void btnAddChart_Click(object sender, EventArgs e)
@@ -4236,8 +4232,8 @@ namespace SyviRixPlus
             DataGridViewRow row = this.dgvSurveys.Rows[this.dgvSurveys.CurrentCell.RowIndex];
             if (row.Tag != null)
             {
-                int sv = (int)row.Tag;
-                Form f = new SurveyDialog(this.digiDB, sv);
+                int surveyID = (int)row.Tag;
+                Form f = new SurveyDialog(this.digiDB, surveyID);
                 f.Owner = this;
                 if (f.ShowDialog() == DialogResult.OK)
                 {
