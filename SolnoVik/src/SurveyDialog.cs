@@ -368,8 +368,7 @@ namespace SolnoVik
             row["Actl_Cnst"] = (int)nudInstConst.Value;
             row["SurveyType"] = (Survey.SensorType)cboType.SelectedItem;
             row["SensorSN"] = txtSensorSN.Text;
-            // RowCount includes the grid's blank entry row for new records, when it has one.
-            row["Num_Depths"] = dgvSurveyData.RowCount - (dgvSurveyData.AllowUserToAddRows ? 1 : 0);
+            row["Num_Depths"] = ReadingCount;
             row["Rdg_Set"] = (int)nudReadingSet.Value;
             row["Sensitivity_A"] = (double)nudSensitivityA.Value;
             row["Sensitivity_B"] = (double)nudSensitivityB.Value;
@@ -442,10 +441,7 @@ namespace SolnoVik
                     }
                     catch (Exception ex)
                     {
-                        MessageBox.Show(this, "A problem was encountered trying to save the Survey to the database.\nThis may be caused by a missing or invalid entry.", "Save Survey Error",
-                            MessageBoxButtons.OK, MessageBoxIcon.Stop);
-                        BelteVio.StatusLog.addToStatusLog(ex);
-                        DialogResult = DialogResult.None;
+                        ShowSaveError(ex);
                         return;
                     }
                     finally
@@ -466,10 +462,7 @@ namespace SolnoVik
                 }
                 catch (Exception ex)
                 {
-                    MessageBox.Show(this, "A problem was encountered trying to save the Survey to the database.\nThis may be caused by a missing or invalid entry.", "Save Survey Error",
-                        MessageBoxButtons.OK, MessageBoxIcon.Stop);
-                    BelteVio.StatusLog.addToStatusLog(ex);
-                    DialogResult = DialogResult.None;
+                    ShowSaveError(ex);
                     return;
                 }
             }
@@ -497,10 +490,29 @@ namespace SolnoVik
             Close();
         }
 
+        /// <summary>
+        /// Shows and logs a failed save, and keeps the dialog open (DialogResult was set to OK).
+        /// </summary>
+        private void ShowSaveError(Exception ex)
+        {
+            MessageBox.Show(this, "A problem was encountered trying to save the Survey to the database.\nThis may be caused by a missing or invalid entry.", "Save Survey Error",
+                MessageBoxButtons.OK, MessageBoxIcon.Stop);
+            BelteVio.StatusLog.addToStatusLog(ex);
+            DialogResult = DialogResult.None;
+        }
+
         private void btnCancel_Click(object sender, EventArgs e)
         {
             DialogResult = DialogResult.Cancel;
             Close();
+        }
+
+        /// <summary>
+        /// The readings in the grid: RowCount without the grid's blank entry row, where it has one.
+        /// </summary>
+        private int ReadingCount
+        {
+            get { return dgvSurveyData.RowCount - (dgvSurveyData.AllowUserToAddRows ? 1 : 0); }
         }
 
         /// <summary>
@@ -509,12 +521,12 @@ namespace SolnoVik
         /// </summary>
         private void dgvSurveyData_RowsAdded(object sender, DataGridViewRowsAddedEventArgs e)
         {
-            txtNumDepths.Text = (this.dgvSurveyData.RowCount - (dgvSurveyData.AllowUserToAddRows ? 1 : 0)).ToString();
+            txtNumDepths.Text = ReadingCount.ToString();
         }
 
         private void dgvSurveyData_RowsRemoved(object sender, DataGridViewRowsRemovedEventArgs e)
         {
-            txtNumDepths.Text = (this.dgvSurveyData.RowCount - (dgvSurveyData.AllowUserToAddRows ? 1 : 0)).ToString();
+            txtNumDepths.Text = ReadingCount.ToString();
         }
 
         /// <summary>
