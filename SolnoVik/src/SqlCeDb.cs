@@ -20,13 +20,11 @@ namespace SolnoVik
         public bool OpenDb(string DbName)
         {
             bool success = false;
-            bool nameChanged = DbName != mDigiDBName;
 
-            // Stored first: the Connection getter builds its connection string from this name, and
-            // a connection built for an earlier name is rebuilt with this one.
+            // Stored first: the Connection getter builds its connection string from this name, but
+            // only while no connection exists yet.
             mDigiDBName = DbName;
-            if (nameChanged && mConnection != null)
-                setConnection();
+
 
             try
             {
