@@ -52,6 +52,10 @@ namespace SyviRixPlus.Tests
             // mm: 1000 * interval 2 / 25000; inch: 12 * 2 / 25000 (the interval comes from the data)
             AssertNear(new[] { 0.8, 0.8, 0.8 }, s.GetChecksums(Inclinometer.DataUnits.mm)[1]);
             AssertNear(new[] { 0.0096, 0.0096, 0.0096 }, s.GetChecksums(Inclinometer.DataUnits.inch, 5)[1]);
+            // one reading: the given interval stands
+            Survey one = new Survey() { Actl_Cnst = 25000, NumPasses = 1, Num_Depths = 1 };
+            one.SurveyData.Add(new SurveyDataRecord(2, 105, -95, 52, -48));
+            AssertNear(new[] { 0.8 }, one.GetChecksums(Inclinometer.DataUnits.mm, 2)[1]);
         }
 
         [Fact]

@@ -378,10 +378,10 @@ namespace SolnoVik
 
             SurveyData.Sort();
 
-            if (Num_Depths > 0)
+            if (Num_Depths > 0 && SurveyData.Count > 1)
             {
-                // Whenever Num_Depths is positive, the interval argument is replaced by the
-                // spacing of the first two records, so two records are needed then.
+                // Whenever Num_Depths is positive and there are two records, the interval
+                // argument is replaced by the spacing of the first two records.
                 interval = (SurveyData[1].Depth - SurveyData[0].Depth);
             }
 

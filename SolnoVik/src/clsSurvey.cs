@@ -578,10 +578,9 @@ namespace SolnoVik
             // Sort runs in place on SurveyData, so callers see the records reordered by depth
             // afterwards.
             SurveyData.Sort();
-            // Uses the first two records to set the spacing whenever Num_Depths is positive. That
-            // throws if SurveyData holds fewer than two entries, because Num_Depths is not tied to
-            // the list size.
-            if (0 < Num_Depths)
+            // Uses the first two records to set the spacing whenever Num_Depths is positive and
+            // SurveyData holds two or more records.
+            if (0 < Num_Depths && 1 < SurveyData.Count)
                 interval = SurveyData[1].Depth - SurveyData[0].Depth;
 
             if (DisplayUnits == Inclinometer.DataUnits.inch)
