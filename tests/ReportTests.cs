@@ -5,6 +5,7 @@ using System.Drawing.Imaging;
 using System.Drawing.Printing;
 using System.Globalization;
 using System.IO;
+using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
 using C1.C1Preview;
@@ -25,9 +26,21 @@ namespace SyviRixPlus.Tests
         private readonly SolnoVikbase db;
         private readonly Inclinometer inst;
         private Form main;
+        private int answered;
+        private readonly EventHandler answer;
 
         public ReportTests()
         {
+            // message boxes and the print dialog, once a test adds this to Application.Idle
+            answer = (sender, e) =>
+            {
+                foreach (Form f in Application.OpenForms.Cast<Form>().ToList())
+                    if (f.Visible && f.DialogResult == DialogResult.None && (f is PrintReportDialog || f.GetType().Name == "MessageBoxForm"))
+                    {
+                        f.DialogResult = DialogResult.Cancel;
+                        answered++;
+                    }
+            };
             SolnoVikbase.CreateNewDB(dbPath);
             db = new SolnoVikbase(dbPath);
             string file = Path.Combine(Path.GetDirectoryName(typeof(ReportTests).Assembly.Location), "data", "four.csv");
@@ -36,6 +49,7 @@ namespace SyviRixPlus.Tests
 
         public void Dispose()
         {
+            Application.Idle -= answer;
             if (main != null)
                 main.Dispose();
             db.CloseDb();
@@ -231,6 +245,33 @@ namespace SyviRixPlus.Tests
             Assert.Equal("SiteD INC-5 B", csv[10]);
             Assert.Equal(2, atlas.Length);
             Assert.Equal(15, atlas[1].Split(',').Length);
+        }
+
+        [Fact]
+        public void ReportOfADeletedInstallationClosesWhenActivated()
+        {
+            frmReport form = Show(frmMain.NewReport(inst, Plot.Type.Tilt));
+            db.DeleteInclinometer(inst.InstID);
+            Application.Idle += answer;
+
+            Call(form, "frmReport_Activated", form, EventArgs.Empty);
+
+            Assert.Equal(1, answered);
+            Assert.True(form.IsDisposed);
+        }
+
+        /// <summary>A report made while no printer was installed has no page settings.</summary>
+        [Fact]
+        public void PrintOfAReportWithoutPageSettingsShowsThePrintDialog()
+        {
+            Report report = frmMain.NewReport(inst, Plot.Type.Tilt);
+            report.PageSettings = null;
+            frmReport form = Show(report);
+            Application.Idle += answer;
+
+            form.Print();
+
+            Assert.Equal(1, answered);
         }
 
         [Fact]

@@ -160,6 +160,7 @@ namespace SyviRixPlus
             {
                 MessageBox.Show(this, "The Inclinometer selected for this report does not exist!", "Report Error");
                 this.Close();
+                return;
             }
             this.DrawPage();
             // The form is sized to the page only while loading; after that the user's size is
@@ -1990,14 +1991,14 @@ namespace SyviRixPlus
                     float[] depths = null;       // Depths
 
                     // Top and rose series hold data in both X and Y, so their depths come from the
-                    // Tag set in fillTopViewData. Profile series use the X values of the longest
-                    // series.
+                    // Tag set in fillTopViewData; the uncertainty series have no Tag and are passed
+                    // over. Profile series use the X values of the longest series.
                     if (plt.View != Plot.ViewType.Default)
                     {
                         depths = cdsc[0].Tag as float[];
                         for (int i = 0; i < cdsc.Count; i++)
                         {
-                            if (cdsc[i].X.Length > count)
+                            if (cdsc[i].Tag != null && cdsc[i].X.Length > count)
                             {
                                 depths = cdsc[i].Tag as float[];
                                 count = depths.Length;
@@ -2185,8 +2186,10 @@ namespace SyviRixPlus
                 MessageBox.Show("No printers are defined.", "Print Report");
                 return;
             }
-            // Needs mReport.PageSettings to be set. The chosen printer is stored there for the
-            // print paths below.
+            // A report made while no printer was installed gets page settings here. The chosen
+            // printer is stored there for the print paths below.
+            if (this.mReport.PageSettings == null)
+                this.mReport.PageSettings = new PageSettings(printer);
             this.mReport.PageSettings.PrinterSettings = printer;
             try
             {
@@ -2241,7 +2244,7 @@ namespace SyviRixPlus
                 return;
             }
             // Falls back to the default printer when the report has none.
-            PrinterSettings printer = this.mReport.PageSettings.PrinterSettings;
+            PrinterSettings printer = this.mReport.PageSettings?.PrinterSettings;
             if (printer == null)
                 printer = new PrinterSettings();
 
@@ -2262,7 +2265,7 @@ namespace SyviRixPlus
         /// </summary>
         public void PrintWithPreview()
         {
-            PrinterSettings printer = this.mReport.PageSettings.PrinterSettings;
+            PrinterSettings printer = this.mReport.PageSettings?.PrinterSettings;
             if (printer == null)
                 printer = new PrinterSettings();
 
@@ -2604,7 +2607,7 @@ namespace SyviRixPlus
                         depths = cdsc[0].Tag as float[];
                         for (int i = 0; i < cdsc.Count; i++)
                         {
-                            if (cdsc[i].X.Length > count)
+                            if (cdsc[i].Tag != null && cdsc[i].X.Length > count)
                             {
                                 depths = cdsc[i].Tag as float[];
                                 count = cdsc[i].X.Length;
@@ -3293,7 +3296,7 @@ namespace SyviRixPlus
                     depths = cdsc[0].Tag as float[];
                     for (int i = 0; i < cdsc.Count; i++)
                     {
-                        if (cdsc[i].X.Length > count)
+                        if (cdsc[i].Tag != null && cdsc[i].X.Length > count)
                         {
                             depths = cdsc[i].Tag as float[];
                             count = depths.Length;
@@ -4011,7 +4014,7 @@ namespace SyviRixPlus
             int start = 0;
             // Integer percentages: three plots get 33 each, at 0, 33 and 66, leaving the last 1%
             // empty.
-            int height = 100 / this.mReport.Plots.Count;
+            int height = 100 / Math.Max(1, this.mReport.Plots.Count);
 
             foreach (Plot plot in this.mReport.Plots)
             {
@@ -4027,7 +4030,7 @@ namespace SyviRixPlus
         private void btnStackHorizontal_Click(object sender, EventArgs e)
         {
             int start = 0;
-            int width = 100 / this.mReport.Plots.Count;
+            int width = 100 / Math.Max(1, this.mReport.Plots.Count);
 
             foreach (Plot plot in this.mReport.Plots)
             {
